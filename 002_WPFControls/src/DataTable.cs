@@ -1,0 +1,1506 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Linq;
+using System.Management;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using System.Windows.Media.Effects;
+using WPFControls.Interfaces;
+using WPFControls.Models;
+using WPFControls.Presenters;
+using Xceed.Wpf.DataGrid;
+using System.Media;
+using Xceed.Wpf.DataGrid.Views;
+using Xceed.Wpf.DataGrid.Converters;
+
+
+namespace WPFControls
+{
+    public partial class DataTable : UserControl, IDDDataTable
+    {
+        /// <summary>
+        /// Width of the transparent frame around the drag overlay. Content coordinates are offset
+        /// by this on each side, so the overlay is 10 (2 × 5) larger than the appointment in each
+        /// direction.
+        /// </summary>
+        private const Int32 DRAGWINDOWTHICKNESS = 5;
+        /// <summary>
+        /// While dragging near the left or right edge, only every 7th mouse move scrolls
+        /// horizontally. This keeps edge scrolling from running too fast.
+        /// </summary>
+        private const Int32 DRAGMOVEDECELERATOR = 7;
+
+        private const Int32 DTA_ACCESS = 0;
+        private const Int32 DTA_CURRENT = 1;
+
+        /// <summary>
+        /// Row position codes for SetAccessPos are the 32-bit forms 0xFFFFFFFF and 0xFFFFFFFE, not
+        /// these negative values.
+        /// </summary>
+        private const Int32 DTPOS_LAST = (-1);
+        private const Int32 DTPOS_AFTERLAST = (-2);
+        private const Int32 DTPOS_INVALID = (-3);
+
+        internal WPFControls.Presenters.DataPresenter Presenter
+        {
+            get { return this.DataContext as WPFControls.Presenters.DataPresenter; }
+        }
+
+        public bool CanDrag { get; set; }
+        public bool CanDrop { get; set; }
+
+        public MWData DataStore { get; set; }
+
+        public DataTableMessageHandler BeginDragCallback;
+        public DataTableMessageHandler EndDragCallback;
+        public DataTableMessageHandler AbortDragCallback;
+        public DataTableMessageHandler SetRestoreTimerCallback;
+        public DataTableMessageHandler SetStopTimerCallback;
+
+        public CallBackFuncs DataGridClicked;
+        public CallBackFuncs CellClicked;
+        public CallBackFuncs CellDblClicked;
+        public CallBackFuncs ColSize;
+        public CallBackFuncs VScroll;
+        public CallBackFuncs HScroll;
+        public CallBackFuncs SkipBackward;
+        public CallBackFuncs SkipForward;
+        public CallBackFuncs KillAptDtlPopup;
+        public CallBackFuncs ColumnHeaderClicked;
+        public CallBackFuncs ColumnHeaderDblClicked;
+
+        public CallBackFuncs LayoutUpdatedCallback;
+
+        protected bool Dragging { get; set; }
+        /// <summary>
+        /// Bit values match the Win32 MK_* key-state flags. BeginDragCallback receives them in a
+        /// message-style wParam.
+        /// </summary>
+        private const UInt32 MK_LBUTTON = 0x0001;
+        private const UInt32 MK_RBUTTON = 0x0002;
+        private const UInt32 MK_SHIFT = 0x0004;
+        private const UInt32 MK_CONTROL = 0x0008;
+        private const UInt32 MK_MBUTTON = 0x0010;
+        private const UInt32 MK_XBUTTON1 = 0x0020;
+        private const UInt32 MK_XBUTTON2 = 0x0040;
+
+        public event TestHandler testHandler;
+
+        public WPFControls.Presenters.DataPresenter dataPresenter;
+        private Double CurrentVerticalOffset;
+        private Double CurrentHorizontalOffset;
+
+        protected Int32 ColCount { get; set; }
+        private UInt32 accessColumn;
+        private UInt64 accessRow;
+        private UInt32 curColumn;
+        private UInt64 curRow;
+        private int count;
+
+        /* Window Dragging, Resizing */
+        enum Direction
+        {
+            North = 0,
+            East,
+            South,
+            West,
+            None
+        }
+
+        private Boolean Resizing, WindowDragging;
+        private Point DragBeginPosition;
+        private Direction ResizeDirection;
+
+        private static Int32 DragMoveCounter = 0;
+
+        public TMoveWindow DragWindow;
+        public Boolean SmoothScrolling;
+        private IDisposable disableProcessing = null;
+        private Boolean scrolling = false;
+        /// <summary>
+        /// Out-of-range stored values read back as the sentinel 0xFFFA. Callers compare against
+        /// 0xFFFAU to skip the operation.
+        /// </summary>
+        public UInt32 AccessColumn
+        {
+            get
+            {
+                if ((accessColumn >= 0) && (accessColumn < Convert.ToUInt64(this.ColCount)))
+                    return accessColumn;
+                else return 0xFFFAU;
+            }
+            // Values outside 0..ColCount-1 are ignored silently, and the previous column is kept.
+            set { if ((value >= 0) && (value < Convert.ToUInt64(this.ColCount))) accessColumn = value; }
+        }
+        public UInt64 AccessRow
+        {
+            get
+            {
+                if (this.accessRow >= 0 && this.accessRow < Convert.ToUInt64(this.Presenter.Apt_Info_View.Count)) return accessRow;
+                else return 0xFFFAU;
+            }
+            // Values at or beyond the row count are ignored silently. On an empty view every set
+            // is ignored.
+            set { if (value >= 0 && value < Convert.ToUInt64(this.Presenter.Apt_Info_View.Count)) this.accessRow = value; }
+        }
+        public UInt32 CurColumn
+        {
+            get
+            {
+                if ((curColumn >= 0) && (curColumn < Convert.ToUInt64(this.ColCount)))
+                    return curColumn;
+                else return 0xFFFAU;
+            }
+            set { if ((value >= 0) && (value < Convert.ToUInt64(this.ColCount))) curColumn = value; }
+        }
+        public UInt64 CurRow
+        {
+            get
+            {
+                if (curRow >= 0 && curRow < Convert.ToUInt64(this.Presenter.Apt_Info_View.Count)) return curRow;
+                else return 0xFFFAU;
+            }
+            set { if (value >= 0 && value < Convert.ToUInt64(this.Presenter.Apt_Info_View.Count)) curRow = value; }
+        }
+        public DataTable()
+        {
+            InitializeComponent();
+            // Read-only, because cell text and colour are changed only through UpdateCell and the
+            // colour setters.
+            this.dg.ReadOnly = true;
+
+            // The presenter must exist before the next line, because ItemsSource comes from it.
+            // Presenter returns null until DataContext is set.
+            this.DataContext = new DataPresenter(this, new WPFControls.Models.DataRepository());
+            this.dg.ItemsSource = this.Presenter.dataGridCollectionView;
+            // ColCount is still 0 here, so the column setters reject these values. The zero comes
+            // from the field default.
+            this.CurColumn = 0;
+            this.CurRow = 0;
+            this.AccessColumn = 0;
+            this.AccessRow = 0;
+
+            this.CanDrag = false;
+            this.CanDrop = false;
+            this.SmoothScrolling = false;
+            this.Dragging = false;
+
+            // The DragWindow position is mapped to screen coordinates in DisplayMoveApptWindow.
+            // The visible overlay itself is the ChildWindow "test".
+            DragWindow = new TMoveWindow();
+
+            this.InitDragWindow();
+        }
+        /// <summary>
+        /// Strips all chrome from the child window, so only the background and the label drawn in
+        /// SetData show. Mouse handling gives it edge-resize and body-drag behaviour.
+        /// </summary>
+        private void InitDragWindow()
+        {
+            Resizing = false;
+            WindowDragging = false;
+
+            this.test.CloseButtonVisibility = Visibility.Hidden;
+            this.test.BorderBrush = new SolidColorBrush(Colors.Transparent);
+            this.test.WindowBorderBrush = new SolidColorBrush(Colors.Transparent);
+
+            this.test.BorderThickness = new Thickness(0);
+            this.test.WindowBorderThickness = new Thickness(0);
+            this.test.WindowThickness = new Thickness(0);
+
+
+            /* Attach events */
+            this.test.MouseDoubleClick += new MouseButtonEventHandler(test_MouseDoubleClick);
+            this.test.MouseRightButtonDown += new MouseButtonEventHandler(test_MouseRightButtonDown);
+            this.test.MouseMove += new MouseEventHandler(test_MouseMove);
+            this.test.MouseLeftButtonDown += new MouseButtonEventHandler(test_MouseLeftButtonDown);
+            this.test.MouseLeftButtonUp += new MouseButtonEventHandler(test_MouseLeftButtonUp);
+
+            this.test.WindowStyle = System.Windows.WindowStyle.None;
+
+            /* Create Context Menu */
+            this.test.ContextMenu = new ContextMenu();
+
+            MenuItem mi1 = new MenuItem { Header = "Cancel" };
+            mi1.Click += new RoutedEventHandler(mi1_Click);
+            this.test.ContextMenu.Items.Add(mi1);
+        }
+
+        /// <summary>
+        /// Ends any resize or move and releases capture. Later mouse moves then only update the
+        /// cursor.
+        /// </summary>
+        private void test_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            Resizing = false;
+            ResizeDirection = Direction.None;
+            WindowDragging = false;
+            this.test.ReleaseMouseCapture();
+        }
+        /// <summary>
+        /// The resize direction is chosen from the cursor that test_MouseMove set. Edge zones are 3
+        /// px bands inside the 5 px frame, for example with Height 60 the south zone is relative Y
+        /// &gt; 47.
+        /// </summary>
+        private void test_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            if (this.test.Cursor == Cursors.SizeNS)
+            {
+                if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top - DRAGWINDOWTHICKNESS)) > (this.test.Height - 10 - 3))
+                    ResizeDirection = Direction.South;
+                else if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top - DRAGWINDOWTHICKNESS)) < 3)
+                    ResizeDirection = Direction.North;
+
+                // Resizing starts only if capture succeeds. Without capture, moves outside the
+                // overlay would be lost mid-resize.
+                if (this.test.CaptureMouse())
+                {
+                    Resizing = true;
+                }
+            }
+            else if (this.test.Cursor == Cursors.SizeWE)
+            {
+                if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.test.Left - DRAGWINDOWTHICKNESS)) > (this.test.Width - 10 - 3))
+                    ResizeDirection = Direction.East;
+                else if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.test.Left - DRAGWINDOWTHICKNESS)) < 3)
+                    ResizeDirection = Direction.West;
+
+                if (this.test.CaptureMouse())
+                {
+                    Resizing = true;
+                }
+            }
+            else
+            {
+                // Body drag starts only when the press is vertically inside the overlay.
+                if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top) <= this.test.Height) && (Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top) >= 0))
+                {
+                    Boolean cap = this.test.CaptureMouse();
+
+                    if (cap)
+                    {
+                        WindowDragging = true;
+                        // Remembers the grab offset inside the overlay, so the overlay keeps its
+                        // position relative to the pointer while moving.
+                        DragBeginPosition = new Point(e.MouseDevice.GetPosition(dg).X - this.test.Left, e.MouseDevice.GetPosition(dg).Y - this.test.Top);
+                        // Resets the edge-scroll throttle for the new drag.
+                        DragMoveCounter = 0;
+                    }
+                }
+            }
+            // Marked handled so the press does not reach the grid cell underneath.
+            e.Handled = true;
+        }
+
+        private void test_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (Resizing)
+            {
+                if (ResizeDirection == Direction.North)
+                {
+                    // North and west resizes stop 10 px before the opposite edge, so the overlay
+                    // cannot invert.
+                    if (e.MouseDevice.GetPosition(dg).Y < (this.test.Top + this.test.Height - 10))
+                    {
+                        // Height grows by the distance the pointer moved above the current top.
+                        // Top is moved only when MinHeight was not applied, so a clamped resize
+                        // keeps the bottom fixed.
+                        this.test.Height = this.test.Height - e.MouseDevice.GetPosition(dg).Y + this.test.Top + DRAGWINDOWTHICKNESS;
+                        if (this.test.MinHeight > this.test.Height)
+                            this.test.Height = this.test.MinHeight;
+                        else
+                            this.test.Top = e.MouseDevice.GetPosition(dg).Y - DRAGWINDOWTHICKNESS;
+                    }
+                }
+                else if (ResizeDirection == Direction.South)
+                {
+                    if (e.MouseDevice.GetPosition(dg).Y > (this.test.Top + 10))
+                    {
+                        this.test.Height = e.MouseDevice.GetPosition(dg).Y - this.test.Top + DRAGWINDOWTHICKNESS;
+                        if (this.test.MinHeight > this.test.Height) this.test.Height = this.test.MinHeight;
+                    }
+                }
+                else if (ResizeDirection == Direction.West)
+                {
+                    if (e.MouseDevice.GetPosition(dg).X < (this.test.Left + this.test.Width - 10))
+                    {
+                        // Mirrors the north case horizontally. Left is moved only when MinWidth
+                        // did not clamp.
+                        this.test.Width = this.test.Width - e.MouseDevice.GetPosition(dg).X + this.test.Left + DRAGWINDOWTHICKNESS;
+                        if (this.test.MinWidth > this.test.Width)
+                            this.test.Width = this.test.MinWidth;
+                        else
+                            this.test.Left = e.MouseDevice.GetPosition(dg).X - DRAGWINDOWTHICKNESS;
+                    }
+                }
+                else if (ResizeDirection == Direction.East)
+                {
+                    if (e.MouseDevice.GetPosition(dg).X > (this.test.Left + 10))
+                    {
+                        this.test.Width = e.MouseDevice.GetPosition(dg).X - this.test.Left + DRAGWINDOWTHICKNESS;
+                        if (this.test.MinWidth > this.test.Width) this.test.Width = this.test.MinWidth;
+                    }
+                }
+
+                // The label built in SetData is resized with the overlay, so its text area follows
+                // the new size. This assumes Content is the StackPanel that SetData creates.
+                foreach (UIElement ctrl in (this.test.Content as StackPanel).Children)
+                {
+                    if (ctrl is Label)
+                    {
+                        (ctrl as Label).Width = this.test.Width;
+                        (ctrl as Label).Height = this.test.Height;
+                    }
+                }
+            }
+            else if (WindowDragging)
+            {
+                this.test.Left = e.MouseDevice.GetPosition(dg).X - DragBeginPosition.X;
+                this.test.Top = e.MouseDevice.GetPosition(dg).Y - DragBeginPosition.Y;
+
+                // Dragging above the top margin scrolls up one unit, but only while the offset is
+                // at least 1, so it never goes below zero.
+                if (this.test.Top < DRAGWINDOWTHICKNESS)
+                {
+                    UInt64 unIndex;
+                    unIndex = GetTopIndex();
+                    if (unIndex >= 1) SetTopIndex(unIndex - 1);
+                }
+                else if ((this.test.Top + this.test.Height + 10) > (this.dg.ActualHeight - DRAGWINDOWTHICKNESS))
+                {
+                    SetTopIndex(GetTopIndex() + 1);
+                }
+
+                if (this.test.Left < DRAGWINDOWTHICKNESS)
+                {
+                    DragMoveCounter++;
+                    if (DragMoveCounter >= DRAGMOVEDECELERATOR)
+                    {
+                        // Horizontal edge scrolling moves in steps of 16. myGrid_ScrollChanged
+                        // treats a change of exactly ±16 as a skip step.
+                        SetHorizontalOffset(GetHorizontalOffset() - 16);
+                        DragMoveCounter = 0;
+                    }
+                }
+                else if ((this.test.Left + this.test.Width + 10) > (this.dg.ActualWidth - DRAGWINDOWTHICKNESS))
+                {
+                    DragMoveCounter++;
+                    if (DragMoveCounter >= DRAGMOVEDECELERATOR)
+                    {
+                        SetHorizontalOffset(GetHorizontalOffset() + 16);
+                        DragMoveCounter = 0;
+                    }
+                }
+            }
+            else
+            {
+                // With no button held, only the cursor changes. The top band is relative Y 0..2,
+                // and the bottom band is (Height-13, Height-10]. A press then reads this cursor to
+                // pick the direction.
+                if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top - DRAGWINDOWTHICKNESS)) > (this.test.Height - 10 - 3) &&
+                    (Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top - DRAGWINDOWTHICKNESS)) <= (this.test.Height - 10) ||
+                    ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top - DRAGWINDOWTHICKNESS)) < 3 &&
+                    (Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top - DRAGWINDOWTHICKNESS)) >= 0))
+                {
+                    this.test.Cursor = Cursors.SizeNS;
+                }
+                else if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.test.Left - DRAGWINDOWTHICKNESS)) > (this.test.Width - 10 - 3) &&
+                    (Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.test.Left - DRAGWINDOWTHICKNESS)) <= (this.test.Width - 10) ||
+                    ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.test.Left - DRAGWINDOWTHICKNESS)) < 3 &&
+                    (Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.test.Left - DRAGWINDOWTHICKNESS)) >= 0))
+                {
+                    this.test.Cursor = Cursors.SizeWE;
+                }
+                else
+                {
+                    this.test.Cursor = Cursors.Arrow;
+                }
+            }
+            e.Handled = true;
+        }
+        private void test_MouseRightButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            // Handled first so the grid does not open its own menu. The overlay's Cancel menu is
+            // opened instead.
+            e.Handled = true;
+
+            test.ContextMenu.PlacementTarget = test;
+            test.ContextMenu.IsOpen = true;
+        }
+
+        private void test_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            Point PostDragPosition = dg.PointToScreen(new Point(DragWindow.Left, DragWindow.Top));
+            // This overwrites the value from the previous line, so only the overlay position is
+            // used as the drop point.
+            PostDragPosition = test.PointToScreen(new Point(this.test.Left + DRAGWINDOWTHICKNESS, this.test.Top + DRAGWINDOWTHICKNESS));
+
+            this.test.ReleaseMouseCapture();
+            Resizing = false;
+            ResizeDirection = Direction.None;
+            WindowDragging = false;
+
+            // Duration passed in pixels is the height without the frame. The point is packed as
+            // Y*65536 + X at the horizontal centre, for example Y=300 and X=120 gives 19660920.
+            Dropping(Convert.ToUInt32(this.test.Height - 10), (Convert.ToInt32(PostDragPosition.Y) * 65536) + Convert.ToInt32((PostDragPosition.X + (this.test.ActualWidth - 10) / 2)));
+        }
+        private void mi1_Click(object sender, RoutedEventArgs e)
+        {
+            // Cancel from the context menu takes the same path as an external CancelAppt call.
+            CancelAppt(0, 0);
+        }
+        /// <summary>
+        /// Hooked per column in SetColCount and ReplicateColTo. Making the resized column current
+        /// lets the host read it back through GetNotifyCol inside ColSize.
+        /// </summary>
+        private void ColumnWidthChangedHandler(object sender, EventArgs args)
+        {
+            Xceed.Wpf.DataGrid.Column column = sender as Xceed.Wpf.DataGrid.Column;
+            dg.CurrentColumn = column;
+            if (this.ColSize != null) ColSize();
+        }
+        public void Invalidate()
+        {
+            dg.InvalidateVisual();
+        }
+        #region Member Functions
+
+        /// <summary>
+        /// Returns 0 in all cases. With clear set, columns from index 2 onward are hidden before
+        /// contents are reset.
+        /// </summary>
+        public long ResetData(Boolean clear)
+        {
+            if (clear)
+            {
+                foreach (Xceed.Wpf.DataGrid.Column col in this.dg.Columns)
+                {
+                    /* Ignore the Bin, and the first column(TIME Display)*/
+                    if (this.dg.Columns.IndexOf(col) >= 2)
+                    {
+                        col.Visible = false;
+                    }
+                }
+            }
+            foreach (var item in Presenter.Apt_Info_View)
+            {
+                foreach (var cell in item.Cells)
+                {
+                    // Columns 0 and 1 keep their text, while every cell is recoloured white on
+                    // black.
+                    if (item.Cells.IndexOf(cell) >= 2) cell.SetCellText("");
+
+                    TagDTColor tag = new TagDTColor();
+                    tag.BkgrdColor = System.Windows.Media.Colors.White;
+                    tag.TextColor = System.Windows.Media.Colors.Black;
+                    cell.SetCellColor(tag);
+                }
+            }
+            return 0; //Returning Zero!
+        }
+
+        public Int32 GetColCount()
+        {
+            return this.ColCount;
+        }
+        /// <summary>
+        /// Dispatcher processing is suspended while columns are hidden and added, so no layout or
+        /// render runs on a half-built column set.
+        /// </summary>
+        public Int64 SetColCount(Int32 columnCount)
+        {
+
+            /* Close Dispatcher */
+            DisableDispatcher();
+
+            // Columns 0 and 1 are never hidden here, even when columnCount is below 2.
+            for (int i = Math.Max(2, columnCount); i < dg.Columns.Count; i++)
+            {
+                Xceed.Wpf.DataGrid.ColumnBase column = dg.Columns[i];
+                column.Visible = false;
+            }
+            /* Apprarently still have columns even... */
+            while (Presenter.dataGridCollectionView.ItemProperties.Count < columnCount)
+            {
+                int index = Presenter.dataGridCollectionView.ItemProperties.Count;
+                // Each item property appears as a new grid column bound to Cells[index]. The width
+                // listener below is attached to that newest column, the last in dg.Columns.
+                Presenter.dataGridCollectionView.ItemProperties.Add(new DataGridItemProperty(index.ToString(), ("Cells[" + index.ToString() + "]"), typeof(DTCell)));
+                DependencyPropertyDescriptor widthPropDesc = DependencyPropertyDescriptor.FromProperty(Xceed.Wpf.DataGrid.ColumnBase.WidthProperty, typeof(Xceed.Wpf.DataGrid.Column));
+                widthPropDesc.AddValueChanged(dg.Columns[dg.Columns.Count - 1], new EventHandler(ColumnWidthChangedHandler));
+            }
+            // The new count also bounds CurColumn and AccessColumn from now on.
+            this.ColCount = columnCount;
+
+            /* Open Dispatcher */
+            EnableDispatcher();
+            return 0; //Return zero
+        }
+
+        /// <summary>
+        /// Only one suspension is kept. Repeated calls do not nest, so a single EnableDispatcher
+        /// always resumes processing.
+        /// </summary>
+        public void DisableDispatcher()
+        {
+            if (disableProcessing == null)
+                disableProcessing = this.Dispatcher.DisableProcessing();
+        }
+
+        public void EnableDispatcher()
+        {
+            if (disableProcessing != null)
+            {
+                disableProcessing.Dispose();
+                disableProcessing = null;
+            }
+        }
+
+        /// <summary>
+        /// Style bits: 0x0020 means hidden, 0x0001 resizable (MinWidth ≠ MaxWidth), 0x0002 fixed
+        /// width, and 0x2000 inside the frozen columns. An out-of-range column returns 0.
+        /// </summary>
+        public UInt16 GetColStyle(UInt16 aColumnNumber)
+        {
+            UInt16 ushResult = 0;
+
+            if (aColumnNumber < this.dg.Columns.Count())
+            {
+                Xceed.Wpf.DataGrid.ColumnBase col = dg.Columns[aColumnNumber];
+
+                if (!col.Visible)
+                    ushResult |= 0x0020;
+                if (col.MinWidth != col.MaxWidth)
+                    ushResult |= 0x0001;
+                else
+                    ushResult |= 0x0002;
+                var tView = dg.View as TableView;
+                if (tView != null && aColumnNumber < tView.FixedColumnCount)
+                    ushResult |= 0x2000;
+            }
+            return ushResult;
+        }
+        public Int64 SetColStyle(UInt16 aColumnNumber, UInt16 columnStyle)
+        {
+            // Every bit is applied on each call, so omitting a bit clears that property.
+            this.dg.Columns[aColumnNumber].TextTrimming = TextTrimming.None;
+            if ((columnStyle & 0x0020) != 0)
+                this.dg.Columns[aColumnNumber].Visible = false;
+            else
+                this.dg.Columns[aColumnNumber].Visible = true;
+            if ((columnStyle & 0x0001) != 0)
+            {
+                this.dg.Columns[aColumnNumber].MaxWidth = 10000;
+                this.dg.Columns[aColumnNumber].MinWidth = 0;
+            }
+            else
+            {
+                this.dg.Columns[aColumnNumber].MaxWidth = this.dg.Columns[aColumnNumber].MinWidth = this.dg.Columns[aColumnNumber].ActualWidth;
+            }
+
+            {
+                // Frozen columns are counted among visible ones only. This converts the column
+                // index to a 1-based visible position, for example column 3 with column 1 hidden
+                // gives 3.
+                int columnIndex = aColumnNumber + 1;
+                for (int i = aColumnNumber; i >= 0; i--)
+                {
+                    if (!dg.Columns[i].Visible)
+                        columnIndex--;
+                }
+                TableView tView = dg.View as TableView;
+                if ((columnStyle & 0x2000) != 0)
+                {
+                    if (tView.FixedColumnCount < columnIndex)
+                        tView.FixedColumnCount = columnIndex;
+                }
+                else
+                {
+
+                    TableView tv = dg.View as TableView;
+                    // Clearing frozen status shrinks the frozen region to end just before this
+                    // column, which also unfreezes any columns after it.
+                    if (tv.FixedColumnCount >= columnIndex)
+                        tv.FixedColumnCount = Math.Max(columnIndex - 1, 0);
+                }
+            }
+
+            // This block runs after the 0x0001 block and overrides it. Width locking is decided by
+            // 0x0002 alone.
+            if ((columnStyle & 0x0002) != 0)
+            {
+                // Locking uses the current ActualWidth, so the column stays at its present width.
+                this.dg.Columns[aColumnNumber].MaxWidth=this.dg.Columns[aColumnNumber].MinWidth= this.dg.Columns[aColumnNumber].ActualWidth;
+            }
+            else
+            {
+                this.dg.Columns[aColumnNumber].MaxWidth = 10000;
+                this.dg.Columns[aColumnNumber].MinWidth = 0;
+            }
+            return 0;
+        }
+        /// <summary>
+        /// Widths are exchanged in half-pixel units: ActualWidth 150 reads as 75, and
+        /// SetColWidth(…, 75) sets 150.
+        /// </summary>
+        public Int32 GetColWidth(UInt16 aColumnNumber)
+        {
+            if (aColumnNumber >= this.dg.Columns.Count) return 0;
+            else
+                return Convert.ToInt32(this.dg.Columns[aColumnNumber].ActualWidth / 2);
+        }
+        public Int64 SetColWidth(UInt16 aColumnNumber, Int32 columnWidth)
+        {
+            if (aColumnNumber >= this.dg.Columns.Count) return 0;
+            else if (this.dg.Columns[aColumnNumber].ActualWidth == this.dg.Columns[aColumnNumber].MaxWidth && this.dg.Columns[aColumnNumber].ActualWidth == this.dg.Columns[aColumnNumber].MinWidth)
+                this.dg.Columns[aColumnNumber].Width = this.dg.Columns[aColumnNumber].MaxWidth = this.dg.Columns[aColumnNumber].MinWidth = Convert.ToDouble(columnWidth * 2);
+            else
+                this.dg.Columns[aColumnNumber].Width = Convert.ToDouble(columnWidth * 2);
+            return 0;
+        }
+        public Int64 SetColHead(UInt16 aColumnNumber, String aColumnHead)
+        {
+            if (aColumnNumber >= this.dg.Columns.Count)
+                return 0;
+            else
+                this.dg.Columns[aColumnNumber].Title = aColumnHead;
+            return 0;
+        }
+        public Int64 SetColName(UInt16 aColumnNumber, String aColumnName)
+        {
+            if (aColumnNumber >= this.dg.Columns.Count)
+                return 0;
+            else
+                this.dg.Columns[aColumnNumber].FieldName = aColumnName;
+            return 0;
+        }
+        public UInt64 GetRowCount()
+        {
+            return Convert.ToUInt64(this.Presenter.Apt_Info_View.Count());
+        }
+        /// <summary>
+        /// Row index and vertical offset are used as the same value. This relies on
+        /// CanContentScroll item-based scrolling, where one offset unit is one row.
+        /// </summary>
+        public UInt64 GetTopIndex()
+        {
+            Control t = dg as Control;
+            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            return Convert.ToUInt64(scrollViewer.VerticalOffset);
+        }
+        public Int64 SetTopIndex(UInt64 aRowNumber)
+        {
+            Control t = dg as Control;
+            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            scrollViewer.ScrollToVerticalOffset(Convert.ToDouble(aRowNumber));
+            return 0;
+        }
+        public UInt16 GetLeftIndex()
+        {
+            var tableView = dg.View as Xceed.Wpf.DataGrid.Views.TableView;
+            // Never reports a column inside the frozen region. The result is at least
+            // FixedColumnCount+1.
+            return Convert.ToUInt16(Math.Max(this.CurrentHorizontalOffset, tableView.FixedColumnCount + 1));
+        }
+        public Int64 SetLeftIndex(UInt16 aColumnNumber)
+        {
+            ScrollViewer scrollViewer = dg.Template.FindName("PART_ScrollViewer", dg) as ScrollViewer;
+            var tableView = dg.View as Xceed.Wpf.DataGrid.Views.TableView;
+            Int32 offset = 0;
+            Int32 i = 0;
+            // Skips past frozen visible columns, because they do not scroll. Offset then sums
+            // visible widths up to the target column.
+            for (int j = 0; i < dg.Columns.Count() && j < tableView.FixedColumnCount; i++)
+            {
+                if (dg.Columns[i].Visible) j++;
+            }
+            // Clamped to the column count. CurrentHorizontalOffset remembers the clamped column
+            // for GetLeftIndex.
+            Int32 columnCount = aColumnNumber < dg.Columns.Count ? aColumnNumber : dg.Columns.Count;
+            for (; i < columnCount; i++)
+            {
+                if (dg.Columns[i].Visible)
+                    offset += Convert.ToInt32(dg.Columns[i].ActualWidth);
+            }
+            CurrentHorizontalOffset = columnCount;
+            scrollViewer.ScrollToHorizontalOffset(offset);
+            return 0;
+        }
+        public UInt64 GetCurRow()
+        {
+            return Convert.ToUInt64(this.CurRow);
+        }
+        public UInt16 GetCurCol()
+        {
+            return Convert.ToUInt16(this.CurColumn);
+        }
+        /// <summary>
+        /// Returns -4 when either setter rejected its value, because the value was out of range.
+        /// </summary>
+        public Int64 SetCurCell(UInt16 aColumnNumber, UInt64 aRowNumber)
+        {
+            this.CurColumn = aColumnNumber;
+            this.CurRow = aRowNumber;
+            if (this.CurColumn == aColumnNumber && this.CurRow == aRowNumber)
+                return 0;
+            else return -4;
+        }
+        public Int64 SetAccessPos(UInt16 aColumnNumber, UInt64 aRowNumber)
+        {
+            this.AccessColumn = aColumnNumber;
+            // 0xFFFFFFFF selects the last row, or row 0 when empty. 0xFFFFFFFE is passed to the
+            // setter as Count.
+            if (aRowNumber == 0xFFFFFFFFU) this.AccessRow = Convert.ToUInt64(Math.Max(this.Presenter.Apt_Info_View.Count - 1, 0));
+            else if (aRowNumber == 0xFFFFFFFEU) this.AccessRow = Convert.ToUInt64(this.Presenter.Apt_Info_View.Count);
+            else this.AccessRow = aRowNumber;
+
+            return 0;
+        }
+        public Int64 ReadRow(UInt16 anAccessMode, ref Apt_info theRowData)
+        {
+            UInt64 uRow;
+
+            // Mode DTA_ACCESS (0) uses the access position. Any other mode uses the current
+            // position. The same rule applies to all read, write and colour methods.
+            if (anAccessMode == DTA_ACCESS) uRow = AccessRow;
+            else uRow = CurRow;
+
+            // A sentinel row 0xFFFA also fails this check unless there are more than 65530 rows.
+            // Returns 1, leaving theRowData unchanged.
+            if (uRow >= Convert.ToUInt32(this.Presenter.Apt_Info_View.Count)) return 1;
+
+            theRowData = this.Presenter.Apt_Info_View[Convert.ToInt32(uRow)];
+
+            return 0;
+        }
+        /// <summary>
+        /// Appends regardless of mode or position.
+        /// </summary>
+        public Int64 InsertRow(UInt16 anAccessMode, Apt_info data)
+        {
+            this.Presenter.Apt_Info_View.Add(data);
+
+            return 0;
+        }
+        public Int64 DeleteCol(UInt16 anAccessMode)
+        {
+
+            UInt32 usCol;
+            if (anAccessMode == DTA_ACCESS) usCol = this.AccessColumn;
+            else usCol = this.CurColumn;
+
+            if (usCol == 0xFFFAU) return 0;
+            else this.dg.Columns.RemoveAt(Convert.ToInt32(usCol));
+
+            return 0;
+        }
+        public Int64 ReplicateColTo(UInt16 anAccessMode, UInt16 aNewColumnNumber)
+        {
+
+            // Ensures columns exist up to aNewColumnNumber+1. Columns from index 3 are then made
+            // visible, since content is not copied.
+            while (Presenter.dataGridCollectionView.ItemProperties.Count <= (aNewColumnNumber + 1))
+            {
+                int index = Presenter.dataGridCollectionView.ItemProperties.Count;
+                Presenter.dataGridCollectionView.ItemProperties.Add(new DataGridItemProperty("test" + index.ToString(), ("Cells[" + index.ToString() + "]"), typeof(DTCell)));
+                DependencyPropertyDescriptor widthPropDesc = DependencyPropertyDescriptor.FromProperty(Xceed.Wpf.DataGrid.ColumnBase.WidthProperty, typeof(Xceed.Wpf.DataGrid.Column));
+                widthPropDesc.AddValueChanged(dg.Columns[dg.Columns.Count - 1], new EventHandler(ColumnWidthChangedHandler));
+            }
+            /* No way to copy a col */
+            for (int i = 3; i < Presenter.dataGridCollectionView.ItemProperties.Count; i++)
+            {
+                dg.Columns[i].Visible = true;
+            }
+            return 0;
+        }
+        public Int64 ReadCell(UInt16 anAccessMode, ref String theCellData)
+        {
+            UInt32 usCol;
+            UInt64 uRow;
+            if (anAccessMode == DTA_ACCESS)
+            {
+                uRow = this.AccessRow;
+                usCol = this.AccessColumn;
+            }
+            else
+            {
+                uRow = this.CurRow;
+                usCol = this.CurColumn;
+            }
+
+            // The sentinel means a position is out of range. The call returns 0 and leaves
+            // theCellData unchanged.
+            if (usCol == 0xFFFAU || uRow == 0xFFFAU) return 0; // 0xFFFAU here implies negative 6
+
+            String text = this.Presenter.Apt_Info_View[Convert.ToInt32(uRow)].Cells[Convert.ToInt32(usCol)].Text;
+            if (String.IsNullOrEmpty(text))
+                theCellData = "";
+            else
+                theCellData = text;
+            return 0;
+        }
+        public Int64 UpdateCell(UInt16 anAccessMode, String theCellData)
+        {
+            UInt32 usCol;
+            UInt64 uRow;
+            if (anAccessMode == DTA_ACCESS)
+            {
+                uRow = this.AccessRow;
+                usCol = this.AccessColumn;
+            }
+            else
+            {
+                uRow = this.CurRow;
+                usCol = this.CurColumn;
+            }
+
+            if (usCol == 0xFFFAU || uRow == 0xFFFAU) return 0; // 0xFFFAU here implies negative 6
+
+            this.Presenter.Apt_Info_View[Convert.ToInt32(uRow)].Cells[Convert.ToInt32(usCol)].SetCellText(theCellData);
+            return 0;
+        }
+        public Int64 ReadCellRect(UInt16 anAccessMode, ref Rect theCellRect)
+        {
+
+            UInt32 usCol;
+            UInt64 uRow;
+            if (anAccessMode == DTA_ACCESS)
+            {
+                uRow = this.AccessRow;
+                usCol = this.AccessColumn;
+            }
+            else
+            {
+                uRow = this.CurRow;
+                usCol = this.CurColumn;
+            }
+
+            if (usCol == 0xFFFAU || uRow == 0xFFFAU) return 0; // 0xFFFAU here implies negative 6
+
+            // Only realized rows have containers. A row scrolled out of view returns 0 with the
+            // rectangle unchanged.
+            var row = this.dg.GetContainerFromIndex(Convert.ToInt32(uRow)) as Xceed.Wpf.DataGrid.DataRow;
+
+            if (row == null) return 0;
+
+            var column = row.Cells[Convert.ToInt32(usCol)];
+
+
+            if (column == null) return 0;
+            // The rectangle is in this control's coordinates, not the grid's.
+            Point TopMost = column.TranslatePoint(new Point(0, 0), this);
+            theCellRect.X = TopMost.X;
+            theCellRect.Y = TopMost.Y;
+            theCellRect.Width = column.ActualWidth;
+            theCellRect.Height = column.ActualHeight;
+
+            return 0;
+        }
+        public UInt64 GetNotifyRow()
+        {
+            // The current item comes from the last clicked or selected row. If it is not in the
+            // view, IndexOf gives -1 and the conversion to unsigned throws.
+            if (dg.CurrentItem != null)
+                return Convert.ToUInt64(Presenter.Apt_Info_View.IndexOf(dg.CurrentItem as Apt_info));
+            else
+                return 0xfffa;
+        }
+        public UInt16 GetNotifyCol()
+        {
+            if (dg.CurrentColumn != null)
+                return Convert.ToUInt16(this.dg.CurrentColumn.Index);
+            else
+                return 0xFFFA;
+        }
+        public Int64 SetRowColor(UInt16 anAccessMode, TagDTColor color)
+        {
+            UInt64 uRow;
+            if (anAccessMode == DTA_ACCESS) uRow = AccessRow;
+            else uRow = CurRow;
+            if (uRow == 0xFFFAU) return 0;
+            foreach (var cell in Presenter.Apt_Info_View[Convert.ToInt32(uRow)].Cells)
+                cell.SetCellColor(color);
+            return 0;
+        }
+        public Int64 SetCellColor(UInt16 anAccessMode, TagDTColor color)
+        {
+            UInt32 unCol;
+            UInt64 uRow;
+            if (anAccessMode == DTA_ACCESS)
+            {
+                uRow = AccessRow;
+                unCol = AccessColumn;
+            }
+            else
+            {
+                uRow = CurRow;
+                unCol = CurColumn;
+            }
+            if (unCol == 0xFFFAU || uRow == 0xFFFAU) return 0;
+
+            Presenter.Apt_Info_View[Convert.ToInt32(uRow)].Cells[Convert.ToInt32(unCol)].SetCellColor(color);
+            return 0;
+        }
+        /// <summary>
+        /// Each cell is painted with the default colour and then with its saved colour, so it ends
+        /// unchanged but is re-applied.
+        /// </summary>
+        public Int64 ResetRowColor(UInt16 anAccessMode)
+        {
+            TagDTColor Default = new TagDTColor();
+            TagDTColor savedColor = new TagDTColor();
+            Default.BkgrdColor = System.Windows.Media.Colors.White;
+            Default.TextColor = System.Windows.Media.Colors.Black;
+            Default.SelBkgrdColor = System.Windows.Media.Colors.Black;
+            Default.SelTextColor = System.Windows.Media.Colors.White;
+
+
+            UInt64 uRow;
+            if (anAccessMode == DTA_ACCESS) uRow = AccessRow;
+            else uRow = CurRow;
+            if (uRow == 0xFFFAU) return 0;
+            foreach (var cell in Presenter.Apt_Info_View[Convert.ToInt32(uRow)].Cells)
+            {
+                savedColor = cell.CellColor;
+                cell.SetCellColor(Default);
+                cell.SetCellColor(savedColor);
+            }
+            return 0;
+        }
+        public Int64 ResetCellColor(UInt16 anAccessMode)
+        {
+            TagDTColor Default = new TagDTColor();
+            Default.BkgrdColor = System.Windows.Media.Colors.White;
+            Default.TextColor = System.Windows.Media.Colors.Black;
+            Default.SelBkgrdColor = System.Windows.Media.Colors.Black;
+            Default.SelTextColor = System.Windows.Media.Colors.White;
+
+            UInt32 unCol;
+            UInt64 uRow;
+            if (anAccessMode == DTA_ACCESS)
+            {
+                uRow = this.AccessRow;
+                unCol = this.AccessColumn;
+            }
+            else
+            {
+                uRow = this.CurRow;
+                unCol = this.CurColumn;
+            }
+            if (unCol == 0xFFFAU || uRow == 0xFFFAU) return 0;
+
+            Presenter.Apt_Info_View[Convert.ToInt32(uRow)].Cells[Convert.ToInt32(unCol)].SetCellColor(Default);
+
+            return 0;
+        }
+        public Int64 SetDTFont(System.Drawing.Font Font)
+        {
+            this.dg.FontFamily = new System.Windows.Media.FontFamily(Font.FontFamily.GetName(0));
+            this.dg.FontSize = Font.Size;
+            if (!Font.Italic) this.dg.FontStyle = System.Windows.FontStyles.Normal;
+            else this.dg.FontStyle = System.Windows.FontStyles.Italic;
+            if (!Font.Bold) this.dg.FontWeight = System.Windows.FontWeights.Normal;
+            else this.dg.FontWeight = System.Windows.FontWeights.Bold;
+            return 0;
+        }
+        public Int64 ResetDTFont()
+        {
+            this.dg.FontFamily = new System.Windows.Media.FontFamily();
+            return 0;
+        }
+        /// <summary>
+        /// Falls back to the first realized row when the target is off screen. Returns 0 when no
+        /// row is realized.
+        /// </summary>
+        public Int32 GetRowHeight(UInt16 anAccessMode)
+        {
+            UInt64 uRow;
+            if (anAccessMode == DTA_ACCESS) uRow = AccessRow;
+            else uRow = CurRow;
+            if (uRow == 0xFFFAU) return 0;
+            var row = this.dg.GetContainerFromIndex(Convert.ToInt32(uRow)) as Xceed.Wpf.DataGrid.DataRow;
+
+            if (row != null)
+            {
+                return Convert.ToInt32(row.ActualHeight);
+            }
+            else
+            {
+                for (uRow = 0; uRow < Convert.ToUInt64(this.Presenter.Apt_Info_View.Count); uRow++)
+                {
+                    row = this.dg.GetContainerFromIndex(Convert.ToInt32(uRow)) as Xceed.Wpf.DataGrid.DataRow;
+                    if (row != null) return Convert.ToInt32(row.ActualHeight);
+                }
+            }
+            return 0;
+        }
+        public Int64 SetColorTemplate(UInt16 type, TagDTColor color)
+        {
+            return 0;
+        }
+        #endregion
+
+        /// <summary>
+        /// Must be called after the template is applied, since PART_ScrollViewer is looked up in
+        /// it. Without this hook, the scroll callbacks and skip logic never run.
+        /// </summary>
+        public void SchedulerDataTableInit()
+        {
+
+            Control t = dg as Control;
+            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+
+            /* Required to calculate offset etc.*/
+            scrollViewer.ScrollChanged += new ScrollChangedEventHandler(this.myGrid_ScrollChanged);
+
+
+        }
+        public void WkDayTitleDataTableInit()
+        {
+            Control t = dg as Control;
+            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+
+            // Item-based scrolling keeps this grid's offsets in whole rows, matching the row index
+            // use in Get/SetTopIndex.
+            scrollViewer.CanContentScroll = true;
+            scrollViewer.HorizontalScrollBarVisibility = ScrollBarVisibility.Hidden;
+
+            Xceed.Wpf.DataGrid.Views.TableView tableView = this.dg.View as Xceed.Wpf.DataGrid.Views.TableView;
+            /* 0 because we dont want any frozen columns to their separate scrolling regions*/
+            tableView.FixedColumnCount = 0;
+        }
+        public Double GetHorizontalOffset()
+        {
+            Control t = dg as Control;
+            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            return scrollViewer.HorizontalOffset;
+        }
+        public void SetHorizontalOffset(Double offset)
+        {
+            Control t = dg as Control;
+            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            scrollViewer.ScrollToHorizontalOffset(offset);
+            // Forces layout now, so readers of the offset or column positions right after see the
+            // scrolled state.
+            this.UpdateLayout();
+        }
+        public Double GetVerticalOffset()
+        {
+            Control t = dg as Control;
+            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            return scrollViewer.VerticalOffset;
+        }
+        public void SetVerticalOffset(Double offset)
+        {
+            Control t = dg as Control;
+            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            scrollViewer.ScrollToVerticalOffset(offset);
+        }
+        private void CellRightThumbDragDelta(Object sender, DragDeltaEventArgs e)
+        {
+            Thumb thumb = sender as Thumb;
+            if (thumb != null)
+            {
+                Xceed.Wpf.DataGrid.DataCell col = thumb.Tag as Xceed.Wpf.DataGrid.DataCell;
+                if (col != null)
+                {
+
+                    // Width never drops below 3 px, the thumb's own width. Locked columns keep
+                    // their Min/Max clamp.
+                    col.ParentColumn.Width = Math.Max(col.ParentColumn.ActualWidth + e.HorizontalChange, 3);
+                }
+            }
+        }
+        private void CellRightThumbMouseEnter(Object sender, MouseEventArgs e)
+        {
+            Thumb thumb = sender as Thumb;
+            if (thumb != null)
+            {
+                Xceed.Wpf.DataGrid.DataCell col = thumb.Tag as Xceed.Wpf.DataGrid.DataCell;
+                if (col != null)
+                {
+                    /* Disallow if column is not resizeable */
+                    if (col.ParentColumn.MinWidth != col.ParentColumn.MaxWidth)
+                        this.Cursor = Cursors.SizeWE;
+                }
+            }
+        }
+        private void CellRightThumbMouseLeave(Object sender, MouseEventArgs e)
+        {
+            this.Cursor = Cursors.Arrow;
+        }
+
+        /// <summary>
+        /// Returns the index just past the column where the maximum horizontal offset is reached,
+        /// counting scrollable visible columns only.
+        /// </summary>
+        public Int32 StopScrollCol()
+        {
+            Control t = dg as Control;
+            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            var tableView = dg.View as Xceed.Wpf.DataGrid.Views.TableView;
+
+            Int32 finalValue = 0, i = 0, j = 0;
+            for (; i < dg.Columns.Count() && j < tableView.FixedColumnCount; i++)
+            {
+                if (dg.Columns[i].Visible) j++;
+            }
+            for (; i < dg.Columns.Count() && finalValue <= Convert.ToInt32(scrollViewer.ExtentWidth - scrollViewer.ViewportWidth); i++)
+            {
+                if (dg.Columns[i].Visible)
+                    finalValue += Convert.ToInt32(dg.Columns[i].ActualWidth);
+            }
+            return i;
+        }
+        /// <summary>
+        /// Vertical changes are always forwarded. Horizontal changes are mapped to the first column
+        /// at the offset.
+        /// </summary>
+        protected void myGrid_ScrollChanged(object sender, ScrollChangedEventArgs e)
+        {
+            var tableView = dg.View as Xceed.Wpf.DataGrid.Views.TableView;
+            Int32 finalValue = 0, i = 0, j = 0;
+            if (e.VerticalChange != 0 && this.VScroll != null) VScroll();
+
+            // The scrolling flag blocks re-entry. The ScrollToHorizontalOffset below raises
+            // ScrollChanged again.
+            if (e.HorizontalChange != 0 && !scrolling)
+            {
+                scrolling = true;
+                // A change of exactly ±16 is the step used by drag edge scrolling and is reported
+                // as SkipForward or SkipBackward. No snapping happens in that case.
+                if (e.HorizontalChange == 16)
+                {
+                    for (; i < dg.Columns.Count() && j < tableView.FixedColumnCount; i++)
+                    {
+                        if (dg.Columns[i].Visible) j++;
+                    }
+                    for (; i < dg.Columns.Count() && finalValue <= Convert.ToInt32(e.HorizontalOffset - e.HorizontalChange); i++)
+                    {
+                        if (dg.Columns[i].Visible)
+                            finalValue += Convert.ToInt32(dg.Columns[i].ActualWidth);
+                    }
+                    // i ends one past the column that covers the offset, so i-1 is the left column
+                    // recorded for GetLeftIndex.
+                    CurrentHorizontalOffset = i - 1;
+                    if (this.SkipForward != null) SkipForward();
+                    scrolling = false;
+                    return;
+                }
+                else if (e.HorizontalChange == -16)
+                {
+                    for (; i < dg.Columns.Count() && j < tableView.FixedColumnCount; i++)
+                    {
+                        if (dg.Columns[i].Visible) j++;
+                    }
+                    for (; i < dg.Columns.Count() && finalValue <= Convert.ToInt32(e.HorizontalOffset - e.HorizontalChange); i++)
+                    {
+                        if (dg.Columns[i].Visible)
+                            finalValue += Convert.ToInt32(dg.Columns[i].ActualWidth);
+                    }
+                    CurrentHorizontalOffset = i - 1;
+                    if (this.SkipBackward != null) SkipBackward();
+                    scrolling = false;
+                    return;
+                }
+                else
+                {
+                    for (; i < dg.Columns.Count() && j < tableView.FixedColumnCount; i++)
+                    {
+                        if (dg.Columns[i].Visible) j++;
+                    }
+                    for (; i < dg.Columns.Count() && finalValue <= Convert.ToInt32(e.HorizontalOffset); i++)
+                    {
+                        if (dg.Columns[i].Visible)
+                            finalValue += Convert.ToInt32(this.dg.Columns[i].ActualWidth);
+                    }
+                    CurrentHorizontalOffset = i - 1;
+                    if (!SmoothScrolling)
+                    {
+                        // Unless at the far right, the scroll snaps back to the start of the
+                        // partly shown column. For example, widths 100,100 and offset 150 give
+                        // finalValue 200, then 100.
+                        if (e.HorizontalOffset + e.ViewportWidth < e.ExtentWidth && e.HorizontalChange != 16)
+                            finalValue -= Convert.ToInt32(this.dg.Columns[i - 1].ActualWidth);
+
+                        Control t = dg as Control;
+                        (t.Template.FindName("PART_ScrollViewer", dg) as ScrollViewer).ScrollToHorizontalOffset(finalValue);
+
+                    }
+                    if (this.HScroll != null) HScroll();
+                    scrolling = false;
+                }
+            }
+        }
+        /// <summary>
+        /// Close then Show re-displays the overlay. It is only done while a drag is active.
+        /// </summary>
+        public void RedrawDDWindow()
+        {
+            if (Dragging)
+            {
+                this.test.Close();
+                this.test.Show();
+            }
+        }
+        public void HideDDWindow()
+        {
+            this.test.Close();
+        }
+        public void KillDDWindow()
+        {
+            this.test.Close();
+            Dragging = false;
+            CanDrag = false;
+            CanDrop = false;
+        }
+        public void SetDragging(Boolean Val)
+        {
+            this.Dragging = Val;
+
+            if (Dragging) this.test.Show();
+            else if (!Dragging) this.test.Close();
+        }
+        public void InvalidateDDWindow(Boolean erase = true)
+        {
+            if (this.Dragging)
+                this.test.InvalidateVisual();
+        }
+        /// <summary>
+        /// A right press on a cell starts a drag request. Any open overlay is closed first, then
+        /// the host is given the key state and the position packed as Y*65536 + X.
+        /// </summary>
+        private void DataCellMouseRightButtonDownHandler(object sender, MouseEventArgs e)
+        {
+            if (this.Dragging)
+            {
+                this.SetDragging(false);
+            }
+
+            if (BeginDragCallback != null)
+            {
+                Point pos = e.MouseDevice.GetPosition(dg);
+                UInt32 mKeys = 0x0000;
+                mKeys |= (e.LeftButton == MouseButtonState.Pressed ? MK_LBUTTON : 0x0000);
+                mKeys |= (e.MiddleButton == MouseButtonState.Pressed ? MK_MBUTTON : 0x0000);
+                mKeys |= (e.RightButton == MouseButtonState.Pressed ? MK_RBUTTON : 0x0000);
+                mKeys |= (e.XButton1 == MouseButtonState.Pressed ? MK_XBUTTON1 : 0x0000);
+                mKeys |= (e.XButton2 == MouseButtonState.Pressed ? MK_XBUTTON2 : 0x0000);
+                mKeys |= (Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl) ? MK_CONTROL : 0x0000);
+                mKeys |= (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift) ? MK_SHIFT : 0x0000);
+
+                BeginDragCallback(mKeys, Convert.ToInt32(pos.Y) * 65536 + Convert.ToInt32(pos.X));
+            }
+            // If the callback set CanDrag and also turned dragging on, it is turned off again at
+            // the end of this press.
+            if (CanDrag && this.Dragging)
+            {
+                this.SetDragging(false);
+            }
+        }
+
+        #region Overriden from v11
+        /// <summary>
+        /// Starts from the parent, so current itself is never returned. Returns null at the root.
+        /// </summary>
+        public static T GetParentOfType<T>(DependencyObject current) where T : DependencyObject
+        {
+            for (DependencyObject parent = VisualTreeHelper.GetParent(current); parent != null; parent = VisualTreeHelper.GetParent(parent))
+            {
+                T parentOfType = parent as T;
+                if (parentOfType != null)
+                    return parentOfType;
+            }
+            return null;
+        }
+        #endregion
+
+
+        private void DataCellMouseLeftButtonUpHandler(object sender, RoutedEventArgs e)
+        {
+            // Clicks that land on a scrollbar inside a cell are swallowed and not reported as cell
+            // clicks.
+            var ParentScrollViewerVisible = GetParentOfType<ScrollBar>(e.OriginalSource as DependencyObject);
+            if (ParentScrollViewerVisible != null)
+            {
+                e.Handled = true;
+                return;
+            }
+            if (this.CellClicked != null) this.CellClicked();
+        }
+
+        private void DataCellMouseDoubleClickHandler(object sender, MouseButtonEventArgs e)
+        {
+            if (e.ChangedButton != MouseButton.Left)
+                return;
+            var ParentScrollViewerVisible = GetParentOfType<ScrollBar>(e.OriginalSource as DependencyObject);
+            if (ParentScrollViewerVisible != null)
+            {
+                e.Handled = true;
+                return;
+            }
+            if (this.CellDblClicked != null) this.CellDblClicked();
+        }
+        private void DataGridControlPreviewMouseLeftButtonDownHandler(object sender, RoutedEventArgs e)
+        {
+            if (this.DataGridClicked != null) this.DataGridClicked();
+        }
+        private void ColumnManagerCellPreviewMouseLeftButtonDownHandler(object sender, RoutedEventArgs e)
+        {
+            var column = sender as Xceed.Wpf.DataGrid.ColumnManagerCell;
+            // Presses within 5 px of a header edge pass through, so the grid's column resizing
+            // still works. Other presses are handled and reported as header clicks.
+            bool onColumnEdge = (Mouse.GetPosition(column).X < 5 || Mouse.GetPosition(column).X > column.ActualWidth - 5);
+            if (!onColumnEdge)
+            {
+                e.Handled = true;
+                if (column != null)
+                {
+                    dg.CurrentColumn = column.ParentColumn;
+                }
+                if (e is MouseButtonEventArgs)
+                {
+                    if ((e as MouseButtonEventArgs).ClickCount == 1)
+                    {
+                        if (this.ColumnHeaderClicked != null) this.ColumnHeaderClicked();
+                    }
+                    else if ((e as MouseButtonEventArgs).ClickCount == 2)
+                    {
+                        if (this.ColumnHeaderDblClicked != null) this.ColumnHeaderDblClicked();
+                    }
+                }
+            }
+        }
+        private void ColumnManagerCellMouseRightButtonDownHandler(object sender, MouseEventArgs e)
+        {
+            var column = sender as Xceed.Wpf.DataGrid.ColumnManagerCell;
+            if (column != null)
+            {
+                dg.CurrentColumn = column.ParentColumn;
+            }
+            if (this.ColumnHeaderClicked != null) this.ColumnHeaderClicked();
+        }
+        /// <summary>
+        /// Duration is rounded to whole rows using the height of row 1. For example, 45 px with 20
+        /// px rows gives 2.75, truncated to 2. Row 1 must exist, or the row height is 0 and the
+        /// division gives infinity.
+        /// </summary>
+        public void Dropping(UInt32 UInt32, Int64 lParam)
+        {
+            UInt32 usDuration = UInt32; /* ( in pixel) */
+            UInt32 usVertFactor = Convert.ToUInt32(GetRowHeight(Convert.ToUInt16(1))); /* ie Row Height */
+            UInt32 unDuration = (UInt32)(((float)usDuration / (float)usVertFactor) + 0.5);
+
+            // lParam holds screen coordinates packed as Y*65536 + X. They are converted to grid
+            // coordinates and repacked the same way for the callbacks.
+            Point DropPointInGrid = dg.PointFromScreen(new Point(lParam % 65536, lParam / 65536));
+            Int64 lDropPoint = Convert.ToInt32(DropPointInGrid.Y) * 65536 + Convert.ToInt32(DropPointInGrid.X);
+            if (Dragging)
+            {
+                if (this.EndDragCallback != null) this.EndDragCallback(unDuration, lDropPoint);
+
+                if (this.SetRestoreTimerCallback != null) this.SetRestoreTimerCallback(UInt32, lDropPoint);
+
+                // The overlay is removed only when the host allowed the drop. Otherwise it stays
+                // for another attempt.
+                if (this.CanDrop)
+                {
+                    this.KillDDWindow();
+
+                }
+            }
+        }
+        public Int64 DisplayMoveApptWindow(UInt32 UInt32, Int64 lParam)
+        {
+            if (!this.Dragging)
+            {
+                if (SetStopTimerCallback != null) SetStopTimerCallback(0, 0);
+                Point MappedPoint = dg.PointToScreen(new Point(DragWindow.Left, DragWindow.Top));
+                DragWindow.Left = MappedPoint.X;
+                DragWindow.Top = MappedPoint.Y;
+
+                // The overlay can never be shorter than one row plus its 10 px frame.
+                this.test.MinHeight = GetRowHeight(0) + 10;
+                // The overlay opens only if CanDrag is set. Always returns 1.
+                this.SetDragging(CanDrag);
+            }
+            return 1;
+        }
+        public void CancelAppt(UInt32 UInt32, Int64 lParam)
+        {
+            if (this.Dragging)
+            {
+                if (this.AbortDragCallback != null)
+                    this.AbortDragCallback(0, 0);
+                if (this.SetRestoreTimerCallback != null)
+                    this.SetRestoreTimerCallback(0, 0);
+                // After cancelling, the overlay stays shown if CanDrag is still set, or closes
+                // otherwise.
+                SetDragging(this.CanDrag);
+            }
+        }
+
+
+
+        public void SetData(MWData DS)
+        {
+            Resizing = false;
+            WindowDragging = false;
+
+            this.DragWindow.SetData(DS);
+            this.test.WindowBackground = new SolidColorBrush(Colors.Transparent);
+            this.test.Background = new SolidColorBrush(DS.HatchColour);
+            this.test.BorderBrush = new SolidColorBrush(Colors.Transparent);
+            this.test.MinWidth = 60;
+            // Width includes the 10 px frame, with a floor of 60. Height excludes the shadow
+            // depth, so the shadow falls outside the frame.
+            this.test.Width = DS.Size.Width + 10;
+
+            if (this.test.Width < this.test.MinWidth) this.test.Width = this.test.MinWidth;
+
+            this.test.Height = DS.Size.Height - DS.ShadowDepth + 10;
+            // Shifted by the frame thickness, so the appointment area lines up with DS.Size.
+            this.test.Left = DS.Size.Left - DRAGWINDOWTHICKNESS;
+            this.test.Top = DS.Size.Top - DRAGWINDOWTHICKNESS;
+
+            Label l = new Label();
+            l.HorizontalAlignment = HorizontalAlignment.Left;
+            l.Width = this.test.Width;
+            l.Height = this.test.Height;
+            l.Padding = new Thickness(0);
+            l.Margin = new Thickness(0);
+            l.Background = new SolidColorBrush(Colors.Transparent);
+            l.FontFamily = new System.Windows.Media.FontFamily(DS.DTFont.FontFamily.GetName(0));
+            l.FontSize = DS.DTFont.Size;
+            if (!DS.DTFont.Italic) l.FontStyle = FontStyles.Normal;
+            else l.FontStyle = FontStyles.Italic;
+            if (!DS.DTFont.Bold) l.FontWeight = FontWeights.Normal;
+            else l.FontWeight = FontWeights.Bold;
+            // Uses white text when the average channel is below 85, for example (40, 60, 90)
+            // averages 63.
+            if ((DS.HatchColour.R + DS.HatchColour.G + DS.HatchColour.B) / 3 < 85)
+                l.Foreground = new SolidColorBrush(Colors.White);
+            else
+                l.Foreground = new SolidColorBrush(Colors.Black);
+
+            String text = "";
+            // Only the first NumStrings entries are shown, one per line.
+            for (int i = 0; i < DS.NumStrings; i++)
+            {
+                if (i > 0) text += '\n';
+                text += DS.Strings[i];
+            }
+            l.Content = text;
+            var stack = new StackPanel { Orientation = Orientation.Vertical, Margin = new Thickness(0), Background = new SolidColorBrush(Colors.Transparent) };
+            stack.Children.Add(l);
+            this.test.Content = stack;
+            this.test.Effect = new DropShadowEffect { ShadowDepth = DS.ShadowDepth };
+            this.DataStore = DS;
+        }
+    }
+}

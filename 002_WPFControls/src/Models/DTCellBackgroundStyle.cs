@@ -1,0 +1,12 @@
+namespace WPFControls.Models
+{
+    /// <summary>
+    /// Fill style for a cell background.
+    /// </summary>
+    public enum DTCellBackgroundStyle
+    {
+        Solid,
+        Gradient,
+        Hatch
+    }
+}

@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Net.Security;
+using System.Security;
+using System.Security.Cryptography.X509Certificates;
+using System.Security.Policy;
+using System.Xml.Linq;
+
+namespace Updater
+{
+    public class FtpClient
+    {
+
+        private string _ftpAddress;
+        private string _userName;
+        private string _password;
+        public string FtpAddress
+        {
+            get { return _ftpAddress; }
+            set { _ftpAddress = value; }
+        }
+        public string UserName
+        {
+            get { return _userName; }
+            set { _userName = value; }
+        }
+        public string Password
+        {
+            get { return _password; }
+            set { _password = value; }
+        }
+
+
+        public FtpClient(string ftpAddress, string userName, string password)
+        {
+            _ftpAddress = ftpAddress;
+            _userName = userName;
+            _password = password;
+        }
+
+        public string GetXml(string fileName)
+        {
+            if(!this._ftpAddress.EndsWith(Path.AltDirectorySeparatorChar.ToString(CultureInfo.InvariantCulture)) && !fileName.StartsWith(Path.AltDirectorySeparatorChar.ToString(CultureInfo.InvariantCulture)))
+            {
+                _ftpAddress = _ftpAddress + Path.AltDirectorySeparatorChar.ToString(CultureInfo.InvariantCulture);
+            }else if (_ftpAddress.EndsWith(Path.AltDirectorySeparatorChar.ToString(CultureInfo.InvariantCulture)) && fileName.StartsWith(Path.AltDirectorySeparatorChar.ToString(CultureInfo.InvariantCulture)))
+            {
+                    _ftpAddress = _ftpAddress.Remove(_ftpAddress.Length - 1, 1);
+            }
+          
+
+
+            var result = this.DownloadString(_ftpAddress + fileName);
+
+            return result;
+        }
+
+        public static bool ValidateServerCertificate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
+        {
+            if (sslPolicyErrors == SslPolicyErrors.RemoteCertificateChainErrors)
+            {
+                return false;
+            }
+
+
+            if (sslPolicyErrors == SslPolicyErrors.RemoteCertificateNameMismatch)
+            {
+                var url = ((FtpWebRequest) sender).RequestUri.ToString();
+
+                var zone = Zone.CreateFromUrl(url);
+                if (zone.SecurityZone == SecurityZone.Intranet || zone.SecurityZone == SecurityZone.MyComputer)
+                {
+                    return true;
+                }
+                return false;
+            }
+
+            return sslPolicyErrors == SslPolicyErrors.None;
+        }
+
+        private string DownloadString(string source)
+        {
+            var result = "";
+
+            var request = (FtpWebRequest) WebRequest.Create(source);
+
+            ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(ValidateServerCertificate);
+            request.EnableSsl = true;
+            request.UsePassive = false;
+            request.Method = WebRequestMethods.Ftp.DownloadFile;
+
+            request.Credentials = new NetworkCredential(_userName, _password);
+            request.KeepAlive = false;
+            var sp = request.ServicePoint;
+
+
+            
+            var response = request.GetResponse();
+
+            var rstrm = response.GetResponseStream();
+            var sr = new StreamReader(rstrm);
+            result = sr.ReadToEnd();
+
+
+            // Cleanup the streams and the response.
+            rstrm.Flush();
+            rstrm.Close();
+            sr.Close();
+            response.Close();
+
+            request = null;
+
+
+            return result;
+        }
+
+        public void DownloadFile(string source, string destination)
+        {
+
+            using (var localFile = new FileStream(destination, FileMode.Create, FileAccess.ReadWrite))
+            {
+
+                var request = (FtpWebRequest) WebRequest.Create(source);
+
+                ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(ValidateServerCertificate);
+                request.Method = WebRequestMethods.Ftp.DownloadFile;
+
+                request.EnableSsl = true;
+                request.KeepAlive = true;
+                request.UsePassive = true;
+                request.ConnectionGroupName = "PPTXUpdate";
+                request.UseBinary = true;
+                request.ServicePoint.ConnectionLimit = 100;
+                request.ReadWriteTimeout = 20*60*1000;
+                request.Timeout = 20*60*1000;
+
+
+                request.Credentials = new NetworkCredential(_userName, _password);
+
+                var response = request.GetResponse();
+
+                var rstrm = response.GetResponseStream();
+
+                var bufferSize = 1024;
+
+
+                var buffer = new byte[bufferSize];
+                var bytesRead = rstrm.Read(buffer, 0, bufferSize);
+                while (bytesRead != 0)
+                {
+                    
+                    localFile.Write(buffer, 0, bytesRead);
+
+                    bytesRead = rstrm.Read(buffer, 0, bufferSize);
+                }
+
+                // Cleanup the streams and the response.
+                rstrm.Flush();
+                rstrm.Close();
+                response.Close();
+
+                localFile.Flush();
+                localFile.Close();
+                request = null;
+
+            }
+        }
+    }
+}
