@@ -93,7 +93,7 @@ namespace PxSignature
 
         public void SetCaption(string title)
         {
-            return;
+            Text = title;
         }
 
         private void SignaturePanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
@@ -250,8 +250,8 @@ namespace PxSignature
 
         /// <summary>
         /// Accepts "\r\n", "\r" or "\n" line ends and skips blank lines. Each line needs four
-        /// space-separated integers, or int.Parse throws. Segments drawn here are not added to
-        /// pVector, so Save returns only newly drawn strokes.
+        /// space-separated integers, or int.Parse throws. Segments drawn here are added to pVector,
+        /// so Save returns the loaded signature with the newly drawn strokes after it.
         /// </summary>
         private void load_signature(string signature)
         {
@@ -268,6 +268,7 @@ namespace PxSignature
                     str = rawstr.Split(' ');
                     g = SignaturePanel.CreateGraphics();
                     g.DrawLine(_Pen, int.Parse(str[0].ToString()), int.Parse(str[1].ToString()), int.Parse(str[2].ToString()), int.Parse(str[3].ToString()));
+                    pVector.Add(rawstr);
                 }
             }//foreach
             drawSign = false;

@@ -1,0 +1,26 @@
+using System;
+using System.Windows.Forms;
+
+namespace Examples
+{
+    /// <summary>
+    /// One example per library, picked by the first argument; the other arguments go to it.
+    /// </summary>
+    static class Program
+    {
+        [STAThread]
+        static int Main(string[] args)
+        {
+            string name = args.Length > 0 ? args[0].ToLowerInvariant() : "";
+            string[] rest = args.Length > 0 ? new string[args.Length - 1] : args;
+            if (args.Length > 0) Array.Copy(args, 1, rest, 0, rest.Length);
+            switch (name)
+            {
+                case "pxsignature": return PxSignatureExample.Run(rest);
+                default:
+                    Console.Error.WriteLine("usage: Examples.exe pxsignature");
+                    return 2;
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+#!/usr/bin/env bash
+# Builds Suite.sln and runs every test under Xvfb, on a clean checkout: installs the Debian
+# packages the build and the tests need and starts the services they use.
+set -euo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+
+packages=(mono-complete xvfb xauth)
+missing=()
+for p in "${packages[@]}"; do
+    dpkg -s "$p" >/dev/null 2>&1 || missing+=("$p")
+done
+if [ ${#missing[@]} -gt 0 ]; then
+    apt-get update -qq
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${missing[@]}" >/dev/null
+fi
+
+dotnet build Suite.sln
+xvfb-run -a dotnet test tests/Tests.csproj --no-build
