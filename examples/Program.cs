@@ -17,8 +17,9 @@ namespace Examples
             switch (name)
             {
                 case "pxsignature": return PxSignatureExample.Run(rest);
+                case "drameto": return DrameToExample.Run(rest);
                 default:
-                    Console.Error.WriteLine("usage: Examples.exe pxsignature");
+                    Console.Error.WriteLine("usage: Examples.exe pxsignature|drameto ...");
                     return 2;
             }
         }

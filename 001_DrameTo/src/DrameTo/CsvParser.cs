@@ -61,6 +61,11 @@ namespace DrameTo
             var row = new List<string>();
             var field = new StringBuilder();
             char letter;
+            // An empty input has no record at all.
+            if (reader.Peek() == -1)
+            {
+                yield break;
+            }
             do
             {
                 letter = (char)reader.Read();

@@ -33,10 +33,10 @@ namespace TorreMex
 
                 object template = WordDocument;
 
-                // The second argument is ReadOnly, so the template file is opened but not changed
+                // The third argument is ReadOnly, so the template file is opened but not changed
                 // by the merge.
-                wrdDoc = word.Documents.Open(ref template, ref trueValue,
-                    ref oMissing, ref oMissing, ref oMissing, ref oMissing,
+                wrdDoc = word.Documents.Open(ref template, ref oMissing,
+                    ref trueValue, ref oMissing, ref oMissing, ref oMissing,
                     ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                     ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                     ref oMissing, ref oMissing);
