@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 
-packages=(mono-complete xvfb xauth)
+packages=(mono-complete xvfb xauth cups printer-driver-cups-pdf)
 missing=()
 for p in "${packages[@]}"; do
     dpkg -s "$p" >/dev/null 2>&1 || missing+=("$p")
@@ -14,6 +14,12 @@ if [ ${#missing[@]} -gt 0 ]; then
     apt-get update -qq
     DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${missing[@]}" >/dev/null
 fi
+
+# Printer: a default PDF queue for the print and print-preview jobs.
+pgrep -x cupsd >/dev/null || cupsd
+for i in $(seq 1 20); do lpstat -r >/dev/null 2>&1 && break; sleep 0.5; done
+lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -E -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd
+lpadmin -d PDF
 
 dotnet build Suite.sln
 xvfb-run -a dotnet test tests/Tests.csproj --no-build
