@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 
-packages=(mono-complete xvfb xauth cups printer-driver-cups-pdf)
+packages=(mono-complete xvfb xauth cups printer-driver-cups-pdf mariadb-server)
 missing=()
 for p in "${packages[@]}"; do
     dpkg -s "$p" >/dev/null 2>&1 || missing+=("$p")
@@ -20,6 +20,9 @@ pgrep -x cupsd >/dev/null || cupsd
 for i in $(seq 1 20); do lpstat -r >/dev/null 2>&1 && break; sleep 0.5; done
 lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -E -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd
 lpadmin -d PDF
+
+# Database: a private MariaDB on 127.0.0.1:3306 with the schema of 009_PelnomexData.
+009_PelnomexData/sql/start-mariadb.sh
 
 dotnet build Suite.sln
 xvfb-run -a dotnet test tests/Tests.csproj --no-build

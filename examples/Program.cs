@@ -18,8 +18,9 @@ namespace Examples
             {
                 case "pxsignature": return PxSignatureExample.Run(rest);
                 case "drameto": return DrameToExample.Run(rest);
+                case "pelnomexdata": return PelnomexDataExample.Run(rest);
                 default:
-                    Console.Error.WriteLine("usage: Examples.exe pxsignature|drameto ...");
+                    Console.Error.WriteLine("usage: Examples.exe pxsignature|drameto|pelnomexdata ...");
                     return 2;
             }
         }

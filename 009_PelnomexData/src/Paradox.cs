@@ -8,7 +8,7 @@ namespace Pelnomex.Data
 {
     public class Paradox
     {
-        private const string KeyValue = "YOUR_DECRYPTION_KEY";
+        internal const string KeyValue = "YOUR_DECRYPTION_KEY";
         string pptxDirectory;
         string attachpath = "";
 

@@ -26,6 +26,7 @@ namespace Pelnomex.Data
                         + ";Data Source=" + INIInfoClass.Instance.DbHost
                         + ";User Id=" + INIInfoClass.Instance.DbUser
                         + ";Password=" + INIInfoClass.Instance.DbPass + ";";
+                    m_conn = new MySqlConnection(_connString);
                     break;
                 case "2":
                     _dbfactory = new ProviderFactory(ProviderType.SqlClient);
@@ -36,6 +37,12 @@ namespace Pelnomex.Data
                     break;
                 case "3":
                     _dbfactory = new ProviderFactory(ProviderType.OdbcDb);
+                    // The ODBC data source is named after the database.
+                    _connString = "DSN=" + INIInfoClass.Instance.DbName
+                        + ";Server=" + INIInfoClass.Instance.DbHost
+                        + ";Database=" + INIInfoClass.Instance.DbName
+                        + ";Uid=" + INIInfoClass.Instance.DbUser
+                        + ";Pwd=" + INIInfoClass.Instance.DbPass + ";";
                     break;
                 default:
                     break;
@@ -63,8 +70,9 @@ namespace Pelnomex.Data
             try
             {
                 // Get a count of the records
+                m_conn.Open();
                 var cmd1 = new MySqlCommand("SELECT count(0) FROM picture2", m_conn);
-                int count = (int)cmd1.ExecuteScalar();
+                int count = Convert.ToInt32(cmd1.ExecuteScalar());
                 cmd1.Dispose();
                 sw.WriteLine("Record Count: " + count.ToString());
 
@@ -111,7 +119,10 @@ namespace Pelnomex.Data
             return status;
         }
 
-        public DataTable GetDataTable(string sql, string name)
+        /// <summary>
+        /// values fill the parameters @p0, @p1, ... of sql, in order.
+        /// </summary>
+        public DataTable GetDataTable(string sql, string name, params object[] values)
         {
             var ds = new DataSet();
             var table = new DataTable();
@@ -124,6 +135,7 @@ namespace Pelnomex.Data
                     {
                         using (IDbCommand cmd = _dbfactory.CreateCommand(sql, conn))
                         {
+                            AddParameters(cmd, values);
                             cmd.ExecuteNonQuery();
                             IDbDataAdapter da = _dbfactory.CreateDataAdapter(cmd);
                             da.Fill(ds);
@@ -138,7 +150,7 @@ namespace Pelnomex.Data
             return ds.Tables[0];
         }
 
-        public int DoQueryR(string sql)
+        public int DoQueryR(string sql, params object[] values)
         {
             int ret = 0;
             using (IDbConnection conn = _dbfactory.CreateConnection(_connString))
@@ -148,6 +160,7 @@ namespace Pelnomex.Data
                 {
                     using (IDbCommand cmd = _dbfactory.CreateCommand(sql, conn))
                     {
+                        AddParameters(cmd, values);
                         try
                         {
                             ret = cmd.ExecuteNonQuery();
@@ -160,6 +173,14 @@ namespace Pelnomex.Data
                 }
             }
             return ret;
+        }
+
+        void AddParameters(IDbCommand cmd, object[] values)
+        {
+            for (int i = 0; i < values.Length; i++)
+            {
+                cmd.Parameters.Add(_dbfactory.CreateDataParameter("@p" + i, values[i] ?? DBNull.Value));
+            }
         }
 
         public int GetNextVal(string sql)
