@@ -25,4 +25,12 @@ lpadmin -d PDF
 009_PelnomexData/sql/start-mariadb.sh
 
 dotnet build Suite.sln
-xvfb-run -a dotnet test tests/Tests.csproj --no-build
+log=$(mktemp)
+status=0
+xvfb-run -a dotnet test tests/Tests.csproj --no-build | tee "$log" || status=$?
+summary=$(grep -E "^(Passed|Failed)!" "$log" | tail -n 1 || true)
+rm -f "$log"
+passed=$(sed -n 's/.*Passed: *\([0-9]*\).*/\1/p' <<<"$summary")
+failed=$(sed -n 's/.*Failed: *\([0-9]*\).*/\1/p' <<<"$summary")
+echo "tests: ${passed:-0} passed, ${failed:-0} failed"
+exit $status
