@@ -95,11 +95,11 @@ public class PracCheckGraphTests
     public void BackgroundComboSetsTheChartAndLegendColour()
     {
         var form = Open(TwoSeries);
-        ((ToolStripComboBox)((ToolStrip)form.Controls["toolStrip1"]).Items["ColorCombo"]).SelectedItem = "LightYellow";
+        ((ToolStripComboBox)((ToolStrip)form.Controls["toolStrip1"]).Items["ColorCombo"]).SelectedItem = "Transparent";
         Chart chart = ChartOf(form);
         form.Close();
-        Assert.Equal(Color.LightYellow, chart.BackColor);
-        Assert.Equal(Color.LightYellow, chart.Legends[0].BackColor);
+        Assert.Equal(Color.Transparent, chart.BackColor);
+        Assert.Equal(Color.Transparent, chart.Legends[0].BackColor);
     }
 
     static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)

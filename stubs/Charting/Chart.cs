@@ -31,7 +31,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         {
             BackColor = Color.White;
             Printing = new PrintingManager(this);
-            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw
+                | ControlStyles.SupportsTransparentBackColor, true);
         }
 
         public Collection<ChartArea> ChartAreas { get; } = new Collection<ChartArea>();
