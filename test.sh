@@ -27,7 +27,7 @@ lpadmin -d PDF
 dotnet build Suite.sln
 log=$(mktemp)
 status=0
-xvfb-run -a dotnet test tests/Tests.csproj --no-build | tee "$log" || status=$?
+timeout 1800 xvfb-run -a dotnet test tests/Tests.csproj --no-build | tee "$log" || status=$?
 summary=$(grep -E "^(Passed|Failed)!" "$log" | tail -n 1 || true)
 rm -f "$log"
 passed=$(sed -n 's/.*Passed: *\([0-9]*\).*/\1/p' <<<"$summary")
