@@ -37,7 +37,7 @@ namespace Pelnomex.Utils.FileClasses
             List<string> lines = new List<string>(File.Exists(path) ? File.ReadAllLines(path) : new string[0]);
             string entry = key + "=" + value;
 
-            int index = FindKey(lines.ToArray(), section, key, out int sectionEnd);
+            int index = FindKey(lines, section, key, out int sectionEnd);
             if (index >= 0)
                 lines[index] = entry;
             else if (sectionEnd >= 0)
@@ -47,18 +47,18 @@ namespace Pelnomex.Utils.FileClasses
                 lines.Add("[" + section + "]");
                 lines.Add(entry);
             }
-            File.WriteAllLines(path, lines.ToArray());
+            File.WriteAllLines(path, lines);
         }
 
         /// <summary>
         /// The line of the key in the section, or -1. sectionEnd is the index after the section's
         /// last non-blank line, or -1 when the section is missing.
         /// </summary>
-        static int FindKey(string[] lines, string section, string key, out int sectionEnd)
+        static int FindKey(IList<string> lines, string section, string key, out int sectionEnd)
         {
             bool inSection = false;
             sectionEnd = -1;
-            for (int i = 0; i < lines.Length; i++)
+            for (int i = 0; i < lines.Count; i++)
             {
                 string line = lines[i].Trim();
                 if (line.StartsWith("["))
