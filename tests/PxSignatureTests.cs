@@ -56,9 +56,22 @@ public class PxSignatureTests
         sig.SigFormDlg.Show();
         Application.DoEvents();
 
+        // The loaded segments are on screen: read the panel around the first segment's middle.
+        Control panel = sig.SigFormDlg.Controls["SignaturePanel"];
+        bool drawn = false;
+        using (Bitmap shot = new Bitmap(9, 9))
+        {
+            using (Graphics g = Graphics.FromImage(shot))
+                g.CopyFromScreen(panel.PointToScreen(new Point(36, 96)), Point.Empty, shot.Size);
+            for (int x = 0; x < 9; x++)
+                for (int y = 0; y < 9; y++)
+                    drawn |= shot.GetPixel(x, y).GetBrightness() < 0.5f;
+        }
+
         SigInfoEventArgs e = Save(sig);
         sig.SigFormDlg.Close();
 
+        Assert.True(drawn);
         Assert.Equal(existing, e.Signature);
     }
 

@@ -357,8 +357,9 @@ namespace PxSignature
 
         private void PxSigForm_Shown(object sender, EventArgs e)
         {
-            // Drawn on Shown rather than Load because lines drawn with CreateGraphics before the
-            // panel is visible would be lost on its first paint.
+            // Drawn on Shown rather than Load, and after the pending paint messages are handled,
+            // because lines drawn with CreateGraphics before the panel's first paint are lost on it.
+            Application.DoEvents();
             if (!string.IsNullOrEmpty(_Signature)) load_signature(_Signature);
             SignaturePanel.Focus();    //to grab focus
         }
