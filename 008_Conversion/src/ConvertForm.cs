@@ -124,6 +124,17 @@ namespace Conversion
             }
         }
 
+        /// <summary>
+        /// Runs the action on the control's thread and waits for it.
+        /// </summary>
+        private void InvokeControlAction<T>(T control, Action<T> action) where T : Control
+        {
+            if (control.InvokeRequired)
+                control.Invoke(action, control);
+            else
+                action(control);
+        }
+
         public void ConvertXml(object state) // Thread start routine
         {
             Stopwatch stopWatch = new Stopwatch();
@@ -145,6 +156,7 @@ namespace Conversion
             {
                 UndoXMLBackup();
                 this.Close();
+                return;
             }
 
             try

@@ -31,6 +31,8 @@ namespace Conversion
         [STAThread]
         static void Main(string[] args)
         {
+            Application.ThreadException += Application_ThreadException;
+            AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
             // args[0] must be the folder that holds Station.ini; with no arguments this throws
             // before any window opens.
             string stationFile = Path.Combine(args[0], "Station.ini");
