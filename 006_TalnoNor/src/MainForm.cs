@@ -288,9 +288,8 @@ namespace TalnoNor
         /// <param name="videoDevice"></param>
         private void CreateWebCam(FilterInfo videoDevice)
         {
-            // The capture size is fixed at 640x480 here, whatever resolution is chosen in the
-            // menu.
-            Size newsizes = new Size(640, 480);
+            // The capture size is the resolution chosen in the menu (640x480 until one is chosen).
+            Size newsizes = ResolutionClass.GetDefaultResolution().ResolutionSize;
             webcam = new CaptureDeviceClass(videoDevice, newsizes, Framerate);
             // This overwrites the Framerate passed to the constructor with the stored setting. The
             // two differ only until the form restarts, because FrameRateToolStripMenuItem_Click
