@@ -19,8 +19,9 @@ namespace Examples
                 case "pxsignature": return PxSignatureExample.Run(rest);
                 case "drameto": return DrameToExample.Run(rest);
                 case "pelnomexdata": return PelnomexDataExample.Run(rest);
+                case "formbuilder": return FormBuilderExample.Run(rest);
                 default:
-                    Console.Error.WriteLine("usage: Examples.exe pxsignature|drameto|pelnomexdata ...");
+                    Console.Error.WriteLine("usage: Examples.exe pxsignature|drameto|pelnomexdata|formbuilder ...");
                     return 2;
             }
         }

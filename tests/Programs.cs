@@ -30,6 +30,20 @@ static class Programs
     }
 
     /// <summary>
+    /// Runs a tool of the machine and gives what it printed.
+    /// </summary>
+    public static string Output(string tool, string args)
+    {
+        var start = new ProcessStartInfo(tool, args) { UseShellExecute = false, RedirectStandardOutput = true };
+        using (Process process = Process.Start(start))
+        {
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            return output;
+        }
+    }
+
+    /// <summary>
     /// Copies a folder with everything in it.
     /// </summary>
     public static void CopyFolder(string from, string to)

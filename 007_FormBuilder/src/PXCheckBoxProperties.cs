@@ -59,7 +59,7 @@ namespace FormBuilder
         {
             get
             {
-                return GetControlImage();
+                return GetControlImage().ToXImage();
             }
         }
         public XRect TextRectangle

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Drawing;
 
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 
 namespace FormBuilder
 {
@@ -43,13 +44,21 @@ namespace FormBuilder
         public string Text { get; set; }
 
         /// <summary>
+        /// PDFsharp finds the fonts through the resolver, set before the first XFont.
+        /// </summary>
+        static PXControlProperties()
+        {
+            FontResolver.Register();
+        }
+
+        /// <summary>
         /// Defaults apply when the XML has no Font, ForeColor or BackColor element.
         /// </summary>
         public PXControlProperties()
         {
             Font = new XFont(FontFamily.GenericSansSerif.Name, 12);
-            ForeColor = XColor.FromArgb(Color.Black);
-            BackColor = XColor.FromArgb(Color.White);
+            ForeColor = XColors.Black;
+            BackColor = XColors.White;
         }
 
         /// <summary>

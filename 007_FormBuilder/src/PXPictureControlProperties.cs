@@ -52,8 +52,8 @@ namespace FormBuilder
 
                 Bitmap resized = new Bitmap(width, height);
                 Graphics.FromImage(resized).DrawImage(img, 0, 0, width, height);
-                Image = PdfSharp.Drawing.XImage.FromGdiPlusImage(resized);
-                ImageSize = (XSize)resized.Size;
+                Image = resized.ToXImage();
+                ImageSize = new XSize(resized.Width, resized.Height);
             }
         }
     }

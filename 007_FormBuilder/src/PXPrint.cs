@@ -76,13 +76,12 @@ namespace FormBuilder
             // set the HasMorePages property of parameter e to TRUE.
             if (_pages.Count > _currentPage)
                 e.HasMorePages = true;
-            // otherwise clear the collection and reset the PageCnt variable.
+            // otherwise reset the PageCnt variable.
             else
             {
-                // After the last page the list is emptied and the counter reset, so each preview
-                // or print must call PrepareDocument again.
+                // After the last page the counter is reset and the pages are kept, so the preview
+                // window can print them again; PrepareDocument builds them anew.
                 e.HasMorePages = false;
-                _pages.Clear();
                 _currentPage = 0;
             }
         }
@@ -93,6 +92,7 @@ namespace FormBuilder
         /// <returns>If it contains controls</returns>
         private bool PrepareDocument()
         {
+            _pages.Clear();
             return GetPages();
         }
 
@@ -219,15 +219,17 @@ namespace FormBuilder
         private void AddRectangle(List<Rectangle> pageLimits, Rectangle currentRectangle)
         {
             int print_area_size= 0;
+            PageSettings page = _printDocument.PrinterSettings.DefaultPageSettings;
+            // Mono's printing leaves PrintableArea empty; the paper's size stands in for it there.
+            RectangleF area = page.PrintableArea.IsEmpty ? new RectangleF(0, 0, page.PaperSize.Width, page.PaperSize.Height) : page.PrintableArea;
             // In landscape the printable area's width is used as the page height limit.
-            if (_printDocument.PrinterSettings.DefaultPageSettings.Landscape)
+            if (page.Landscape)
             {
-                RectangleF area = _printDocument.PrinterSettings.DefaultPageSettings.PrintableArea;
                 print_area_size = (int)area.Width;
             }
             else  
             {
-                print_area_size = (int)_printDocument.PrinterSettings.DefaultPageSettings.PrintableArea.Height;
+                print_area_size = (int)area.Height;
             }
 
             // A page taller than the printable height is split: the first slice fills one sheet,
@@ -334,7 +336,7 @@ namespace FormBuilder
             if (PrepareDocument())
             {
                 // Pages are built before the printer dialog; if the user cancels, they stay in
-                // _pages until a later print run.
+                // _pages until the next PrepareDocument replaces them.
                 if (PrinterSetup())
                 {
                     _printDocument.Print();

@@ -110,7 +110,7 @@ namespace FormBuilder
                 // viewer is started.
                 if (string.IsNullOrEmpty(fileName))
                 {
-                    Process.Start(path);
+                    Process.Start(new ProcessStartInfo("xdg-open", "\"" + path + "\"") { UseShellExecute = false });
                 }
             }
             catch (Exception ex)
@@ -540,7 +540,7 @@ namespace FormBuilder
                     {
                         Bitmap image = new Bitmap(new MemoryStream(Convert.FromBase64String(pxProperties.SigBase64)));
 
-                        graphics.DrawImage(XImage.FromGdiPlusImage(image), pxProperties.SignatureLocation.X, pxProperties.SignatureLocation.Y, pxProperties.SignatureSize.Width, pxProperties.SignatureSize.Height);
+                        graphics.DrawImage(image.ToXImage(), pxProperties.SignatureLocation.X, pxProperties.SignatureLocation.Y, pxProperties.SignatureSize.Width, pxProperties.SignatureSize.Height);
                     }
 
                     graphics.DrawLine(lPen, pxProperties.Line.Origin, pxProperties.Line.End);
@@ -580,8 +580,8 @@ namespace FormBuilder
                     graphics.Restore(gState);
                 }
 
-                customLoc.X = locOffset.X + pxProperties.Location.X + pxProperties.Margin.Left;
-                customLoc.Y = locOffset.Y + pxProperties.Location.Y + pageOffset + pxProperties.Margin.Top;
+                customLoc.X = pxProperties.Location.X + pxProperties.Margin.Left;
+                customLoc.Y = pxProperties.Location.Y + pageOffset + pxProperties.Margin.Top;
 
                 locOffset = customLoc;
 
@@ -615,8 +615,8 @@ namespace FormBuilder
                     graphics.Restore(gState);
                 }
 
-                customLoc.X = locOffset.X + pxProperties.Location.X + pxProperties.Margin.Left;
-                customLoc.Y = locOffset.Y + pxProperties.Location.Y + pageOffset + pxProperties.Margin.Top;
+                customLoc.X = pxProperties.Location.X + pxProperties.Margin.Left;
+                customLoc.Y = pxProperties.Location.Y + pageOffset + pxProperties.Margin.Top;
 
                 locOffset = customLoc;
 
