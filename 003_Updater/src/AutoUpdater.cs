@@ -42,6 +42,8 @@ namespace Updater
 
             _installer = new Installer();
             _installer.CopyProgress += OnUpdateProgress;
+            _installer.ExceptionFiles = _fileExceptions.ToArray();
+            _installer.ExceptionDirectories = _directoryExceptions.ToArray();
 
             Thread.CurrentThread.CurrentCulture = Resources.Culture;
             Thread.CurrentThread.CurrentUICulture = Resources.Culture;
@@ -332,7 +334,11 @@ namespace Updater
 
                 ModuleData md = moduleData.First();
                 if (md != null)
+                {
+                    md.IsStationUpdating = true;
                     UpdateStationModule(md);
+                    md.IsStationUpdating = false;
+                }
             }
             catch (Exception)
             {
@@ -356,8 +362,8 @@ namespace Updater
                 {
                     var trimming = file.Url.Substring(file.Url.IndexOf("/"));
                     var fi = new FileInfo(md.InstallFolder + trimming);
-                    var backupDest = Path.Combine(_installer.BackupDest, new DirectoryInfo(md.StationInstallFolder).Name);
                     var dest = md.StationInstallFolder + trimming.Substring(0, trimming.LastIndexOf("/"));
+                    var backupDest = Path.Combine(_installer.BackupDest, new DirectoryInfo(md.StationInstallFolder).Name) + trimming.Substring(0, trimming.LastIndexOf("/"));
 
                     //Create the folder if it is not found
                     if (!Directory.Exists(dest))
@@ -427,8 +433,8 @@ namespace Updater
                 .Select(c => new { c, hash = MD5.Create().ComputeHash(c.fs) })
                 .Select(c => new { c, checksum = Convert.ToBase64String(c.hash) })
                 .Select(c => new { c, done = CloseFileStream(c.c.c.fs) })
-                .Where(c => string.CompareOrdinal(c.c.c.c.updatedFile.Checksum, c.c.checksum) != 0)
-                .Select(c => c.c.c.c.updatedFile).ToList();
+                .Where(c => string.CompareOrdinal(c.c.c.c.c.updatedFile.Checksum, c.c.checksum) != 0)
+                .Select(c => c.c.c.c.c.updatedFile).ToList();
         }
 
         private List<PathInfo> GetFilesToUpdate(XmlDocument serverXml, string installFolder)
@@ -446,7 +452,8 @@ namespace Updater
 
             foreach (var file in fileList)
             {
-                var filePath = installFolder + file.Attribute(Resources.URL).Value.Replace(url, "");
+                var fileUrl = file.Attribute(Resources.URL).Value;
+                var filePath = installFolder + (fileUrl.StartsWith(url, StringComparison.Ordinal) ? fileUrl.Substring(url.Length) : fileUrl);
                 var updatedFilePath = new PathInfo(file.Attribute(Resources.Type).Value, file.Attribute(Resources.URL).Value, file.Attribute(Resources.Value).Value, file.Attribute(Resources.Description).Value, file.Attribute(Resources.Checksum).Value);
 
                 try

@@ -178,12 +178,12 @@ namespace Updater
                 foreach (var file in fileListNoFolders)
                 {
                     string sourceFileName = file.Url;
-                    string destFileName = destFolder + Path.AltDirectorySeparatorChar + file.Url;
-                    if (!IsInsideFolder(destFolder + Path.AltDirectorySeparatorChar, destFileName))
+                    string destFileName = Path.Combine(destFolder, file.Url);
+                    if (!IsInsideFolder(destFolder, destFileName))
                     {
                         throw new InvalidDataException("Invalid path in file list: " + file.Url);
                     }
-                    DirectoryInfo fileParent = new DirectoryInfo(destFileName.Substring(0, (destFileName.LastIndexOf(Path.AltDirectorySeparatorChar))));
+                    DirectoryInfo fileParent = new DirectoryInfo(Path.GetDirectoryName(destFileName));
 
                     if (!fileParent.Exists)
                     {

@@ -266,7 +266,7 @@ System.IntPtr lpBuffer, [System.Runtime.InteropServices.MarshalAs(System.Runtime
                     }
                     else
                     {
-                        Process.Start(proc.Path);
+                        Process.Start(Path.Combine(proc.Path, proc.Name));
                     }
                     if (remote)
                     {
@@ -559,18 +559,25 @@ System.IntPtr lpBuffer, [System.Runtime.InteropServices.MarshalAs(System.Runtime
             else
             {
                 string pathRoot = Path.GetPathRoot(destination);
-                searcher =
-                    new ManagementObjectSearcher("Select *  from Win32_MappedLogicalDisk");
-                foreach (ManagementObject queryObj in searcher.Get())
-                {                    
-                    //pick info for current mapping
-                    if (pathRoot != null && pathRoot.Contains(queryObj["DeviceID"].ToString()))
-                    {
-                        // Takes the first run of non-backslash characters, so "\\server\share"
-                        // yields "server".
-                        remoteMachine = Regex.Match(queryObj["ProviderName"].ToString(), @"([^\\]+)").ToString();
-                        break;
+                try
+                {
+                    searcher =
+                        new ManagementObjectSearcher("Select *  from Win32_MappedLogicalDisk");
+                    foreach (ManagementObject queryObj in searcher.Get())
+                    {                    
+                        //pick info for current mapping
+                        if (pathRoot != null && pathRoot.Contains(queryObj["DeviceID"].ToString()))
+                        {
+                            // Takes the first run of non-backslash characters, so "\\server\share"
+                            // yields "server".
+                            remoteMachine = Regex.Match(queryObj["ProviderName"].ToString(), @"([^\\]+)").ToString();
+                            break;
+                        }
                     }
+                }
+                catch (NotImplementedException)
+                {
+                    // Mono has no WMI: no drive is taken as mapped.
                 }
             }
 
@@ -601,6 +608,10 @@ System.IntPtr lpBuffer, [System.Runtime.InteropServices.MarshalAs(System.Runtime
                             }
                         }
                     }                    
+                }
+                catch (NotImplementedException)
+                {
+                    // Mono has no WMI: no remote process is taken as running.
                 }
                 catch (Exception)
                 {

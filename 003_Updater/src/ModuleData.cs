@@ -215,7 +215,7 @@ namespace Updater
             {
                 var uncSegments = uriUNC.Segments.ToList();
                 var localSegments = uriLocal.Segments.ToList();
-                if (!uncSegments[1].Contains(":")) uncSegments[1] = uncSegments[1].Insert(uncSegments[1].Length - 1, ":");
+                if (uriUNC.IsUnc && !uncSegments[1].Contains(":")) uncSegments[1] = uncSegments[1].Insert(uncSegments[1].Length - 1, ":");
                 if (uncSegments.Count != localSegments.Count)
                 {
                     isEqual = false;
