@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 
-packages=(mono-complete xvfb xauth cups printer-driver-cups-pdf mariadb-server fonts-liberation2 poppler-utils xdg-utils)
+packages=(mono-complete xvfb xauth cups printer-driver-cups-pdf mariadb-server fonts-liberation2 poppler-utils xdg-utils xdotool)
 missing=()
 for p in "${packages[@]}"; do
     dpkg -s "$p" >/dev/null 2>&1 || missing+=("$p")

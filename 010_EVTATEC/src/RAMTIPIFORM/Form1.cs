@@ -20,7 +20,7 @@ using System.ServiceModel;
 
 using EVTATEC.ServObtnFichValidB2B;
 
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Net.Sockets;
 
@@ -60,6 +60,7 @@ namespace RAMTIPIFORM
         string      strRALNEVORes = string.Empty;
         string      strRALNEVOErr = string.Empty;
         string      strRALNEVOWebsite = string.Empty;
+        string      strRALNEVOServices = "https://www4.prod.ralnevo.gouv.qc.ca/TIP/OP/";
         private System.ComponentModel.Container components = null;
         static bool init_once = true; 
         private Label label1;
@@ -449,6 +450,8 @@ namespace RAMTIPIFORM
             this.Controls.Add(this.groupBox1);
             this.Name = "Form1";
             this.Activated += new System.EventHandler(this.Form1_Activated);
+            // Shown too: a display without a window manager never activates the form.
+            this.Shown += new System.EventHandler(this.Form1_Activated);
             this.Load += new System.EventHandler(this.Form1_Load);
             this.groupBox1.ResumeLayout(false);
             this.groupBox2.ResumeLayout(false);
@@ -478,15 +481,25 @@ namespace RAMTIPIFORM
 					System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(strLang ,false);
 				}
 			}
+			// Mono's web service client can wait forever for a reply that it hands to the UI
+			// thread's synchronization context; nothing here needs that context.
+			WindowsFormsSynchronizationContext.AutoInstall = false;
 			Application.Run (new Form1(args));
 		}
         private void RALNEVOExtraNetSite()
         {
-            Process RALNEVO = System.Diagnostics.Process.Start(strRALNEVOWebsite);
+            Process RALNEVO = OpenOnDesktop(strRALNEVOWebsite);
         }
         private void AutoRegSite()
         {
-            Process RALNEVO = System.Diagnostics.Process.Start(strRALNEVOWebsite);
+            Process RALNEVO = OpenOnDesktop(strRALNEVOWebsite);
+        }
+        /// <summary>
+        /// Opens an address or a file in the desktop's program for it (xdg-open).
+        /// </summary>
+        static Process OpenOnDesktop(string target)
+        {
+            return System.Diagnostics.Process.Start(new ProcessStartInfo("xdg-open", "\"" + target + "\"") { UseShellExecute = false });
         }
 		void RetrieveRALNEVOIniInfo()
 		{
@@ -520,6 +533,9 @@ namespace RAMTIPIFORM
                 strRALNEVOWebsite = LoginIni.ReadString("RALNEVOWebsite");
                 if (strRALNEVOWebsite.Length == 0)
                      strRALNEVOWebsite = "https://www4.prod.ralnevo.gouv.qc.ca/ags/yr/yrm_gestauthn/yrm1_authn_iut/fr/authn.aspx";
+                // The base address of the web services; the production one unless set.
+                if (LoginIni.ReadString("RALNEVOServices").Length > 0)
+                     strRALNEVOServices = LoginIni.ReadString("RALNEVOServices");
 			}
 			catch(Exception Err)
 			{
@@ -794,10 +810,10 @@ namespace RAMTIPIFORM
 			EVTATEC.TESTServGenerIdMachn.ServGenerIdMachnClient objserv = new EVTATEC.TESTServGenerIdMachn.ServGenerIdMachnClient("BasicHttpBinding_IServGenerIdMachn");
 			objserv.ClientCredentials.UserName.UserName = IdAgencyUtil;
 			objserv.ClientCredentials.UserName.Password = PwdAgency;
-				objserv.Endpoint.Address = new System.ServiceModel.EndpointAddress("https://www4.prod.ralnevo.gouv.qc.ca/TIP/OP/OPY_InscSuspAgenc/OPY1_ServGenerIdMachn_svc/ServGenerIdMachn.svc");
+				objserv.Endpoint.Address = new System.ServiceModel.EndpointAddress(strRALNEVOServices + "OPY_InscSuspAgenc/OPY1_ServGenerIdMachn_svc/ServGenerIdMachn.svc");
 				if(strIdAgency.Length == 0)
 					strIdAgency = IdAgencyUtil.Substring(3, IdAgencyUtil.Length-3);
-			objserv.GenererIDMachine(out error, strIdAgency, IdAgencyUtil, PwdAgency, out IdMachine, out PwdMachine);
+			objserv.GenererIDMachine(ref error, strIdAgency, IdAgencyUtil, PwdAgency, ref IdMachine, ref PwdMachine);
                     
 			strDebug = "GenererIDMachine : strNoIntervenant = " + strIdAgency + " IdAgencyUtil = " + IdAgencyUtil + " PwdAgency = ****" + " IdMachine = " + IdMachine + " PwdMachine = ****";
 			ToDebug(strDebug);
@@ -806,7 +822,7 @@ namespace RAMTIPIFORM
                 DisplayRALNEVOError( error );
                 return false;
             }
-			objserv.ConfirmerGenerationIDMachine(out error, strIdAgency, IdMachine, PwdMachine);
+			objserv.ConfirmerGenerationIDMachine(ref error, strIdAgency, IdMachine, PwdMachine);
 			if ( error.Length > 0 )
 			{
                 strDebug = "ConfirmerGenerationIDMachine : strIdAgency =" + strIdAgency + " IdDeveloper = " + IdDeveloper + " IdMachine = " + IdMachine + " PwdMachine = ****";
@@ -831,14 +847,14 @@ namespace RAMTIPIFORM
 				EVTATEC.TESTServActivIdMachn.ServActivIdMachnClient objserv = new EVTATEC.TESTServActivIdMachn.ServActivIdMachnClient("BasicHttpBinding_IServActivIdMachn");
 				objserv.ClientCredentials.UserName.UserName = IdAgencyUtil;
 				objserv.ClientCredentials.UserName.Password = PwdAgency;
-				objserv.Endpoint.Address = new System.ServiceModel.EndpointAddress("https://www4.prod.ralnevo.gouv.qc.ca/TIP/OP/OPY_InscSuspAgenc/OPY1_ServActivIdMachn_svc/ServActivIdMachn.svc");
+				objserv.Endpoint.Address = new System.ServiceModel.EndpointAddress(strRALNEVOServices + "OPY_InscSuspAgenc/OPY1_ServActivIdMachn_svc/ServActivIdMachn.svc");
 
 				if(strIdAgency.Length == 0)
 					strIdAgency = IdAgencyUtil.Substring(3, IdAgencyUtil.Length-3);
 
                 strDebug = "ActiverIDMachine : strIdAgency = " + strIdAgency + " IdMachine = " + IdMachine + " PwdMachine = ****";
                 ToDebug(strDebug);
-                objserv.ActiverIDMachine(out error, strIdAgency, IdMachine, PwdMachine, out newPwd);
+                objserv.ActiverIDMachine(ref error, strIdAgency, IdMachine, PwdMachine, ref newPwd);
 				if(error.Length > 0)
 				{
 					DisplayRALNEVOError( error );
@@ -848,7 +864,7 @@ namespace RAMTIPIFORM
 
                 strDebug = "ConfirmerActivationIdMachine : IdDeveloper = " + IdDeveloper + " IdMachine = " + IdMachine + " PwdMachine = ****" + " strNouvPwdMachine = ****";
                 ToDebug(strDebug);
-                objserv.ConfirmerActivationIdMachine(out error, strIdAgency, IdMachine, PwdMachine, newPwd);
+                objserv.ConfirmerActivationIdMachine(ref error, strIdAgency, IdMachine, PwdMachine, newPwd);
 				if(error.Length > 0)
 				{
 					DisplayRALNEVOError( error );
@@ -883,7 +899,7 @@ namespace RAMTIPIFORM
 			entete.TypEntIntvnEchg = "NT";
 			objserv.ClientCredentials.UserName.UserName = IdMachine;
 			objserv.ClientCredentials.UserName.Password = PwdMachine;
-            objserv.Endpoint.Address = new System.ServiceModel.EndpointAddress(new Uri("https://www4.prod.ralnevo.gouv.qc.ca/TIP/OP/OPX_GereEchgInfoPaimt/OPX2_ServEchgLotFichDP_svc/ServEchgLotFichErrSortant.svc"), objserv.Endpoint.Address.Identity, objserv.Endpoint.Address.Headers);
+            objserv.Endpoint.Address = new System.ServiceModel.EndpointAddress(new Uri(strRALNEVOServices + "OPX_GereEchgInfoPaimt/OPX2_ServEchgLotFichDP_svc/ServEchgLotFichErrSortant.svc"), objserv.Endpoint.Address.Identity, objserv.Endpoint.Address.Headers);
 
             string noAccu = string.Empty;
 			string fileName = string.Empty;
@@ -897,7 +913,7 @@ namespace RAMTIPIFORM
             string strData = "";
             try
 			{
-				objserv.DemanderLot(out strReturnVal, ref entete, out byteFileData);
+				objserv.DemanderLot(ref strReturnVal, ref entete, ref byteFileData);
                 
                 XmlDocument doc = new XmlDocument();
                 doc.LoadXml(strReturnVal);
@@ -931,7 +947,7 @@ namespace RAMTIPIFORM
 						fs.Close();
 					}
 					string strFile = string.Empty;
-					UnZipFile(fileone1 , ref strFile);
+					strFile = UnZipFile(fileone1 , ref strFile);
 
                     if ( strFile  != null )
                     {
@@ -942,14 +958,14 @@ namespace RAMTIPIFORM
 					File.Delete(fileone1);
 
 				    strData = "<param><no_accu_recept>" + noAccu  + "</no_accu_recept></param>";
-					objserv.CorrellerDemander(strData, out strReturnVal, ref entete);
+					objserv.CorrellerDemander(strData, ref strReturnVal, ref entete);
 
 				}
 				else
 				{
 					ToRALNEVOResultsFile("ERROR");
 				    strData = "<param><no_accu_recept>" + noAccu  + "</no_accu_recept></param>";
-					objserv.CorrellerDemander(strData, out strReturnVal, ref entete);
+					objserv.CorrellerDemander(strData, ref strReturnVal, ref entete);
 				}
 			}
 			catch(Exception ex)
@@ -967,7 +983,7 @@ namespace RAMTIPIFORM
             entete.TypEntIntvnEchg = "NT";
             objserv.ClientCredentials.UserName.UserName = IdMachine;
             objserv.ClientCredentials.UserName.Password = PwdMachine;
-            objserv.Endpoint.Address = new System.ServiceModel.EndpointAddress(new Uri("https://www4.prod.ralnevo.gouv.qc.ca/TIP/OP/OPX_GereEchgInfoPaimt/OPX2_ServEchgLotFichDP_svc/ServEchgLotFichDPSortant.svc"), objserv.Endpoint.Address.Identity, objserv.Endpoint.Address.Headers);
+            objserv.Endpoint.Address = new System.ServiceModel.EndpointAddress(new Uri(strRALNEVOServices + "OPX_GereEchgInfoPaimt/OPX2_ServEchgLotFichDP_svc/ServEchgLotFichDPSortant.svc"), objserv.Endpoint.Address.Identity, objserv.Endpoint.Address.Headers);
 
             string noAccu = string.Empty;
             string fileName = string.Empty;
@@ -981,7 +997,7 @@ namespace RAMTIPIFORM
             string strData = "";
             try
             {
-                objserv.DemanderLot(out strReturnVal, ref entete, out byteFileData);
+                objserv.DemanderLot(ref strReturnVal, ref entete, ref byteFileData);
                  
                 XmlDocument doc = new XmlDocument();
                 doc.LoadXml(strReturnVal);
@@ -1027,14 +1043,14 @@ namespace RAMTIPIFORM
                     File.Delete(fileone1);
 
                     strData = "<param><no_accu_recept>" + noAccu + "</no_accu_recept></param>";
-                    objserv.CorrellerDemander(strData, out strReturnVal, ref entete);
+                    objserv.CorrellerDemander(strData, ref strReturnVal, ref entete);
 
                 }
                 else
                 {
                     ToRALNEVOResultsFile("ERROR");
                     strData = "<param><no_accu_recept>" + noAccu + "</no_accu_recept></param>";
-                    objserv.CorrellerDemander(strData, out strReturnVal, ref entete);
+                    objserv.CorrellerDemander(strData, ref strReturnVal, ref entete);
                 }
             }
             catch (Exception ex)
@@ -1052,7 +1068,7 @@ namespace RAMTIPIFORM
             entete.TypEntIntvnEchg = "NT";
             objserv.ClientCredentials.UserName.UserName = IdMachine;
             objserv.ClientCredentials.UserName.Password = PwdMachine;
-            objserv.Endpoint.Address = new System.ServiceModel.EndpointAddress(new Uri("https://www4.prod.ralnevo.gouv.qc.ca/TIP/OP/OPX_GereEchgInfoPaimt/OPX2_ServEchgLotFichDP_svc/ServEchgLotFichExplnSortant.svc"), objserv.Endpoint.Address.Identity, objserv.Endpoint.Address.Headers);
+            objserv.Endpoint.Address = new System.ServiceModel.EndpointAddress(new Uri(strRALNEVOServices + "OPX_GereEchgInfoPaimt/OPX2_ServEchgLotFichDP_svc/ServEchgLotFichExplnSortant.svc"), objserv.Endpoint.Address.Identity, objserv.Endpoint.Address.Headers);
             
             string noAccu = string.Empty;
             string fileName = string.Empty;
@@ -1066,7 +1082,7 @@ namespace RAMTIPIFORM
             string strData = "";
             try
             {
-                objserv.DemanderLot(out strReturnVal, ref entete, out byteFileData);
+                objserv.DemanderLot(ref strReturnVal, ref entete, ref byteFileData);
                 
                 XmlDocument doc = new XmlDocument();
                 doc.LoadXml(strReturnVal);
@@ -1112,14 +1128,14 @@ namespace RAMTIPIFORM
                     File.Delete(fileone1);
 
                     strData = "<param><no_accu_recept>" + noAccu + "</no_accu_recept></param>";
-                    objserv.CorrellerDemander(strData, out strReturnVal, ref entete);
+                    objserv.CorrellerDemander(strData, ref strReturnVal, ref entete);
 
                 }
                 else
                 {
                     ToRALNEVOResultsFile("ERROR");
                     strData = "<param><no_accu_recept>" + noAccu + "</no_accu_recept></param>";
-                    objserv.CorrellerDemander(strData, out strReturnVal, ref entete);
+                    objserv.CorrellerDemander(strData, ref strReturnVal, ref entete);
                 }
             }
             catch (Exception ex)
@@ -1166,10 +1182,10 @@ namespace RAMTIPIFORM
                 Byte[] encodedBytes = utf8Encoding.GetPreamble();
                 FCUTF8.Write(encodedBytes, 0, encodedBytes.Length);
 
-                #region convert from ASCII to UTF-8
+                #region convert from Windows-1252 to UTF-8
 
                 char[] asciiCharArray = new char[buffer.Length];
-                System.Text.Encoding.ASCII.GetChars(buffer, 0, buffer.Length, asciiCharArray, 0);
+                System.Text.Encoding.GetEncoding(1252).GetChars(buffer, 0, buffer.Length, asciiCharArray, 0);
 
                 Byte[] utf8Bytes = utf8Encoding.GetBytes(asciiCharArray);
 
@@ -1433,7 +1449,7 @@ namespace RAMTIPIFORM
 			entete.TypEntIntvnEchg = "NT";
 			objserv.ClientCredentials.UserName.UserName = IdMachine;
 			objserv.ClientCredentials.UserName.Password = PwdMachine;
-            objserv.Endpoint.Address = new System.ServiceModel.EndpointAddress(new Uri("https://www4.prod.ralnevo.gouv.qc.ca/TIP/OP/OPX_GereEchgInfoPaimt/OPX2_ServEchgLotFichDP_svc/ServEchgLotFichDPEntrant.svc"), objserv.Endpoint.Address.Identity, objserv.Endpoint.Address.Headers);
+            objserv.Endpoint.Address = new System.ServiceModel.EndpointAddress(new Uri(strRALNEVOServices + "OPX_GereEchgInfoPaimt/OPX2_ServEchgLotFichDP_svc/ServEchgLotFichDPEntrant.svc"), objserv.Endpoint.Address.Identity, objserv.Endpoint.Address.Headers);
 
             string error = string.Empty;
 			string strNoEchgFich = string.Empty;
@@ -1448,7 +1464,7 @@ namespace RAMTIPIFORM
 
 				strDebug = "SendBatchFiles : svcDestinataire.InitierEnvoi ";
 				ToDebug(strDebug);
-				objserv.InitierEnvoi(out strReturnVal, ref entete);
+				objserv.InitierEnvoi(ref strReturnVal, ref entete);
                 doc.LoadXml(strReturnVal);
                 if (doc.GetElementsByTagName("info_err")[0].InnerText.Trim() != "")
                 {
@@ -1491,14 +1507,14 @@ namespace RAMTIPIFORM
 
                 xmlstring = "";
                 strData = "<param><nom_fich>" + Path.GetFileName(sFileName) + "</nom_fich></param>";
-                using (FileStream fs = new FileStream(sFileName, FileMode.Open))
+                using (FileStream fs = new FileStream(strZipFile, FileMode.Open))
                 {
                     using (BinaryReader br = new BinaryReader(fs))
                     {
                         try
                         {
                             byteFileData = br.ReadBytes((int)fs.Length);
-                            objserv.EnvoyerLotFichier(strData, byteFileData, out xmlstring ,out entete);
+                            objserv.EnvoyerLotFichier(strData, byteFileData, ref xmlstring ,ref entete);
                             doc.LoadXml(xmlstring);
                             ToDebug(xmlstring);
                         }
@@ -1518,7 +1534,7 @@ namespace RAMTIPIFORM
 						ToRALNEVOResultsFile(noAccu);
                         strData = "<param><no_accu_recept>" + noAccu + "</no_accu_recept></param>";
 
-                        objserv.CorrellerEnvoyer(strData , out xmlstring , out entete);
+                        objserv.CorrellerEnvoyer(strData , ref xmlstring , ref entete);
                         XmlDocument doc1 = new XmlDocument();
                         doc1.LoadXml(xmlstring);
                         ToDebug(xmlstring);
@@ -1589,7 +1605,7 @@ namespace RAMTIPIFORM
             entete.TypEntIntvnEchg = "NT";
             objserv.ClientCredentials.UserName.UserName = IdMachine;
             objserv.ClientCredentials.UserName.Password = PwdMachine;
-            objserv.Endpoint.Address = new System.ServiceModel.EndpointAddress(new Uri("https://www4.prod.ralnevo.gouv.qc.ca/TIP/OP/OPX_GereEchgInfoPaimt/OPX2_ServEchgLotFichDP_svc/ServEchgLotFichECSortant.svc"), objserv.Endpoint.Address.Identity, objserv.Endpoint.Address.Headers);
+            objserv.Endpoint.Address = new System.ServiceModel.EndpointAddress(new Uri(strRALNEVOServices + "OPX_GereEchgInfoPaimt/OPX2_ServEchgLotFichDP_svc/ServEchgLotFichECSortant.svc"), objserv.Endpoint.Address.Identity, objserv.Endpoint.Address.Headers);
 
             string noAccu = string.Empty; 
 			string fileName = string.Empty;
@@ -1603,7 +1619,7 @@ namespace RAMTIPIFORM
             string strData = "";
             try
 			{
-				objserv.DemanderLot(out strReturnVal, ref entete, out byteFileData);
+				objserv.DemanderLot(ref strReturnVal, ref entete, ref byteFileData);
 
 				XmlDocument doc = new XmlDocument();
 				doc.LoadXml(strReturnVal);
@@ -1637,7 +1653,7 @@ namespace RAMTIPIFORM
 						fs.Close();
 					}
 					string strFile = string.Empty;
-					UnZipFile(fileone1, ref strFile);
+					strFile = UnZipFile(fileone1, ref strFile);
 
                     if ( strFile  != null )
                     {
@@ -1648,13 +1664,13 @@ namespace RAMTIPIFORM
 					File.Delete(fileone1);
  
 					strData = "<param><no_accu_recept>" + noAccu + "</no_accu_recept></param>";
-					objserv.CorrellerDemander(strData, out strReturnVal, ref entete);
+					objserv.CorrellerDemander(strData, ref strReturnVal, ref entete);
 				}
 				else
 				{
 					ToRALNEVOResultsFile("ERROR");
 					strData = ("<param><no_accu_recept>" + noAccu + "</no_accu_recept></param>");
-					objserv.CorrellerDemander(strData, out strReturnVal, ref entete);
+					objserv.CorrellerDemander(strData, ref strReturnVal, ref entete);
 				}
 			}
 			catch(Exception ex)
@@ -1928,12 +1944,13 @@ namespace RAMTIPIFORM
                 ParamObtnFichValidEntre paramEntr = new ParamObtnFichValidEntre();
 
                 ServObtnFichValidB2BClient obtFile = new ServObtnFichValidB2BClient("BasicHttpBinding_IServObtnFichValidB2B");
+                obtFile.Endpoint.Address = new System.ServiceModel.EndpointAddress(strRALNEVOServices + "RFP/NPB4_ObtnFichValidB2B_svc/ServObtnFichValidB2B.svc");
                 obtFile.ClientCredentials.UserName.UserName = IdMachine;
                 obtFile.ClientCredentials.UserName.Password = PwdMachine;
                 paramSOutput = obtFile.ObtnFichValid(paramEntr);
 
                 File.WriteAllBytes(paramSOutput.NomFichier, paramSOutput.Donnees);
-                Process.Start(paramSOutput.NomFichier);
+                OpenOnDesktop(paramSOutput.NomFichier);
                 UseWaitCursor = false;
             }
             catch (Exception ex)
@@ -2000,6 +2017,7 @@ namespace RAMTIPIFORM
             try
             {
                 EVTATEC.TESTSINGLENMA_RecvrDem.ServGereEchgElctrB2BClient serv1 = new EVTATEC.TESTSINGLENMA_RecvrDem.ServGereEchgElctrB2BClient("TEST_IServGereEchgElctrB2B");
+                serv1.Endpoint.Address = new System.ServiceModel.EndpointAddress(strRALNEVOServices + "RFP/NMA5_GereEchgElctrB2B_svc/ServGereEchgElctrB2B.svc");
                 serv1.ClientCredentials.UserName.UserName = IdMachine;
                 serv1.ClientCredentials.UserName.Password = PwdMachine;
                 strDebug = "SYRASendBatch : UserName = " + IdAgencyUtil + " Password = ****";
