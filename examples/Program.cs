@@ -20,8 +20,9 @@ namespace Examples
                 case "drameto": return DrameToExample.Run(rest);
                 case "pelnomexdata": return PelnomexDataExample.Run(rest);
                 case "formbuilder": return FormBuilderExample.Run(rest);
+                case "pelnomexcontrols": return PelnomexControlsExample.Run(rest);
                 default:
-                    Console.Error.WriteLine("usage: Examples.exe pxsignature|drameto|pelnomexdata|formbuilder ...");
+                    Console.Error.WriteLine("usage: Examples.exe pxsignature|drameto|pelnomexdata|formbuilder|pelnomexcontrols ...");
                     return 2;
             }
         }

@@ -1,6 +1,7 @@
 // Stand-in for the Krypton Toolkit (outside code that no registry serves), with only the members
 // the suite calls. Each control is the plain Windows Forms control it extends; its Values and
-// State objects pass their settings on to that control.
+// State objects pass their settings on to that control. A header group is a panel between a
+// primary and a secondary header bar.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -74,6 +75,8 @@ namespace ComponentFactory.Krypton.Toolkit
         {
             set { setImage(value); }
         }
+
+        public Color ImageTransparentColor { get; set; }
     }
 
     public class ButtonValues : ContentValues
@@ -98,35 +101,55 @@ namespace ComponentFactory.Krypton.Toolkit
     }
 
     /// <summary>
-    /// Alignment of a label's short text, applied to the label.
+    /// Font and alignment of a text, applied to the label that shows it.
     /// </summary>
     public class PaletteContentText
     {
         readonly Label owner;
+        PaletteRelativeAlign horizontal = PaletteRelativeAlign.Near;
+        PaletteRelativeAlign vertical = PaletteRelativeAlign.Center;
 
         internal PaletteContentText(Label owner)
         {
             this.owner = owner;
         }
 
+        public Font Font
+        {
+            set { owner.Font = value; }
+        }
+
         public PaletteRelativeAlign TextH
         {
-            set
-            {
-                owner.TextAlign = value == PaletteRelativeAlign.Center ? ContentAlignment.MiddleCenter
-                    : value == PaletteRelativeAlign.Far ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
-            }
+            set { horizontal = value; Align(); }
+        }
+
+        public PaletteRelativeAlign TextV
+        {
+            set { vertical = value; Align(); }
+        }
+
+        void Align()
+        {
+            int column = horizontal == PaletteRelativeAlign.Center ? 1 : horizontal == PaletteRelativeAlign.Far ? 2 : 0;
+            int row = vertical == PaletteRelativeAlign.Near ? 0 : vertical == PaletteRelativeAlign.Far ? 2 : 1;
+            owner.TextAlign = (ContentAlignment)(1 << (row * 4 + column));
         }
     }
 
+    /// <summary>
+    /// The short text (heading) and long text (description) of a content.
+    /// </summary>
     public class PaletteContent
     {
-        internal PaletteContent(Label owner)
+        internal PaletteContent(Label shortText, Label longText)
         {
-            ShortText = new PaletteContentText(owner);
+            ShortText = new PaletteContentText(shortText);
+            LongText = new PaletteContentText(longText);
         }
 
         public PaletteContentText ShortText { get; private set; }
+        public PaletteContentText LongText { get; private set; }
     }
 
     public class KryptonLabel : Label
@@ -134,10 +157,12 @@ namespace ComponentFactory.Krypton.Toolkit
         public KryptonLabel()
         {
             Values = new ContentValues(this, image => Image = image);
-            StateCommon = new PaletteContent(this);
+            StateCommon = new PaletteContent(this, this);
+            StateNormal = StateCommon;
         }
 
         public ContentValues Values { get; private set; }
         public PaletteContent StateCommon { get; private set; }
+        public PaletteContent StateNormal { get; private set; }
     }
 }

@@ -47,8 +47,13 @@ namespace ShellLib
 			}
 
 			
-			// Reading Handle forces the list view's window to be created if it doesn't exist yet.
-			SendMessage(listView.Handle, LVM_SETIMAGELIST, wParam, sysImageList.Handle);
+			// The list view takes the managed image list itself (there is no user32 here).
+			if (wParam == (IntPtr) LVSIL_STATE)
+				listView.StateImageList = sysImageList.ImageList;
+			else if (wParam == (IntPtr) LVSIL_SMALL)
+				listView.SmallImageList = sysImageList.ImageList;
+			else
+				listView.LargeImageList = sysImageList.ImageList;
 		}
 
 		/// <summary>
@@ -67,12 +72,10 @@ namespace ShellLib
 				wParam = (IntPtr) TVSIL_STATE;
 			}
 
-			SendMessage(treeView.Handle, TVM_SETIMAGELIST, wParam, sysImageList.Handle);
+			if (wParam == (IntPtr) TVSIL_STATE)
+				treeView.StateImageList = sysImageList.ImageList;
+			else
+				treeView.ImageList = sysImageList.ImageList;
 		}
-
-		#region Win32 API
-		[DllImport("user32", CharSet=CharSet.Auto)]
-		private static extern IntPtr SendMessage(IntPtr hWnd, Int32 wMsg, IntPtr wParam, IntPtr lParam);
-		#endregion
 	}
 }

@@ -47,7 +47,6 @@ namespace Pelnomex.Controls.DescriptionGroup
         private bool textchanged = false;
         public void SetText(DocumentClass dc, bool autoSave)
         {
-            DocClass = dc;
             autosave = autoSave;
             if (autosave)
             {
@@ -58,7 +57,8 @@ namespace Pelnomex.Controls.DescriptionGroup
                 this.kryptoDescriptionGroup.ValuesPrimary.Description = Pelnomex.Controls.Properties.Resources.AutosaveOff;
             }
 
-            // Runs after DocClass is replaced, so pending text is saved into dc.
+            // Runs before DocClass is replaced, so pending text is saved into the document it was
+            // typed for.
             if (textchanged)
             {
                 if (autoSave)
@@ -67,6 +67,7 @@ namespace Pelnomex.Controls.DescriptionGroup
                 }
 
             }
+            DocClass = dc;
             this.txtDescription.Text = dc.Description;
 
             // Assigning Text raises TextChanged, so the flag is reset afterwards.

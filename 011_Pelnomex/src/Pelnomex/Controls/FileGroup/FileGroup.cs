@@ -220,7 +220,7 @@ namespace Pelnomex.Controls.FileGroup
 
             lv9.ItemActivate += new EventHandler(ItemActivate);
             lv9.SelectedIndexChanged += new EventHandler(SelectedIndexChanged);
-            lv9.MouseMovedEvent += new MouseMovedEventHandler(MouseMovedEvent);
+            lv9.MouseMovedEvent += MouseMovedEvent;
             lv9.ItemRenamed += new ItemRenameHandler(LstpItemRenamed);
 
             lv9.TabName = tc.Name;
@@ -683,7 +683,7 @@ namespace Pelnomex.Controls.FileGroup
 
         public BaseTabPage FindTabByDocId(string DocId, BaseTabPage iPage)
         {
-            BaseTabPage prt = TabPageManager.Find(c => c.TypeOfTab == iPage.TypeOfTab && ((DocumentClass)c.Tag).DocId == DocId);
+            BaseTabPage prt = TabPageManager.Find(c => c.TypeOfTab == iPage.TypeOfTab && c.Tag is DocumentClass && ((DocumentClass)c.Tag).DocId == DocId);
 
             return prt;
         }
@@ -928,8 +928,10 @@ namespace Pelnomex.Controls.FileGroup
 
                     if (dlt == null)
                     {
-                        dlt.MoveItem(lvi);
+                        // The document goes back to its own tab.
+                        lt.MoveItem(lvi);
                         Console.WriteLine("Tab To move Document to was not found!");
+                        continue;
                     }
                     else
                     {

@@ -1,0 +1,8 @@
+using System;
+
+namespace VelroMex
+{
+    public class MyListViewEventArgs : EventArgs
+    {
+    }
+}
