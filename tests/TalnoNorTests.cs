@@ -105,7 +105,7 @@ public class TalnoNorTests : IDisposable
         var closer = new System.Windows.Forms.Timer { Interval = 100 };
         closer.Tick += (s, e) =>
         {
-            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
             if (box == null) return;
             caption = box.Text;
             box.Close();

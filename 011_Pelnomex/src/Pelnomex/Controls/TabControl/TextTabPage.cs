@@ -66,13 +66,15 @@ namespace Pelnomex.Controls.TabControl
         }
 
         /// <summary>
-        /// Opens the loaded file with the shell's associated program. Before AddItem has run there
-        /// is no path to open.
+        /// Opens the loaded file with the desktop's program for it (xdg-open). Before AddItem has
+        /// run there is no path to open.
         /// </summary>
         void rtfBox_DoubleClick(object sender, EventArgs e)
         {
             Process prc=new Process();
-            prc.StartInfo.FileName=_filepath;
+            prc.StartInfo.FileName="xdg-open";
+            prc.StartInfo.Arguments="\"" + _filepath + "\"";
+            prc.StartInfo.UseShellExecute=false;
             prc.Start();
         }
 

@@ -79,14 +79,19 @@ namespace Pelnomex.Controls.TabControl
         public override void RemoveItem (object obj)
         {
             m_wmp.axWindowsMediaPlayer1.URL = null;
-            m_wmp.axWindowsMediaPlayer1 = null;
         }
 
         public override void ClearItem ()
         {
             m_wmp.axWindowsMediaPlayer1.URL = null;
-            m_wmp.axWindowsMediaPlayer1 = null;
 
+        }
+
+        /// <summary>
+        /// A media page has no options.
+        /// </summary>
+        public override void SetOption (params object[] args)
+        {
         }
     }
 }
