@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Management;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -947,13 +950,11 @@ namespace WPFControls
             return 0;
         }
         /// <summary>
-        /// Each cell is painted with the default colour and then with its saved colour, so it ends
-        /// unchanged but is re-applied.
+        /// Each cell of the row gets the default colour back.
         /// </summary>
         public Int64 ResetRowColor(UInt16 anAccessMode)
         {
             TagDTColor Default = new TagDTColor();
-            TagDTColor savedColor = new TagDTColor();
             Default.BkgrdColor = System.Windows.Media.Colors.White;
             Default.TextColor = System.Windows.Media.Colors.Black;
             Default.SelBkgrdColor = System.Windows.Media.Colors.Black;
@@ -966,9 +967,7 @@ namespace WPFControls
             if (uRow == 0xFFFAU) return 0;
             foreach (var cell in Presenter.Apt_Info_View[Convert.ToInt32(uRow)].Cells)
             {
-                savedColor = cell.CellColor;
                 cell.SetCellColor(Default);
-                cell.SetCellColor(savedColor);
             }
             return 0;
         }
@@ -1502,5 +1501,1016 @@ namespace WPFControls
             this.test.Effect = new DropShadowEffect { ShadowDepth = DS.ShadowDepth };
             this.DataStore = DS;
         }
+
+        #region Contract members on the grid's state
+
+        /// <summary>
+        /// Returned, as ReadRow returns when it reads nothing, by the calls that cannot do their
+        /// work here: the Gets whose argument is passed by value and so cannot carry a value back,
+        /// the calls taking Win32 handles or pointers or the configuration records (which hold no
+        /// fields), the SQL link, editing (the grid is read-only), and what the grid neither shows
+        /// nor reads back: fonts of single rows, columns or cells (the cell template draws the
+        /// table's font), row labels, formats, flag strings, a top pane.
+        /// </summary>
+        private const Int64 DT_NOTDONE = 1;
+
+        /// <summary>
+        /// What a column keeps beyond the grid's own column; it moves and goes with the column.
+        /// </summary>
+        private class ColumnInfo
+        {
+            public UInt16 Type, Datalen;
+            public UInt32 Extra1, Extra2, EditStyle;
+            public String List = "", DefVal = "";
+        }
+
+        private class SortRule
+        {
+            public UInt16 Col;
+            public Boolean Asc = true, CaseI;
+        }
+
+        private readonly Dictionary<Xceed.Wpf.DataGrid.ColumnBase, ColumnInfo> columnInfo = new Dictionary<Xceed.Wpf.DataGrid.ColumnBase, ColumnInfo>();
+        private readonly HashSet<Apt_info> selectedRows = new HashSet<Apt_info>();
+        private readonly HashSet<Xceed.Wpf.DataGrid.ColumnBase> selectedCols = new HashSet<Xceed.Wpf.DataGrid.ColumnBase>();
+        private readonly Dictionary<Apt_info, UInt16> rowStyles = new Dictionary<Apt_info, UInt16>();
+        private readonly Dictionary<DTCell, UInt16> cellStyles = new Dictionary<DTCell, UInt16>();
+        private readonly SortedDictionary<Int32, SortRule> sortRules = new SortedDictionary<Int32, SortRule>();
+        private readonly Dictionary<Int32, UInt16> editKeys = new Dictionary<Int32, UInt16>();
+        private UInt64 rowSelAnchor = 0xFFFAU;
+        private UInt16 colSelAnchor = 0xFFFA;
+        private Int32 charSelFirst, charSelLast, notifyMenuItem, accessPane;
+        private UInt32 wndStyle, extWndStyle, threeDEffect, listNumItems;
+        private UInt16 fixedHeight, vertAlign, keyCode;
+        private Boolean dropDown, endEditOnFocus;
+        private System.Windows.Media.Color gridColor = Colors.Black;
+
+        private UInt64 RowOf(UInt16 anAccessMode)
+        {
+            return anAccessMode == DTA_ACCESS ? AccessRow : CurRow;
+        }
+
+        private UInt32 ColOf(UInt16 anAccessMode)
+        {
+            return anAccessMode == DTA_ACCESS ? AccessColumn : CurColumn;
+        }
+
+        private ScrollViewer GridScrollViewer()
+        {
+            return (ScrollViewer)dg.Template.FindName("PART_ScrollViewer", dg);
+        }
+
+        private ColumnInfo InfoOf(Int32 aColumnNumber)
+        {
+            ColumnInfo info;
+            if (!columnInfo.TryGetValue(dg.Columns[aColumnNumber], out info))
+                columnInfo[dg.Columns[aColumnNumber]] = info = new ColumnInfo();
+            return info;
+        }
+
+        /// <summary>
+        /// A row with a cell for each column, holding the column's default value.
+        /// </summary>
+        private Apt_info NewRow()
+        {
+            Apt_info row = new Apt_info();
+            for (int i = 0; i < ColCount; i++)
+            {
+                DTCell cell = new DTCell();
+                cell.SetCellText(i < dg.Columns.Count ? InfoOf(i).DefVal : "");
+                row.Cells.Add(cell);
+            }
+            return row;
+        }
+
+        public Rect GetClientRect()
+        {
+            return new Rect(0, 0, dg.ActualWidth, dg.ActualHeight);
+        }
+
+        /// <summary>
+        /// The Win32 mouse messages a host forwards give the same notifications as the grid's own
+        /// mouse events; the point is in grid coordinates.
+        /// </summary>
+        public void EvRButtonDown(int modKeys, System.Drawing.Point point)
+        {
+            if (BeginDragCallback != null) BeginDragCallback(Convert.ToUInt32(modKeys), point.Y * 65536 + point.X);
+        }
+
+        public void EvLButtonDown(int modKeys, System.Drawing.Point point)
+        {
+            if (this.DataGridClicked != null) this.DataGridClicked();
+        }
+
+        public void EvLButtonUp(int modKeys, System.Drawing.Point point)
+        {
+            if (this.CellClicked != null) this.CellClicked();
+        }
+
+        /// <summary>
+        /// Scroll codes as Win32 sends them: 0/1 a line, 2/3 a page, 4/5 the thumb at thumbPos (a
+        /// row), 6/7 the top or bottom.
+        /// </summary>
+        public void EvVScroll(int scrollCode, int thumbPos, IntPtr hWndCtl)
+        {
+            ScrollViewer scrollViewer = GridScrollViewer();
+            switch (scrollCode)
+            {
+                case 0: scrollViewer.LineUp(); break;
+                case 1: scrollViewer.LineDown(); break;
+                case 2: scrollViewer.PageUp(); break;
+                case 3: scrollViewer.PageDown(); break;
+                case 4: case 5: SetTopIndex(Convert.ToUInt64(thumbPos)); break;
+                case 6: scrollViewer.ScrollToTop(); break;
+                case 7: scrollViewer.ScrollToBottom(); break;
+            }
+        }
+
+        /// <summary>
+        /// As EvVScroll, leftwards and rightwards; the thumb position is a column.
+        /// </summary>
+        public void EvHScroll(int scrollCode, int thumbPos, IntPtr hWndCtl)
+        {
+            ScrollViewer scrollViewer = GridScrollViewer();
+            switch (scrollCode)
+            {
+                case 0: scrollViewer.LineLeft(); break;
+                case 1: scrollViewer.LineRight(); break;
+                case 2: scrollViewer.PageLeft(); break;
+                case 3: scrollViewer.PageRight(); break;
+                case 4: case 5: SetLeftIndex(Convert.ToUInt16(thumbPos)); break;
+                case 6: scrollViewer.ScrollToLeftEnd(); break;
+                case 7: scrollViewer.ScrollToRightEnd(); break;
+            }
+        }
+
+        /// <summary>
+        /// One row up or down; left and right by the 16 px step that the drag's edge scrolling
+        /// takes, reported as SkipBackward and SkipForward.
+        /// </summary>
+        public Int64 ScrollUp(UInt32 UInt32, Int64 lParam)
+        {
+            UInt64 unIndex = GetTopIndex();
+            if (unIndex >= 1) SetTopIndex(unIndex - 1);
+            return 0;
+        }
+
+        public Int64 ScrollDown(UInt32 UInt32, Int64 lParam)
+        {
+            return SetTopIndex(GetTopIndex() + 1);
+        }
+
+        public Int64 ScrollLeft(UInt32 UInt32, Int64 lParam)
+        {
+            SetHorizontalOffset(GetHorizontalOffset() - 16);
+            return 0;
+        }
+
+        public Int64 ScrollRight(UInt32 UInt32, Int64 lParam)
+        {
+            SetHorizontalOffset(GetHorizontalOffset() + 16);
+            return 0;
+        }
+
+        /// <summary>
+        /// Removes every row and puts the table's font back.
+        /// </summary>
+        public Int64 ResetAll()
+        {
+            Presenter.Apt_Info_View.Clear();
+            selectedRows.Clear();
+            return ResetDTFont();
+        }
+
+        public UInt32 GetWndStyle() { return wndStyle; }
+
+        public Int64 SetWndStyle(UInt32 windowStyle) { wndStyle = windowStyle; return 0; }
+
+        public UInt32 GetExtWndStyle() { return extWndStyle; }
+
+        public Int64 SetExtWndStyle(UInt32 dwStyle) { extWndStyle = dwStyle; return 0; }
+
+        public Int32 GetConfigSize() { return Marshal.SizeOf(typeof(TableCFG)); }
+
+        public UInt32 GetConfig(TableCFG theDataTblConfig) { return (UInt32)DT_NOTDONE; }
+
+        public Int64 SetConfig(TableCFG theDataTblConfig) { return DT_NOTDONE; }
+
+        public Int64 GetConfigExt(TagTableCFGExt TableCfgStr) { return DT_NOTDONE; }
+
+        public Int64 SetConfigExt(TagTableCFGExt TableCfgStr) { return DT_NOTDONE; }
+
+        public Int64 ShowDropDown(Boolean bShowIt) { dropDown = bShowIt; return 0; }
+
+        public Boolean IsDropDown() { return dropDown; }
+
+        #region Columns
+        public UInt16 GetColType(UInt16 aColumnNumber)
+        {
+            return aColumnNumber < dg.Columns.Count ? InfoOf(aColumnNumber).Type : (UInt16)0;
+        }
+
+        public Int64 SetColType(UInt16 aColumnNumber, UInt16 aColumnType)
+        {
+            if (aColumnNumber < dg.Columns.Count) InfoOf(aColumnNumber).Type = aColumnType;
+            return 0;
+        }
+
+        public UInt16 GetColDatalen(UInt16 aColumnNumber)
+        {
+            return aColumnNumber < dg.Columns.Count ? InfoOf(aColumnNumber).Datalen : (UInt16)0;
+        }
+
+        public Int64 SetColDatalen(UInt16 aColumnNumber, UInt16 columnLength)
+        {
+            if (aColumnNumber < dg.Columns.Count) InfoOf(aColumnNumber).Datalen = columnLength;
+            return 0;
+        }
+
+        public UInt32 GetColExtra1(UInt16 aColumnNumber)
+        {
+            return aColumnNumber < dg.Columns.Count ? InfoOf(aColumnNumber).Extra1 : 0;
+        }
+
+        public Int64 SetColExtra1(UInt16 aColumnNumber, UInt32 columnExtra)
+        {
+            if (aColumnNumber < dg.Columns.Count) InfoOf(aColumnNumber).Extra1 = columnExtra;
+            return 0;
+        }
+
+        public UInt32 GetColExtra2(UInt16 aColumnNumber)
+        {
+            return aColumnNumber < dg.Columns.Count ? InfoOf(aColumnNumber).Extra2 : 0;
+        }
+
+        public Int64 SetColExtra2(UInt16 aColumnNumber, UInt32 columnExtra)
+        {
+            if (aColumnNumber < dg.Columns.Count) InfoOf(aColumnNumber).Extra2 = columnExtra;
+            return 0;
+        }
+
+        public UInt32 GetColEditStyle(UInt16 Col)
+        {
+            return Col < dg.Columns.Count ? InfoOf(Col).EditStyle : 0;
+        }
+
+        public Int64 SetColEditStyle(UInt16 Col, UInt32 dwStyle)
+        {
+            if (Col < dg.Columns.Count) InfoOf(Col).EditStyle = dwStyle;
+            return 0;
+        }
+
+        public Int64 GetColList(UInt16 Col, String List) { return DT_NOTDONE; }
+
+        public Int64 SetColList(UInt16 Col, String List)
+        {
+            if (Col < dg.Columns.Count) InfoOf(Col).List = List ?? "";
+            return 0;
+        }
+
+        public UInt32 GetColListSize(UInt16 COl)
+        {
+            return COl < dg.Columns.Count ? Convert.ToUInt32(InfoOf(COl).List.Length) : 0;
+        }
+
+        public Int64 GetColDefVal(UInt16 Col, String DefVal) { return DT_NOTDONE; }
+
+        /// <summary>
+        /// The text the column's cells get in the rows that SetRowCount and VmInitialize add.
+        /// </summary>
+        public Int64 SetColDefVal(UInt16 Col, String DefVal)
+        {
+            if (Col < dg.Columns.Count) InfoOf(Col).DefVal = DefVal ?? "";
+            return 0;
+        }
+
+        public Int64 GetColFormat(UInt16 aColumnNumber, IntPtr theColumnFormat) { return DT_NOTDONE; }
+
+        public Int64 SetColFormat(UInt16 aColumnNumber, String aColumnFormat) { return DT_NOTDONE; }
+
+        public Int64 GetColHead(UInt16 aColumnNumber, String theColumnHead) { return DT_NOTDONE; }
+
+        public Int64 GetColName(UInt16 aColumnNumber, String theColumnName) { return DT_NOTDONE; }
+
+        /// <summary>
+        /// The column SetColName gave that name, or 0xFFFA.
+        /// </summary>
+        public Int32 GetColNumber(String theColumnName)
+        {
+            for (int i = 0; i < dg.Columns.Count; i++)
+                if (dg.Columns[i].FieldName == theColumnName) return i;
+            return 0xFFFA;
+        }
+
+        public Int32 GetColCfgSize(UInt16 aColumnNumber) { return Marshal.SizeOf(typeof(TagColumnCFG)); }
+
+        public Int64 GetColCfg(UInt16 aColumnNumber, TagColumnCFG theColumnConfig) { return DT_NOTDONE; }
+
+        public Int64 SetColCfg(UInt16 aColumnNumber, TagColumnCFG aColumnConfig) { return DT_NOTDONE; }
+
+        public Int64 GetColCfgExt(UInt16 Col, TagColumnCFGExt ColCfgExt) { return DT_NOTDONE; }
+
+        public Int64 SetColCfgExt(UInt16 Col, TagColumnCFGExt ColCfgExt) { return DT_NOTDONE; }
+
+        /// <summary>
+        /// Adds a column, shown, at the access or current column (at the end when that is not
+        /// set), with a cell for it in each row.
+        /// </summary>
+        public Int64 InsertCol(UInt16 anAccessMode, TagColumnCFG theColConfig)
+        {
+            UInt32 usCol = ColOf(anAccessMode);
+            SetColCount(ColCount + 1);
+            foreach (Apt_info row in Presenter.Apt_Info_View)
+                while (row.Cells.Count < ColCount) row.Cells.Add(new DTCell());
+            dg.Columns[ColCount - 1].Visible = true;
+            if (usCol != 0xFFFAU) dg.Columns.Move(ColCount - 1, Convert.ToInt32(usCol));
+            return 0;
+        }
+
+        public Int64 InsertColExt(UInt16 anAccessMode, TagColumnCFGExt lpColCfg)
+        {
+            return InsertCol(anAccessMode, new TagColumnCFG());
+        }
+
+        public Int64 MoveColTo(UInt16 anAccessMode, UInt16 aNewColumnNumber)
+        {
+            UInt32 usCol = ColOf(anAccessMode);
+            if (usCol == 0xFFFAU || aNewColumnNumber >= dg.Columns.Count) return 0;
+            dg.Columns.Move(Convert.ToInt32(usCol), aNewColumnNumber);
+            return 0;
+        }
+
+        public Int64 ReadCol(UInt16 anAccessMode, IntPtr theColData) { return DT_NOTDONE; }
+
+        public Int64 UpdateCol(UInt16 anAccessMode, IntPtr theColData) { return DT_NOTDONE; }
+
+        public Int64 TotalCol(UInt16 anAccessMode, IntPtr lpTotal) { return DT_NOTDONE; }
+
+        public UInt64 SearchCol(UInt16 anAccessMode, IntPtr lpVal) { return 0xFFFAU; }
+
+        public UInt64 SearchColFrom(UInt16 anAccessMode, IntPtr lpVal) { return 0xFFFAU; }
+        #endregion
+
+        #region Rows and cells
+        public UInt64 GetAccessRow() { return AccessRow; }
+
+        public UInt16 GetAccessCol() { return Convert.ToUInt16(AccessColumn); }
+
+        public Int64 UpdateRow(UInt16 anAccessMode, Apt_info theRowData)
+        {
+            UInt64 uRow = RowOf(anAccessMode);
+            if (uRow == 0xFFFAU) return 0;
+            Presenter.Apt_Info_View[Convert.ToInt32(uRow)] = theRowData;
+            return 0;
+        }
+
+        public Int64 DeleteRow(UInt16 anAccessMode)
+        {
+            UInt64 uRow = RowOf(anAccessMode);
+            if (uRow == 0xFFFAU) return 0;
+            selectedRows.Remove(Presenter.Apt_Info_View[Convert.ToInt32(uRow)]);
+            Presenter.Apt_Info_View.RemoveAt(Convert.ToInt32(uRow));
+            return 0;
+        }
+
+        public Int64 MoveRowTo(UInt16 anAccessMode, UInt64 aNewRowNumber)
+        {
+            UInt64 uRow = RowOf(anAccessMode);
+            if (uRow == 0xFFFAU || aNewRowNumber >= GetRowCount()) return 0;
+            Presenter.Apt_Info_View.Move(Convert.ToInt32(uRow), Convert.ToInt32(aNewRowNumber));
+            return 0;
+        }
+
+        /// <summary>
+        /// Inserts a copy of the row, texts and colours, at the new row number (at the end when
+        /// that is past the last row).
+        /// </summary>
+        public Int64 ReplicateRowTo(UInt16 anAccessMode, UInt64 aNewRowNumber)
+        {
+            UInt64 uRow = RowOf(anAccessMode);
+            if (uRow == 0xFFFAU) return 0;
+            Apt_info copy = new Apt_info();
+            foreach (DTCell cell in Presenter.Apt_Info_View[Convert.ToInt32(uRow)].Cells)
+            {
+                DTCell newCell = new DTCell();
+                newCell.SetCellText(cell.Text);
+                newCell.SetCellColor(cell.CellColor);
+                copy.Cells.Add(newCell);
+            }
+            Presenter.Apt_Info_View.Insert(Convert.ToInt32(Math.Min(aNewRowNumber, GetRowCount())), copy);
+            return 0;
+        }
+
+        public Int64 AppendRow(IntPtr theRowData) { return DT_NOTDONE; }
+
+        /// <summary>
+        /// Adds rows (their cells holding the columns' default values) or removes them from the
+        /// end until there are NumRows.
+        /// </summary>
+        public Int64 SetRowCount(UInt64 NumRows)
+        {
+            while (GetRowCount() < NumRows) Presenter.Apt_Info_View.Add(NewRow());
+            while (GetRowCount() > NumRows)
+            {
+                selectedRows.Remove(Presenter.Apt_Info_View[Presenter.Apt_Info_View.Count - 1]);
+                Presenter.Apt_Info_View.RemoveAt(Presenter.Apt_Info_View.Count - 1);
+            }
+            return 0;
+        }
+
+        public Int64 VmInitalize(Boolean UserDefKeys, UInt64 NumOfRows)
+        {
+            return VmInitialize(UserDefKeys, NumOfRows);
+        }
+
+        public Int64 VmInitialize(Boolean UserDefKeys, UInt64 NumOfRows)
+        {
+            return SetRowCount(NumOfRows);
+        }
+
+        public Int64 GetRowLabel(UInt16 anAccessMode, String Label) { return DT_NOTDONE; }
+
+        public Int64 SetRowLabel(UInt16 anAccessMode, String Label) { return DT_NOTDONE; }
+
+        /// <summary>
+        /// Sizes the row's container; a row scrolled out of view has none, and is not done.
+        /// </summary>
+        public Int64 SetRowHeight(UInt16 anAccessMode, Int32 Height)
+        {
+            UInt64 uRow = RowOf(anAccessMode);
+            if (uRow == 0xFFFAU) return 0;
+            var row = this.dg.GetContainerFromIndex(Convert.ToInt32(uRow)) as Xceed.Wpf.DataGrid.DataRow;
+            if (row == null) return DT_NOTDONE;
+            row.Height = Height;
+            return 0;
+        }
+
+        public UInt16 GetRowStyle(UInt16 anAccessMode)
+        {
+            UInt64 uRow = RowOf(anAccessMode);
+            UInt16 style = 0;
+            if (uRow != 0xFFFAU) rowStyles.TryGetValue(Presenter.Apt_Info_View[Convert.ToInt32(uRow)], out style);
+            return style;
+        }
+
+        public Int64 SetRowStyle(UInt16 anAccessMode, UInt16 wStyle)
+        {
+            UInt64 uRow = RowOf(anAccessMode);
+            if (uRow != 0xFFFAU) rowStyles[Presenter.Apt_Info_View[Convert.ToInt32(uRow)]] = wStyle;
+            return 0;
+        }
+
+        private DTCell CellOf(UInt16 anAccessMode)
+        {
+            UInt64 uRow = RowOf(anAccessMode);
+            UInt32 usCol = ColOf(anAccessMode);
+            if (usCol == 0xFFFAU || uRow == 0xFFFAU) return null;
+            return Presenter.Apt_Info_View[Convert.ToInt32(uRow)].Cells[Convert.ToInt32(usCol)];
+        }
+
+        public UInt16 GetCellStyle(UInt16 anAccessMode)
+        {
+            DTCell cell = CellOf(anAccessMode);
+            UInt16 style = 0;
+            if (cell != null) cellStyles.TryGetValue(cell, out style);
+            return style;
+        }
+
+        public Int64 SetCellStyle(UInt16 anAccessMode, UInt16 CellStyle)
+        {
+            DTCell cell = CellOf(anAccessMode);
+            if (cell != null) cellStyles[cell] = CellStyle;
+            return 0;
+        }
+
+        /// <summary>
+        /// Gives the style to the column's cell in every row.
+        /// </summary>
+        public Int64 VMSetCellStyle(UInt16 Col, UInt16 wStyle)
+        {
+            if (Col >= ColCount) return 0;
+            foreach (Apt_info row in Presenter.Apt_Info_View)
+                cellStyles[row.Cells[Col]] = wStyle;
+            return 0;
+        }
+
+        public Int64 ReadCellAsString(UInt16 anAccessMode, String lpString) { return DT_NOTDONE; }
+
+        public Int64 ReadCellDouble(UInt16 anAccessMode, double lpDouble) { return DT_NOTDONE; }
+
+        public Int64 InvalidateRow(UInt64 Row) { Invalidate(); return 0; }
+
+        public Int64 InvalidateCol(UInt16 Col) { Invalidate(); return 0; }
+
+        public Int64 InvalidateCell(UInt16 Col, UInt64 Row) { Invalidate(); return 0; }
+
+        /// <summary>
+        /// Moves the current cell by step cells, row after row; -4 at either end of the table.
+        /// </summary>
+        private Int64 MoveCurCell(Int32 step)
+        {
+            if (CurRow == 0xFFFAU || CurColumn == 0xFFFAU) return -4;
+            Int64 cell = Convert.ToInt64(CurRow) * ColCount + CurColumn + step;
+            if (cell < 0 || cell >= Convert.ToInt64(GetRowCount()) * ColCount) return -4;
+            return SetCurCell(Convert.ToUInt16(cell % ColCount), Convert.ToUInt64(cell / ColCount));
+        }
+
+        public Int64 MoveToNextCell() { return MoveCurCell(1); }
+
+        public Int64 MoveToPrevCell() { return MoveCurCell(-1); }
+
+        /// <summary>
+        /// Scrolls the row, then the column, to the top or left when they are out of view.
+        /// </summary>
+        public Int64 MakeCellVis(UInt16 Col, UInt64 Row)
+        {
+            UInt64 top = GetTopIndex();
+            if (Row < top || Row >= top + Convert.ToUInt64(GetVisRows())) SetTopIndex(Row);
+            UInt16 left = GetLeftIndex();
+            if (Col < left || Col >= left + GetVisCols()) SetLeftIndex(Col);
+            return 0;
+        }
+        #endregion
+
+        #region Selection
+        public Boolean GetRowStatus(UInt64 aRowNumber)
+        {
+            return aRowNumber < GetRowCount() && selectedRows.Contains(Presenter.Apt_Info_View[Convert.ToInt32(aRowNumber)]);
+        }
+
+        /// <summary>
+        /// The row last selected or cleared by SelRow, where SelRowRange starts.
+        /// </summary>
+        public UInt64 GetCurRowSel() { return rowSelAnchor; }
+
+        public Int64 SelRow(Boolean bSelect, UInt64 aRowNumber)
+        {
+            if (aRowNumber >= GetRowCount()) return 0;
+            Apt_info row = Presenter.Apt_Info_View[Convert.ToInt32(aRowNumber)];
+            if (bSelect) selectedRows.Add(row);
+            else selectedRows.Remove(row);
+            rowSelAnchor = aRowNumber;
+            return 0;
+        }
+
+        public Int64 SelRowRange(Boolean bSelect, UInt64 theLastRowInRange)
+        {
+            UInt64 first = rowSelAnchor < GetRowCount() ? rowSelAnchor : theLastRowInRange;
+            for (UInt64 i = Math.Min(first, theLastRowInRange); i <= Math.Max(first, theLastRowInRange) && i < GetRowCount(); i++)
+            {
+                if (bSelect) selectedRows.Add(Presenter.Apt_Info_View[Convert.ToInt32(i)]);
+                else selectedRows.Remove(Presenter.Apt_Info_View[Convert.ToInt32(i)]);
+            }
+            return 0;
+        }
+
+        public Int64 SelAllRows(Boolean bSelect)
+        {
+            selectedRows.Clear();
+            if (bSelect) selectedRows.UnionWith(Presenter.Apt_Info_View);
+            return 0;
+        }
+
+        public UInt64 GetRowSelCount() { return Convert.ToUInt64(Presenter.Apt_Info_View.Count(selectedRows.Contains)); }
+
+        public Int64 GetRowSelList(UInt32 aRowSelList) { return DT_NOTDONE; }
+
+        /// <summary>
+        /// The first selected row from the given one on, or 0xFFFA.
+        /// </summary>
+        private UInt64 NextSelRow(UInt64 from)
+        {
+            for (UInt64 i = from; i < GetRowCount(); i++)
+                if (GetRowStatus(i)) return i;
+            return 0xFFFAU;
+        }
+
+        public UInt64 GetRowSelFirst() { return NextSelRow(0); }
+
+        public Int64 GetRowSelNext(UInt64 thePreviousSelRow) { return Convert.ToInt64(NextSelRow(thePreviousSelRow + 1)); }
+
+        public Boolean GetColStatus(UInt16 aColumnNumber)
+        {
+            return aColumnNumber < dg.Columns.Count && selectedCols.Contains(dg.Columns[aColumnNumber]);
+        }
+
+        public UInt16 GetCurColSel() { return colSelAnchor; }
+
+        public Int64 SelCol(UInt16 aColumnNumber, Boolean bSelect)
+        {
+            if (aColumnNumber >= dg.Columns.Count) return 0;
+            if (bSelect) selectedCols.Add(dg.Columns[aColumnNumber]);
+            else selectedCols.Remove(dg.Columns[aColumnNumber]);
+            colSelAnchor = aColumnNumber;
+            return 0;
+        }
+
+        public Int64 SelColRange(UInt16 theLastColumnInRange, Boolean bSelect)
+        {
+            Int32 first = colSelAnchor < dg.Columns.Count ? colSelAnchor : theLastColumnInRange;
+            for (int i = Math.Min(first, theLastColumnInRange); i <= Math.Max(first, theLastColumnInRange) && i < dg.Columns.Count; i++)
+            {
+                if (bSelect) selectedCols.Add(dg.Columns[i]);
+                else selectedCols.Remove(dg.Columns[i]);
+            }
+            return 0;
+        }
+
+        public Int64 SelAllCols(Boolean bSelect)
+        {
+            selectedCols.Clear();
+            if (bSelect) selectedCols.UnionWith(dg.Columns);
+            return 0;
+        }
+
+        public Int32 GetColSelCount() { return dg.Columns.Count(selectedCols.Contains); }
+
+        public Int64 GetColSelList(UInt16 aColumnSelList) { return DT_NOTDONE; }
+
+        private Int32 NextSelCol(Int32 from)
+        {
+            for (int i = from; i < dg.Columns.Count; i++)
+                if (GetColStatus(Convert.ToUInt16(i))) return i;
+            return 0xFFFA;
+        }
+
+        public Int32 GetColSelFirst() { return NextSelCol(0); }
+
+        public Int32 GetColSelNext(UInt16 thePreviousSelCol) { return NextSelCol(thePreviousSelCol + 1); }
+
+        /// <summary>
+        /// A cell is selected with its row or its column.
+        /// </summary>
+        public bool GetCellStatus(UInt16 Col, UInt64 Row) { return GetRowStatus(Row) || GetColStatus(Col); }
+
+        /// <summary>
+        /// The selected characters of the cell being edited: the last in the high word, the first
+        /// in the low word.
+        /// </summary>
+        public UInt32 GetCharSel() { return (Convert.ToUInt32(charSelLast & 0xFFFF) << 16) | Convert.ToUInt32(charSelFirst & 0xFFFF); }
+
+        public Int64 SetCharSel(Int32 theFirstSelectedChar, Int32 theLastSelectedChar)
+        {
+            charSelFirst = theFirstSelectedChar;
+            charSelLast = theLastSelectedChar;
+            return 0;
+        }
+
+        public Int64 GetCurBlockSel(TagBlock lpBlock) { return DT_NOTDONE; }
+
+        public Int64 SelBlock(bool bSelect, TagBlock lpData) { return DT_NOTDONE; }
+
+        public Int64 GetNotifyBlock(TagBlock lpBlock) { return DT_NOTDONE; }
+        #endregion
+
+        #region Colours and fonts
+        /// <summary>
+        /// Gives every cell the colours.
+        /// </summary>
+        public Int64 SetDTColor(TagDTColor Color)
+        {
+            foreach (Apt_info row in Presenter.Apt_Info_View)
+                foreach (DTCell cell in row.Cells)
+                    cell.SetCellColor(Color);
+            return 0;
+        }
+
+        public Int64 ResetDTColor() { return SetDTColor(TagDTColor.Default); }
+
+        public Int64 ResetAllColor() { return SetDTColor(TagDTColor.Default); }
+
+        /// <summary>
+        /// Gives the column's cell in every row the colours.
+        /// </summary>
+        public Int64 SetColColor(UInt16 anAccessMode, TagDTColor Color)
+        {
+            UInt32 usCol = ColOf(anAccessMode);
+            if (usCol == 0xFFFAU) return 0;
+            foreach (Apt_info row in Presenter.Apt_Info_View)
+                row.Cells[Convert.ToInt32(usCol)].SetCellColor(Color);
+            return 0;
+        }
+
+        public Int64 ResetColColor(UInt16 anAccessMode) { return SetColColor(anAccessMode, TagDTColor.Default); }
+
+        public Int64 SetCurCellColor(TagDTColor color) { return SetCellColor(DTA_CURRENT, color); }
+
+        public Int64 GetDTColor(TagDTColor Color) { return DT_NOTDONE; }
+
+        public Int64 GetRowColor(UInt16 anAccessMode, TagDTColor Color) { return DT_NOTDONE; }
+
+        public Int64 GetColColor(UInt16 anAccessMode, TagDTColor Color) { return DT_NOTDONE; }
+
+        public Int64 GetCellColor(UInt16 anAccessMode, TagDTColor Color) { return DT_NOTDONE; }
+
+        public Int64 GetCurCellColor(TagDTColor color) { return DT_NOTDONE; }
+
+        /// <summary>
+        /// The colour of the lines around the grid.
+        /// </summary>
+        public Int64 SetGridColor(System.Windows.Media.Color color)
+        {
+            gridColor = color;
+            dg.BorderBrush = new SolidColorBrush(color);
+            return 0;
+        }
+
+        public System.Windows.Media.Color GetGridColor() { return gridColor; }
+
+        public Int64 SetRowFont(UInt16 anAccessMode, System.Drawing.Font Font) { return DT_NOTDONE; }
+
+        public Int64 SetColFont(UInt16 anAccessMode, System.Drawing.Font Font) { return DT_NOTDONE; }
+
+        public Int64 SetCellFont(UInt16 anAccessMode, System.Drawing.Font Font) { return DT_NOTDONE; }
+
+        public Int64 SetCurCellFont(System.Drawing.Font Font) { return DT_NOTDONE; }
+
+        public Int64 GetRowFont(UInt16 anAccessMode, System.Drawing.Font Font) { return DT_NOTDONE; }
+
+        public Int64 GetColFont(UInt16 anAccessMode, System.Drawing.Font Font) { return DT_NOTDONE; }
+
+        public Int64 GetCellFont(UInt16 anAccessMode, System.Drawing.Font Font) { return DT_NOTDONE; }
+
+        public Int64 ResetAllFont() { return ResetDTFont(); }
+
+        public Int64 ResetRowFont(UInt16 anAccessMode) { return 0; }
+
+        public Int64 ResetColFont(UInt16 anAccessMode) { return 0; }
+
+        public Int64 ResetCellFont(UInt16 anAccessMode) { return 0; }
+        #endregion
+
+        #region Sorting
+        public Int64 SetSortCol(UInt16 col, Boolean Ascending)
+        {
+            SetSortKey(col, 0);
+            return SetSortAsc(Ascending, 0);
+        }
+
+        public UInt16 GetSortCol() { return Convert.ToUInt16(GetSortKey(0)); }
+
+        /// <summary>
+        /// Makes the column the SortKey-th key of SortTable (0 first).
+        /// </summary>
+        public Int64 SetSortKey(UInt16 Col, Int32 SortKey)
+        {
+            if (!sortRules.ContainsKey(SortKey)) sortRules[SortKey] = new SortRule();
+            sortRules[SortKey].Col = Col;
+            return 0;
+        }
+
+        /// <summary>
+        /// The column of the key, or 0xFFFA.
+        /// </summary>
+        public Int64 GetSortKey(Int32 SortKey) { return sortRules.ContainsKey(SortKey) ? sortRules[SortKey].Col : 0xFFFA; }
+
+        public Boolean GetSortAsc(Int32 SortKey) { return !sortRules.ContainsKey(SortKey) || sortRules[SortKey].Asc; }
+
+        public Int64 SetSortAsc(Boolean bAscending, Int32 SortKey)
+        {
+            if (sortRules.ContainsKey(SortKey)) sortRules[SortKey].Asc = bAscending;
+            return 0;
+        }
+
+        public Boolean GetSortCaseI(Int32 SortKey) { return sortRules.ContainsKey(SortKey) && sortRules[SortKey].CaseI; }
+
+        public Int64 SetSortCaseI(Boolean bSortCaseI, Int32 SortKey)
+        {
+            if (sortRules.ContainsKey(SortKey)) sortRules[SortKey].CaseI = bSortCaseI;
+            return 0;
+        }
+
+        public bool GetSortDir() { return GetSortAsc(0); }
+
+        /// <summary>
+        /// Orders the rows by the texts of the key columns, key 0 first, each ascending or
+        /// descending and with or without case as set.
+        /// </summary>
+        public Int64 SortTable(Boolean bSort)
+        {
+            if (!bSort || sortRules.Count == 0) return 0;
+            IOrderedEnumerable<Apt_info> order = null;
+            foreach (SortRule rule in sortRules.Values)
+            {
+                Int32 col = rule.Col;
+                Func<Apt_info, String> text = row => col < row.Cells.Count ? row.Cells[col].Text ?? "" : "";
+                StringComparer comparer = rule.CaseI ? StringComparer.CurrentCultureIgnoreCase : StringComparer.CurrentCulture;
+                if (order == null) order = rule.Asc ? Presenter.Apt_Info_View.OrderBy(text, comparer) : Presenter.Apt_Info_View.OrderByDescending(text, comparer);
+                else order = rule.Asc ? order.ThenBy(text, comparer) : order.ThenByDescending(text, comparer);
+            }
+            List<Apt_info> sorted = order.ToList();
+            for (int i = 0; i < sorted.Count; i++)
+                Presenter.Apt_Info_View.Move(Presenter.Apt_Info_View.IndexOf(sorted[i]), i);
+            return 0;
+        }
+        #endregion
+
+        #region Editing and keys
+        public UInt16 GetEditKey(Int32 anEditAction)
+        {
+            UInt16 key = 0;
+            editKeys.TryGetValue(anEditAction, out key);
+            return key;
+        }
+
+        public Int64 SetEditKey(Int32 anEditAction, UInt16 aVirtualKey)
+        {
+            editKeys[anEditAction] = aVirtualKey;
+            return 0;
+        }
+
+        public Int64 EditCurrCell(Int32 anEditAction) { return DT_NOTDONE; }
+
+        public Int64 SetCFEndEdit(Boolean EndEdit) { endEditOnFocus = EndEdit; return 0; }
+
+        public Boolean GetCFEndEdit() { return endEditOnFocus; }
+
+        public Int64 ReadEditCell(IntPtr lpData) { return DT_NOTDONE; }
+
+        public Int64 UpdateEditCell(IntPtr lpData) { return DT_NOTDONE; }
+
+        public IntPtr GetEditHwnd() { return IntPtr.Zero; }
+
+        public IntPtr GetListBoxHwnd() { return IntPtr.Zero; }
+
+        public UInt16 GetKey() { return keyCode; }
+
+        public Int64 SetKey(UInt16 KeyCode) { keyCode = KeyCode; return 0; }
+
+        public Int64 GetFlagStr(String theFlagStr) { return DT_NOTDONE; }
+
+        public Int64 SetFlagStr(String theFlagStr) { return DT_NOTDONE; }
+
+        public UInt32 GetListNumItems() { return listNumItems; }
+
+        public Int64 SetListNumItems(UInt32 NumItems) { listNumItems = NumItems; return 0; }
+        #endregion
+
+        #region Panes and scrolling
+        /// <summary>
+        /// The table has one row pane; the pane given to these overloads is not read.
+        /// </summary>
+        public UInt64 GetTopIndex(UInt32 Pane) { return GetTopIndex(); }
+
+        public Int64 SetTopIndex(UInt32 Pane, UInt64 aRowNumber) { return SetTopIndex(aRowNumber); }
+
+        public UInt16 GetLeftIndex(UInt32 Pane) { return GetLeftIndex(); }
+
+        public Int64 SetLeftIndex(UInt16 aColumnNumber, UInt32 Pane) { return SetLeftIndex(aColumnNumber); }
+
+        public Int64 GetVisRows(UInt32 Pane) { return GetVisRows(); }
+
+        public Int32 GetVisCols(UInt32 Pane) { return GetVisCols(); }
+
+        /// <summary>
+        /// With item scrolling, as GetTopIndex takes it, the viewport's height is in rows.
+        /// </summary>
+        public Int64 GetVisRows() { return Convert.ToInt64(GridScrollViewer().ViewportHeight); }
+
+        /// <summary>
+        /// The shown columns that are at least partly inside the viewport.
+        /// </summary>
+        public Int32 GetVisCols()
+        {
+            ScrollViewer scrollViewer = GridScrollViewer();
+            Double x = 0;
+            Int32 count = 0;
+            foreach (Xceed.Wpf.DataGrid.ColumnBase column in dg.Columns.Where(c => c.Visible))
+            {
+                if (x + column.ActualWidth > scrollViewer.HorizontalOffset && x < scrollViewer.HorizontalOffset + scrollViewer.ViewportWidth) count++;
+                x += column.ActualWidth;
+            }
+            return count;
+        }
+
+        public Int32 GetAccessPane() { return accessPane; }
+
+        public Int64 SetAccessPane(UInt32 Pane) { accessPane = Convert.ToInt32(Pane); return 0; }
+
+        /// <summary>
+        /// The left pane is the frozen columns; its width is in half-pixels, as column widths are.
+        /// Setting it freezes the shown columns that fit in it.
+        /// </summary>
+        public Int64 SetLeftPaneWidth(UInt32 PaneWidth)
+        {
+            Double width = 0;
+            Int32 count = 0;
+            foreach (Xceed.Wpf.DataGrid.ColumnBase column in dg.Columns.Where(c => c.Visible))
+            {
+                if (width + column.ActualWidth > PaneWidth * 2) break;
+                width += column.ActualWidth;
+                count++;
+            }
+            (dg.View as TableView).FixedColumnCount = count;
+            return 0;
+        }
+
+        public UInt32 GetLeftPaneWidth()
+        {
+            Double width = dg.Columns.Where(c => c.Visible).Take((dg.View as TableView).FixedColumnCount).Sum(c => c.ActualWidth);
+            return Convert.ToUInt32(width / 2);
+        }
+
+        public Int64 SetTopPaneHt(UInt32 PaneHt) { return DT_NOTDONE; }
+
+        public UInt32 GetTopPaneHt() { return 0; }
+
+        /// <summary>
+        /// 0 for the left (frozen) pane, 1 for the right.
+        /// </summary>
+        private UInt32 PaneOf(UInt32 column)
+        {
+            return column < (dg.View as TableView).FixedColumnCount ? 0U : 1U;
+        }
+
+        public UInt32 GetNotifyPane() { return PaneOf(GetNotifyCol()); }
+
+        public UInt32 GetCurPane() { return PaneOf(CurColumn); }
+        #endregion
+
+        #region Other
+        /// <summary>
+        /// The mouse position in the grid, packed Y*65536 + X; read while a click is reported, it
+        /// is the click's.
+        /// </summary>
+        public Int32 GetClickPos()
+        {
+            Point pos = Mouse.GetPosition(dg);
+            return Convert.ToInt32(pos.Y) * 65536 + Convert.ToInt32(pos.X);
+        }
+
+        public Int64 GetDTMetrics(Int32 aMetricIndex) { return DT_NOTDONE; }
+
+        public UInt16 GetFixedHT() { return fixedHeight; }
+
+        public Int64 SetFixedHT(UInt16 Height) { fixedHeight = Height; return 0; }
+
+        public UInt16 GetVertAlign() { return vertAlign; }
+
+        public Int64 SetVertAlign(UInt16 VertAlign) { vertAlign = VertAlign; return 0; }
+
+        public Int64 NotifyResults(UInt32 dwResults) { return DT_NOTDONE; }
+
+        /// <summary>
+        /// Adds an item to the table's context menu; choosing it makes it the notify menu item.
+        /// </summary>
+        public Int64 AddMenuItem(Int32 iMenuId, String lpMenuText)
+        {
+            if (this.ContextMenu == null) this.ContextMenu = new ContextMenu();
+            MenuItem item = new MenuItem { Header = lpMenuText };
+            item.Click += (sender, e) => notifyMenuItem = iMenuId;
+            this.ContextMenu.Items.Add(item);
+            return 0;
+        }
+
+        public Int32 GetNotifyMenuItem() { return notifyMenuItem; }
+
+        public Cursor GetDefaultCursor() { return dg.Cursor; }
+
+        public Int64 SetDefaultCursor(System.Windows.Input.Cursor hCursor) { dg.Cursor = hCursor; return 0; }
+
+        public Int64 SetFocusPen(TagPen lpPenStr) { return DT_NOTDONE; }
+
+        public Int64 SQLCommit() { return DT_NOTDONE; }
+
+        public Int64 SQLAddRow() { return DT_NOTDONE; }
+
+        public Int64 SQLDelRow() { return DT_NOTDONE; }
+
+        public Int64 Set3dEffect(UInt32 uThreeD) { threeDEffect = uThreeD; return 0; }
+
+        public UInt32 Get3dEffect() { return threeDEffect; }
+
+        /// <summary>
+        /// Reads the rows from a text file, a line a row with the cells' texts between tabs.
+        /// </summary>
+        public Int64 ReadFile(String lpFileName, UInt16 Flags)
+        {
+            Presenter.Apt_Info_View.Clear();
+            selectedRows.Clear();
+            foreach (String line in File.ReadAllLines(lpFileName))
+            {
+                Apt_info row = NewRow();
+                String[] texts = line.Split('\t');
+                for (int i = 0; i < texts.Length && i < row.Cells.Count; i++)
+                    row.Cells[i].SetCellText(texts[i]);
+                Presenter.Apt_Info_View.Add(row);
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Writes the rows as ReadFile reads them.
+        /// </summary>
+        public Int64 WriteFile(String lpFileName, UInt16 Flags)
+        {
+            File.WriteAllLines(lpFileName, Presenter.Apt_Info_View.Select(row => String.Join("\t", row.Cells.Select(cell => cell.Text))));
+            return 0;
+        }
+
+        public Int64 Print(IntPtr hPrinterDC, TagDTPrint lpPrintStruct) { return DT_NOTDONE; }
+        #endregion
+
+        #endregion
     }
 }

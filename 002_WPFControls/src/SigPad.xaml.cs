@@ -31,8 +31,8 @@ namespace WPFControls
         public event SendSignatureEventHandler SendSignature;
 
         /// <summary>
-        /// Maps the image's Stretch to an int and back. The two directions do not mirror each
-        /// other: a get after set(1) gives 3, and a get after set(3) gives 2.
+        /// Maps the image's Stretch to an int and back: 0 None, 1 Fill, 3 UniformToFill, 4 Uniform;
+        /// 2 is set as None, so it reads back as 0.
         /// </summary>
         public int SignatureSizeMode
         {
@@ -45,13 +45,13 @@ namespace WPFControls
                     switch (_initImage.Stretch)
                     {
                         case Stretch.Fill:
-                            return 3;
+                            return 1;
                         case Stretch.None:
                             return 0;
                         case Stretch.Uniform:
                             return 4;
                         case Stretch.UniformToFill:
-                            return 2;
+                            return 3;
                     }
                 }
                 return 0;
@@ -150,15 +150,12 @@ namespace WPFControls
         }
 
         /// <summary>
-        /// Removes the ink strokes and the loaded image. Dots added by DrawDot stay in Children.
+        /// Removes the ink strokes, the dots added by DrawDot and the loaded image.
         /// </summary>
         public void Clear()
         {
             sigCanvas.Strokes.Clear();
-            if (sigCanvas.Children.Contains(_initImage))
-            {
-                sigCanvas.Children.Remove(_initImage);
-            }
+            sigCanvas.Children.Clear();
         }
 
 
@@ -274,7 +271,7 @@ namespace WPFControls
         }
 
         /// <summary>
-        /// The dot is a child element, not a stroke, so Strokes.Clear leaves it in place. It is
+        /// The dot is a child element, not a stroke, so Clear removes it with the children. It is
         /// centred on the cursor and takes the current pen size and colour.
         /// </summary>
         private void DrawDot(Point cursorLocation)

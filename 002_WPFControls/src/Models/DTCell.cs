@@ -1,0 +1,29 @@
+using System;
+using System.ComponentModel;
+
+namespace WPFControls.Models
+{
+    /// <summary>
+    /// A cell's text and colours; each change is announced so the grid shows it.
+    /// </summary>
+    public class DTCell : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public String Text { get; private set; }
+
+        public TagDTColor CellColor { get; private set; } = TagDTColor.Default;
+
+        public void SetCellText(String text)
+        {
+            Text = text;
+            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("Text"));
+        }
+
+        public void SetCellColor(TagDTColor color)
+        {
+            CellColor = color;
+            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("CellColor"));
+        }
+    }
+}
