@@ -954,48 +954,11 @@ namespace WPFControls
         /// </summary>
         public Int64 ResetRowColor(UInt16 anAccessMode)
         {
-            TagDTColor Default = new TagDTColor();
-            Default.BkgrdColor = System.Windows.Media.Colors.White;
-            Default.TextColor = System.Windows.Media.Colors.Black;
-            Default.SelBkgrdColor = System.Windows.Media.Colors.Black;
-            Default.SelTextColor = System.Windows.Media.Colors.White;
-
-
-            UInt64 uRow;
-            if (anAccessMode == DTA_ACCESS) uRow = AccessRow;
-            else uRow = CurRow;
-            if (uRow == 0xFFFAU) return 0;
-            foreach (var cell in Presenter.Apt_Info_View[Convert.ToInt32(uRow)].Cells)
-            {
-                cell.SetCellColor(Default);
-            }
-            return 0;
+            return SetRowColor(anAccessMode, TagDTColor.Default);
         }
         public Int64 ResetCellColor(UInt16 anAccessMode)
         {
-            TagDTColor Default = new TagDTColor();
-            Default.BkgrdColor = System.Windows.Media.Colors.White;
-            Default.TextColor = System.Windows.Media.Colors.Black;
-            Default.SelBkgrdColor = System.Windows.Media.Colors.Black;
-            Default.SelTextColor = System.Windows.Media.Colors.White;
-
-            UInt32 unCol;
-            UInt64 uRow;
-            if (anAccessMode == DTA_ACCESS)
-            {
-                uRow = this.AccessRow;
-                unCol = this.AccessColumn;
-            }
-            else
-            {
-                uRow = this.CurRow;
-                unCol = this.CurColumn;
-            }
-            if (unCol == 0xFFFAU || uRow == 0xFFFAU) return 0;
-
-            Presenter.Apt_Info_View[Convert.ToInt32(uRow)].Cells[Convert.ToInt32(unCol)].SetCellColor(Default);
-
-            return 0;
+            return SetCellColor(anAccessMode, TagDTColor.Default);
         }
         public Int64 SetDTFont(System.Drawing.Font Font)
         {
