@@ -120,7 +120,7 @@ public class TalnoNorTests : IDisposable
     }
 
     [Fact]
-    public void WithNoCameraTheFormSaysSoAndDisablesTheMenus()
+    public void WithNoCameraTheFormSaysSoAndDisablesStartAndTheMenus()
     {
         Environment.SetEnvironmentVariable("AFORGE_CAMERAS", "0");
         try
@@ -128,6 +128,7 @@ public class TalnoNorTests : IDisposable
             MainForm form = Open();
             Assert.Equal(Texts.GetString("NoDevice"), Control(form, "label1").Text);
             Assert.False(Control(form, "btnReturn").Enabled);
+            Assert.False(Control(form, "btnStart").Enabled);
             Assert.False(Menu(form, "devicesToolStripMenuItem").Enabled);
             Assert.False(Menu(form, "propertiyToolStripMenuItem").Enabled);
             Assert.False(Menu(form, "toolStripDeviceProperties").Enabled);
