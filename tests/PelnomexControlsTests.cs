@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -146,8 +147,27 @@ public class PelnomexControlsTests : IDisposable
             Rows("select DDOC_NAME, DDOC_TABID, DDOC_DESCRIPTION, DDOC_USER from dmdoc"));
     }
 
+    /// <summary>
+    /// The item whose label Mono's ListView is editing, or null.
+    /// </summary>
+    static ListViewItem Edited(ListView list)
+    {
+        const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+        object items = typeof(ListView).GetField("item_control", field).GetValue(list);
+        return (ListViewItem)items.GetType().GetField("edit_item", field).GetValue(items);
+    }
+
+    static void Pump(int milliseconds)
+    {
+        for (int waited = 0; waited < milliseconds; waited += 20)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(20);
+        }
+    }
+
     [Fact]
-    public void AFileIsRenamedOnDiskAndInTheTableThenSentToAnotherTab()
+    public void AFileIsRenamedOnlyThroughRenameFileOnDiskAndInTheTableThenSentToAnotherTab()
     {
         Directory.CreateDirectory(patientDir);
         File.WriteAllText(Path.Combine(patientDir, "scan.pdf"), "pdf");
@@ -155,17 +175,30 @@ public class PelnomexControlsTests : IDisposable
         WithDialog<InPutForm>("tsTabAdd", f => Fill(f, "Letters", ""));
         ListTabPage general = Page("DefaultTab"), letters = Page("Letters");
         Select(general, "scan.pdf");
-
         ListView list = List(general);
-        typeof(ListView).GetMethod("OnAfterLabelEdit", BindingFlags.Instance | BindingFlags.NonPublic)
-            .Invoke(list, new object[] { new LabelEditEventArgs(0, "scan-2026.pdf") });
+        Rectangle item = list.Items[0].Bounds;
+        Point click = list.PointToScreen(new Point(item.Left + 10, item.Top + item.Height / 2));
 
+        // A real click on the selected item, as the first click of a double click.
+        Programs.Output("xdotool", "mousemove " + click.X + " " + click.Y + " click 1");
+        Pump(1000);
+        Assert.Null(Edited(list));
+
+        KryptonContextMenuItems fileItems = (KryptonContextMenuItems)general.KryptonContextMenu.Items[1];
+        fileItems.Items.Cast<KryptonContextMenuItemBase>().OfType<KryptonContextMenuItem>().Single(i => i.Text == "Rename File").PerformClick();
+        Pump(200);
+        Assert.Same(list.Items[0], Edited(list));
+        Programs.Output("xdotool", "key ctrl+a type scan-2026.pdf");
+        Programs.Output("xdotool", "key Return");
+        Pump(500);
+
+        Assert.Null(Edited(list));
+        Assert.Equal(new[] { "scan-2026.pdf" }, Names(general));
         Assert.Equal(new[] { "scan-2026.pdf" }, Directory.GetFiles(patientDir).Select(Path.GetFileName));
         Assert.Equal(new[] { "scan-2026.pdf" }, Rows("select DDOC_NAME from dmdoc"));
 
-        list.Items[0].Text = "scan-2026.pdf";
         Select(general, "scan-2026.pdf");
-        KryptonContextMenuItems sendTo = (KryptonContextMenuItems)((KryptonContextMenuItem)((KryptonContextMenuItems)general.KryptonContextMenu.Items[1]).Items[0]).Items[0];
+        KryptonContextMenuItems sendTo = (KryptonContextMenuItems)((KryptonContextMenuItem)fileItems.Items[0]).Items[0];
         sendTo.Items.Cast<KryptonContextMenuItem>().Single(i => i.Text == "Letters").PerformClick();
 
         Assert.Empty(Names(general));

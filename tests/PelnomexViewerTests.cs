@@ -54,6 +54,21 @@ public class PelnomexViewerTests : IDisposable
         return bitmap;
     }
 
+    /// <summary>
+    /// The colour the zoom box's picture box shows on screen at 10, 10.
+    /// </summary>
+    static int Drawn(ZoomPictureBox box)
+    {
+        Control picture = Find(box, "PictureBox");
+        picture.Refresh();
+        using (Bitmap drawn = new Bitmap(1, 1))
+        {
+            using (Graphics g = Graphics.FromImage(drawn))
+                g.CopyFromScreen(picture.PointToScreen(new Point(10, 10)), Point.Empty, drawn.Size);
+            return drawn.GetPixel(0, 0).ToArgb();
+        }
+    }
+
     [Fact]
     public void ATwoPageTiffShowsBothPagesAndTheTrackerFollowsTheZoom()
     {
@@ -63,10 +78,10 @@ public class PelnomexViewerTests : IDisposable
         ZoomPictureBox box = (ZoomPictureBox)Find(page, "ZoomPictureBox");
 
         Assert.Equal("Page 1 of 2", Find(page, "lblPage").Text);
-        Assert.Equal(Color.Red.ToArgb(), ((Bitmap)box.Picture).GetPixel(10, 10).ToArgb());
+        Assert.Equal(Color.Red.ToArgb(), Drawn(box));
         ((Button)Find(page, "btnNext")).PerformClick();
         Assert.Equal("Page 2 of 2", Find(page, "lblPage").Text);
-        Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)box.Picture).GetPixel(10, 10).ToArgb());
+        Assert.Equal(Color.Blue.ToArgb(), Drawn(box));
 
         Control tracker = Find(box, "PictureTracker");
         ((Button)Find(tracker, "zoomInButton")).PerformClick();

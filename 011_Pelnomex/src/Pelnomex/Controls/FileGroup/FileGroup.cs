@@ -1003,6 +1003,7 @@ namespace Pelnomex.Controls.FileGroup
         {
             if (SelectedPage.SelectedItem != null)
             {
+                SelectedPage.SelectedItem.ListView.LabelEdit = true;
                 SelectedPage.SelectedItem.BeginEdit();
             }
         }

@@ -20,8 +20,7 @@ namespace Pelnomex.Controls.Imaging
         public ZoomPictureBox()
         {
             view.Controls.Add(box);
-            // Drawn here rather than as the box's Image, which Mono does not draw for a
-            // multi-page TIFF.
+            // Drawn here, stretched to the box's size at the zoom rate.
             box.Paint += (sender, e) => { if (picture != null) e.Graphics.DrawImage(picture, box.ClientRectangle); };
             Controls.Add(tracker);
             Controls.Add(view);

@@ -67,7 +67,7 @@ namespace Pelnomex.Controls.TabControl
         public override void BeginTabLayOut()
         {
             SuspendLayout();
-            listView = new ListView { Dock = DockStyle.Fill, View = View.List, LabelEdit = true, HideSelection = false, ShowItemToolTips = true };
+            listView = new ListView { Dock = DockStyle.Fill, View = View.List, HideSelection = false, ShowItemToolTips = true };
             SysImageListHelper.SetListViewImageList(listView, SysImageListSmall, false);
             listView.ItemActivate += (sender, e) => { if (ItemActivate != null) ItemActivate(this, e); };
             listView.SelectedIndexChanged += (sender, e) => { if (SelectedIndexChanged != null) SelectedIndexChanged(this, e); };
@@ -83,6 +83,9 @@ namespace Pelnomex.Controls.TabControl
 
         private void ListView_AfterLabelEdit(object sender, LabelEditEventArgs e)
         {
+            // Rename File turns label editing on for one edit (FileGroup): left on, Mono's ListView
+            // would start an edit on a click on the selected item.
+            listView.LabelEdit = false;
             string oldName = listView.Items[e.Item].Text;
             if (e.Label == null || e.Label == oldName)
                 return;

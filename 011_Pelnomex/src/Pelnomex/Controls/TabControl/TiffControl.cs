@@ -45,7 +45,8 @@ namespace Pelnomex.Controls.TabControl
             page = index;
             image.SelectActiveFrame(dimension, page);
             int zoom = picbox.ZoomRate;
-            picbox.Picture = image;
+            // A copy of the page, as ImageTabPage gives: Mono draws no multi-page image on screen.
+            picbox.Picture = new Bitmap(image);
             picbox.ZoomRate = zoom;
             lblPage.Text = string.Format(Resources.PageOf, page + 1, pages);
             btnPrevious.Enabled = page > 0;
