@@ -62,11 +62,11 @@ public class UpdaterTests : IDisposable
     }
 
     /// <summary>
-    /// station.dat of the server folder, listing the given files of the server folder.
+    /// station.dat of the server folder, listing the given files and folders of the server folder.
     /// </summary>
     void WriteStationDat(params string[] files)
     {
-        string entries = string.Concat(files.Select(f => "<file type=\"file\" url=\"Practice/" + f + "\" value=\"" + Path.GetFileName(f) + "\" description=\"\" checksum=\"" +
+        string entries = string.Concat(files.Select(f => "<file type=\"" + (Directory.Exists(Path.Combine(server, f)) ? "folder" : "file") + "\" url=\"Practice/" + f + "\" value=\"" + Path.GetFileName(f) + "\" description=\"\" checksum=\"" +
             (File.Exists(Path.Combine(server, f)) ? Md5(Path.Combine(server, f)) : "") + "\" />"));
         File.WriteAllText(Path.Combine(server, "station.dat"), ProtectData.Encrypt("<root url=\"Practice\">" + entries + "</root>"));
     }
@@ -116,7 +116,7 @@ public class UpdaterTests : IDisposable
     }
 
     [Fact]
-    public void AWorkstationUpdateCopiesTheChangedAndMissingFilesAndKeepsABackup()
+    public void AWorkstationUpdateCopiesTheChangedAndMissingFilesAndRemovesItsBackup()
     {
         WriteStationDat("Schedule.txt", "PracticeSame.txt", "Help/guide.txt");
         File.SetLastWriteTimeUtc(Path.Combine(station, "PracticeSame.txt"), new DateTime(2001, 1, 1));
@@ -128,9 +128,31 @@ public class UpdaterTests : IDisposable
         Assert.Equal("guide 2", File.ReadAllText(Path.Combine(station, "Help", "guide.txt")));
         // Unchanged, although its name starts with the list's root url.
         Assert.Equal(new DateTime(2001, 1, 1), File.GetLastWriteTimeUtc(Path.Combine(station, "PracticeSame.txt")));
-        Assert.False(File.Exists(Path.Combine(backup, "PracticeSame.txt")));
-        Assert.Equal("schedule 1", File.ReadAllText(Path.Combine(backup, "Schedule.txt")));
+        Assert.False(Directory.Exists(backup));
         Assert.Equal("[System]", File.ReadAllText(Path.Combine(station, "windent.ini")));
+    }
+
+    [Fact]
+    public void AFailedUpdateAfterASuccessfulOneLeavesTheFilesItDidNotTouchAsTheyWere()
+    {
+        WriteStationDat("Schedule.txt");
+        Assert.Equal(UpdaterUI.ExitDone, Run("-s"));
+        WriteStationDat("Schedule.txt", "Missing.txt");
+
+        Assert.Equal(UpdaterUI.ExitFailed, Run("-s"));
+
+        Assert.Equal("schedule 2", File.ReadAllText(Path.Combine(station, "Schedule.txt")));
+    }
+
+    [Fact]
+    public void ACheckFindsAMissingFolderButNoUpdateOnAnUpToDateWorkstation()
+    {
+        WriteStationDat("Help", "Schedule.txt");
+        File.WriteAllText(Path.Combine(station, "Schedule.txt"), "schedule 2");
+        Assert.Equal(UpdaterUI.ExitUpdatesFound, Run("-s", "true"));
+
+        Directory.CreateDirectory(Path.Combine(station, "Help"));
+        Assert.Equal(UpdaterUI.ExitDone, Run("-s", "true"));
     }
 
     [Fact]

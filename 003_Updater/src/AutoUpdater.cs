@@ -475,7 +475,7 @@ namespace Updater
                             }
                         }
                     }
-                    else
+                    else if (updatedFilePath.Type != Resources.Folder || !Directory.Exists(filePath))
                     {
                         modifiedFiles = modifiedFiles + updatedFilePath.Url + Environment.NewLine;
                         filesToDownload.Add(updatedFilePath);
@@ -657,7 +657,8 @@ namespace Updater
         {
             foreach (var md in _modules)
             {
-                _installer.CleanUp(md.DownloadFolder, new DirectoryInfo(md.InstallFolder).Name);
+                // A station update keeps its backup under the station install folder's name.
+                _installer.CleanUp(md.DownloadFolder, new DirectoryInfo(md.InstallFolder).Name, new DirectoryInfo(md.StationInstallFolder).Name);
             }
         }
         internal void Restore()

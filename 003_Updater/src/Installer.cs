@@ -505,10 +505,10 @@ System.IntPtr lpBuffer, [System.Runtime.InteropServices.MarshalAs(System.Runtime
         }
 
         /// <summary>
-        /// Deletes the backup tree (if BackupDest is set) and then targetFolder. Only IOException
+        /// Deletes the backup trees (if BackupDest is set) and then targetFolder. Only IOException
         /// is logged; other exceptions propagate. Progress events carry only a message.
         /// </summary>
-        internal void CleanUp(string targetFolder, string installFolderName)
+        internal void CleanUp(string targetFolder, params string[] installFolderNames)
         {
             try
             {
@@ -517,13 +517,16 @@ System.IntPtr lpBuffer, [System.Runtime.InteropServices.MarshalAs(System.Runtime
 
                 if (_backupDest != null)
                 {
-                    var backupSource = new DirectoryInfo(Path.Combine(_backupDest, installFolderName));
-                    if (backupSource.Exists)
+                    foreach (var installFolderName in installFolderNames)
                     {
-                        upd.message = Resources.RemovingBackupFiles;
-                        this.OnCopyProgress(this, upd);
-                        backupSource.Delete(true);
-                    }    
+                        var backupSource = new DirectoryInfo(Path.Combine(_backupDest, installFolderName));
+                        if (backupSource.Exists)
+                        {
+                            upd.message = Resources.RemovingBackupFiles;
+                            this.OnCopyProgress(this, upd);
+                            backupSource.Delete(true);
+                        }
+                    }
                 }
                 
                 upd.message = Resources.RemovingTempFiles;
