@@ -8,7 +8,8 @@ namespace Examples
 {
     /// <summary>
     /// The caller's part for FormBuilder. Arguments: a form XML file and the PDF to write; or
-    /// "preview", for a window with a picture field and a page break, previewed for printing.
+    /// "preview", for a window with a picture field and a page break, previewed for printing, with
+    /// a button for each of PXPrint's print calls.
     /// </summary>
     static class FormBuilderExample
     {
@@ -35,7 +36,13 @@ namespace Examples
             scroller.Controls.Add(form);
             Button preview = new Button { Text = "Print preview", Location = new Point(4, 4), Width = 120 };
             preview.Click += (sender, e) => new PXPrint(form).PrintPreview();
-            scroller.Controls.Add(preview);
+            Button print = new Button { Text = "Print", Location = new Point(128, 4), Width = 120 };
+            print.Click += (sender, e) => new PXPrint(form).Print();
+            Button setup = new Button { Text = "Printer setup", Location = new Point(252, 4), Width = 120 };
+            setup.Click += (sender, e) => new PXPrint(form).PrinterSetup();
+            Button pdf = new Button { Text = "Print to PDF", Location = new Point(376, 4), Width = 120 };
+            pdf.Click += (sender, e) => new PXPrint(form).PrintToPDF(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "formbuilder", "form.xml")));
+            scroller.Controls.AddRange(new Control[] { preview, print, setup, pdf });
             window.Controls.Add(scroller);
             window.Shown += (sender, e) => preview.PerformClick();
             Application.Run(window);

@@ -111,12 +111,12 @@ public class FormBuilderTests : IDisposable
     public void PreviewOfAControlTallerThanAPageMakesSeveralPagesThatThePreviewCanPrintAgain()
     {
         Form window = new Form();
-        Panel form = new Panel { Size = new Size(744, 2400) };
+        Panel form = new Panel { Size = new Size(744, 2400), BackColor = Color.White };
         foreach (int y in new[] { 100, 1300, 2300 })
-            form.Controls.Add(new Label { Text = "Field at " + y, Location = new Point(20, y) });
+            form.Controls.Add(new Label { Text = "Field at " + y, Location = new Point(20, y), BackColor = Color.Red });
         window.Controls.Add(form);
         window.Show();
-        int pages = 0;
+        int pages = 0, red = 0;
         Exception error = null;
         var printer = new System.Windows.Forms.Timer { Interval = 200 };
         printer.Tick += (s, e) =>
@@ -127,13 +127,20 @@ public class FormBuilderTests : IDisposable
             try
             {
                 // As the preview window does: once to show the pages, once more to print them.
+                PreviewPageInfo[] shown = null;
                 for (int run = 0; run < 2; run++)
                 {
                     var controller = new PreviewPrintController();
                     dialog.Document.PrintController = controller;
                     dialog.Document.Print();
-                    pages = controller.GetPreviewPageInfo().Length;
+                    shown = controller.GetPreviewPageInfo();
                 }
+                pages = shown.Length;
+                // The first page holds the first label's pixels.
+                Bitmap first = (Bitmap)shown[0].Image;
+                for (int x = 0; x < first.Width; x += 4)
+                    for (int y = 0; y < first.Height; y += 4)
+                        red += first.GetPixel(x, y).ToArgb() == Color.Red.ToArgb() ? 1 : 0;
             }
             catch (Exception ex) { error = ex; }
             dialog.Close();
@@ -145,5 +152,6 @@ public class FormBuilderTests : IDisposable
 
         Assert.Null(error);
         Assert.True(pages > 1);
+        Assert.True(red > 0);
     }
 }

@@ -119,6 +119,9 @@ namespace FormBuilder
                     bitmap = new Bitmap(_printedControl.Width, _printedControl.Height, g);
 
                     _printedControl.DrawToBitmap(bitmap, new Rectangle(0, 0, _printedControl.Width, _printedControl.Height));
+                    // Mono's DrawToBitmap paints the control itself and none of its children, so
+                    // the visible children are drawn over it at their places.
+                    DrawChildren(_printedControl, bitmap, Point.Empty);
 
                     foreach (Rectangle pageL in pageLimits)
                     {
@@ -147,6 +150,20 @@ namespace FormBuilder
             }
             else
                 return false;
+        }
+
+        private static void DrawChildren(Control parent, Bitmap bitmap, Point origin)
+        {
+            // Back to front: the first control of the collection is the topmost.
+            for (int i = parent.Controls.Count - 1; i >= 0; i--)
+            {
+                Control child = parent.Controls[i];
+                if (!child.Visible)
+                    continue;
+                Point location = new Point(origin.X + child.Left, origin.Y + child.Top);
+                child.DrawToBitmap(bitmap, new Rectangle(location, child.Size));
+                DrawChildren(child, bitmap, location);
+            }
         }
 
         private void GetPageRectangles(List<Rectangle> pageLimits)
