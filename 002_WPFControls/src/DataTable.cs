@@ -76,6 +76,7 @@ namespace WPFControls
         public CallBackFuncs KillAptDtlPopup;
         public CallBackFuncs ColumnHeaderClicked;
         public CallBackFuncs ColumnHeaderDblClicked;
+        public CallBackFuncs MenuItemClicked;
 
         public CallBackFuncs LayoutUpdatedCallback;
 
@@ -196,6 +197,8 @@ namespace WPFControls
             // The DragWindow position is mapped to screen coordinates in DisplayMoveApptWindow.
             // The visible overlay itself is the ChildWindow "test".
             DragWindow = new TMoveWindow();
+            // A window left open keeps a host that shuts down with its last window running.
+            this.Unloaded += (sender, e) => DragWindow.Close();
 
             this.InitDragWindow();
         }
@@ -498,7 +501,8 @@ namespace WPFControls
                     // black.
                     if (item.Cells.IndexOf(cell) >= 2) cell.SetCellText("");
 
-                    TagDTColor tag = new TagDTColor();
+                    // The default's selection colours too, which the cell template draws.
+                    TagDTColor tag = TagDTColor.Default;
                     tag.BkgrdColor = System.Windows.Media.Colors.White;
                     tag.TextColor = System.Windows.Media.Colors.Black;
                     cell.SetCellColor(tag);
@@ -679,7 +683,7 @@ namespace WPFControls
             if (aColumnNumber >= this.dg.Columns.Count)
                 return 0;
             else
-                this.dg.Columns[aColumnNumber].FieldName = aColumnName;
+                InfoOf(aColumnNumber).Name = aColumnName;
             return 0;
         }
         public UInt64 GetRowCount()
@@ -798,7 +802,15 @@ namespace WPFControls
             else usCol = this.CurColumn;
 
             if (usCol == 0xFFFAU) return 0;
-            else this.dg.Columns.RemoveAt(Convert.ToInt32(usCol));
+            // The cells after it move one place left, with their columns' settings. The last
+            // column is then past the count, and hidden.
+            Int32 col = Convert.ToInt32(usCol);
+            foreach (Apt_info row in Presenter.Apt_Info_View)
+                row.Cells.RemoveAt(col);
+            MoveColumnSettings(col, ColCount - 1);
+            CopyColumn(new Xceed.Wpf.DataGrid.Column(), dg.Columns[ColCount - 1]);
+            SetColCount(ColCount - 1);
+            Presenter.dataGridCollectionView.Refresh();
 
             return 0;
         }
@@ -972,7 +984,10 @@ namespace WPFControls
         }
         public Int64 ResetDTFont()
         {
-            this.dg.FontFamily = new System.Windows.Media.FontFamily();
+            this.dg.ClearValue(FontFamilyProperty);
+            this.dg.ClearValue(FontSizeProperty);
+            this.dg.ClearValue(FontStyleProperty);
+            this.dg.ClearValue(FontWeightProperty);
             return 0;
         }
         /// <summary>
@@ -1471,9 +1486,8 @@ namespace WPFControls
         /// Returned, as ReadRow returns when it reads nothing, by the calls that cannot do their
         /// work here: the Gets whose argument is passed by value and so cannot carry a value back,
         /// the calls taking Win32 handles or pointers or the configuration records (which hold no
-        /// fields), the SQL link, editing (the grid is read-only), and what the grid neither shows
-        /// nor reads back: fonts of single rows, columns or cells (the cell template draws the
-        /// table's font), row labels, formats, flag strings, a top pane.
+        /// fields), the SQL link, editing and its drop-down list (the grid is read-only), and what
+        /// the grid neither shows nor reads back: row labels, formats, flag strings, a top pane.
         /// </summary>
         private const Int64 DT_NOTDONE = 1;
 
@@ -1484,7 +1498,7 @@ namespace WPFControls
         {
             public UInt16 Type, Datalen;
             public UInt32 Extra1, Extra2, EditStyle;
-            public String List = "", DefVal = "";
+            public String List = "", DefVal = "", Name;
         }
 
         private class SortRule
@@ -1505,7 +1519,7 @@ namespace WPFControls
         private Int32 charSelFirst, charSelLast, notifyMenuItem, accessPane;
         private UInt32 wndStyle, extWndStyle, threeDEffect, listNumItems;
         private UInt16 fixedHeight, vertAlign, keyCode;
-        private Boolean dropDown, endEditOnFocus;
+        private Boolean endEditOnFocus;
         private System.Windows.Media.Color gridColor = Colors.Black;
 
         private UInt64 RowOf(UInt16 anAccessMode)
@@ -1529,6 +1543,40 @@ namespace WPFControls
             if (!columnInfo.TryGetValue(dg.Columns[aColumnNumber], out info))
                 columnInfo[dg.Columns[aColumnNumber]] = info = new ColumnInfo();
             return info;
+        }
+
+        /// <summary>
+        /// Gives the grid column to the settings kept per column of the column from: title, width,
+        /// visibility, ColumnInfo and selection. The grid's columns stay in place, each bound to
+        /// Cells[i] by its index, so when cells move to other columns these go with them.
+        /// </summary>
+        private void CopyColumn(Xceed.Wpf.DataGrid.ColumnBase from, Xceed.Wpf.DataGrid.ColumnBase to)
+        {
+            to.Title = from.Title;
+            to.MinWidth = from.MinWidth;
+            to.MaxWidth = from.MaxWidth;
+            to.Width = from.Width;
+            to.Visible = from.Visible;
+            ColumnInfo info;
+            if (columnInfo.TryGetValue(from, out info)) columnInfo[to] = info;
+            else columnInfo.Remove(to);
+            if (selectedCols.Contains(from)) selectedCols.Add(to);
+            else selectedCols.Remove(to);
+        }
+
+        /// <summary>
+        /// Moves the settings of column from to column to; those of the columns between move one
+        /// place towards from.
+        /// </summary>
+        private void MoveColumnSettings(Int32 from, Int32 to)
+        {
+            Xceed.Wpf.DataGrid.Column moved = new Xceed.Wpf.DataGrid.Column();
+            CopyColumn(dg.Columns[from], moved);
+            for (Int32 step = from < to ? 1 : -1, i = from; i != to; i += step)
+                CopyColumn(dg.Columns[i + step], dg.Columns[i]);
+            CopyColumn(moved, dg.Columns[to]);
+            columnInfo.Remove(moved);
+            selectedCols.Remove(moved);
         }
 
         /// <summary>
@@ -1562,12 +1610,27 @@ namespace WPFControls
 
         public void EvLButtonDown(int modKeys, System.Drawing.Point point)
         {
+            NotifyCellAt(point);
             if (this.DataGridClicked != null) this.DataGridClicked();
         }
 
         public void EvLButtonUp(int modKeys, System.Drawing.Point point)
         {
+            NotifyCellAt(point);
             if (this.CellClicked != null) this.CellClicked();
+        }
+
+        /// <summary>
+        /// Makes the cell at the point the grid's current one, which GetNotifyRow and GetNotifyCol
+        /// report, as a click on it does.
+        /// </summary>
+        private void NotifyCellAt(System.Drawing.Point point)
+        {
+            HitTestResult hit = VisualTreeHelper.HitTest(dg, new Point(point.X, point.Y));
+            var cell = hit == null ? null : GetParentOfType<Xceed.Wpf.DataGrid.DataCell>(hit.VisualHit);
+            if (cell == null) return;
+            dg.CurrentColumn = cell.ParentColumn;
+            dg.CurrentItem = cell.DataContext;
         }
 
         /// <summary>
@@ -1663,9 +1726,9 @@ namespace WPFControls
 
         public Int64 SetConfigExt(TagTableCFGExt TableCfgStr) { return DT_NOTDONE; }
 
-        public Int64 ShowDropDown(Boolean bShowIt) { dropDown = bShowIt; return 0; }
+        public Int64 ShowDropDown(Boolean bShowIt) { return DT_NOTDONE; }
 
-        public Boolean IsDropDown() { return dropDown; }
+        public Boolean IsDropDown() { return false; }
 
         #region Columns
         public UInt16 GetColType(UInt16 aColumnNumber)
@@ -1761,7 +1824,7 @@ namespace WPFControls
         public Int32 GetColNumber(String theColumnName)
         {
             for (int i = 0; i < dg.Columns.Count; i++)
-                if (dg.Columns[i].FieldName == theColumnName) return i;
+                if (InfoOf(i).Name == theColumnName) return i;
             return 0xFFFA;
         }
 
@@ -1783,11 +1846,16 @@ namespace WPFControls
         {
             UInt32 usCol = ColOf(anAccessMode);
             SetColCount(ColCount + 1);
+            Int32 col = usCol != 0xFFFAU ? Convert.ToInt32(usCol) : ColCount - 1;
             foreach (Apt_info row in Presenter.Apt_Info_View)
-                while (row.Cells.Count < ColCount) row.Cells.Add(new DTCell());
-            dg.Columns[ColCount - 1].Visible = true;
-            if (usCol != 0xFFFAU) dg.Columns.Move(ColCount - 1, Convert.ToInt32(usCol));
-            return 0;
+            {
+                while (row.Cells.Count < ColCount - 1) row.Cells.Add(new DTCell());
+                row.Cells.Insert(col, new DTCell());
+            }
+            CopyColumn(new Xceed.Wpf.DataGrid.Column(), dg.Columns[ColCount - 1]);
+            MoveColumnSettings(ColCount - 1, col);
+            Presenter.dataGridCollectionView.Refresh();
+            return ShowSelection();
         }
 
         public Int64 InsertColExt(UInt16 anAccessMode, TagColumnCFGExt lpColCfg)
@@ -1798,8 +1866,16 @@ namespace WPFControls
         public Int64 MoveColTo(UInt16 anAccessMode, UInt16 aNewColumnNumber)
         {
             UInt32 usCol = ColOf(anAccessMode);
-            if (usCol == 0xFFFAU || aNewColumnNumber >= dg.Columns.Count) return 0;
-            dg.Columns.Move(Convert.ToInt32(usCol), aNewColumnNumber);
+            if (usCol == 0xFFFAU || aNewColumnNumber >= ColCount) return 0;
+            Int32 col = Convert.ToInt32(usCol);
+            foreach (Apt_info row in Presenter.Apt_Info_View)
+            {
+                DTCell cell = row.Cells[col];
+                row.Cells.RemoveAt(col);
+                row.Cells.Insert(aNewColumnNumber, cell);
+            }
+            MoveColumnSettings(col, aNewColumnNumber);
+            Presenter.dataGridCollectionView.Refresh();
             return 0;
         }
 
@@ -1896,15 +1972,13 @@ namespace WPFControls
         public Int64 SetRowLabel(UInt16 anAccessMode, String Label) { return DT_NOTDONE; }
 
         /// <summary>
-        /// Sizes the row's container; a row scrolled out of view has none, and is not done.
+        /// Keeps the height on the row, which the grid's row for it is bound to.
         /// </summary>
         public Int64 SetRowHeight(UInt16 anAccessMode, Int32 Height)
         {
             UInt64 uRow = RowOf(anAccessMode);
             if (uRow == 0xFFFAU) return 0;
-            var row = this.dg.GetContainerFromIndex(Convert.ToInt32(uRow)) as Xceed.Wpf.DataGrid.DataRow;
-            if (row == null) return DT_NOTDONE;
-            row.Height = Height;
+            Presenter.Apt_Info_View[Convert.ToInt32(uRow)].Height = Height;
             return 0;
         }
 
@@ -2013,7 +2087,7 @@ namespace WPFControls
             if (bSelect) selectedRows.Add(row);
             else selectedRows.Remove(row);
             rowSelAnchor = aRowNumber;
-            return 0;
+            return ShowSelection();
         }
 
         public Int64 SelRowRange(Boolean bSelect, UInt64 theLastRowInRange)
@@ -2024,14 +2098,14 @@ namespace WPFControls
                 if (bSelect) selectedRows.Add(Presenter.Apt_Info_View[Convert.ToInt32(i)]);
                 else selectedRows.Remove(Presenter.Apt_Info_View[Convert.ToInt32(i)]);
             }
-            return 0;
+            return ShowSelection();
         }
 
         public Int64 SelAllRows(Boolean bSelect)
         {
             selectedRows.Clear();
             if (bSelect) selectedRows.UnionWith(Presenter.Apt_Info_View);
-            return 0;
+            return ShowSelection();
         }
 
         public UInt64 GetRowSelCount() { return Convert.ToUInt64(Presenter.Apt_Info_View.Count(selectedRows.Contains)); }
@@ -2065,7 +2139,7 @@ namespace WPFControls
             if (bSelect) selectedCols.Add(dg.Columns[aColumnNumber]);
             else selectedCols.Remove(dg.Columns[aColumnNumber]);
             colSelAnchor = aColumnNumber;
-            return 0;
+            return ShowSelection();
         }
 
         public Int64 SelColRange(UInt16 theLastColumnInRange, Boolean bSelect)
@@ -2076,14 +2150,14 @@ namespace WPFControls
                 if (bSelect) selectedCols.Add(dg.Columns[i]);
                 else selectedCols.Remove(dg.Columns[i]);
             }
-            return 0;
+            return ShowSelection();
         }
 
         public Int64 SelAllCols(Boolean bSelect)
         {
             selectedCols.Clear();
             if (bSelect) selectedCols.UnionWith(dg.Columns);
-            return 0;
+            return ShowSelection();
         }
 
         public Int32 GetColSelCount() { return dg.Columns.Count(selectedCols.Contains); }
@@ -2105,6 +2179,18 @@ namespace WPFControls
         /// A cell is selected with its row or its column.
         /// </summary>
         public bool GetCellStatus(UInt16 Col, UInt64 Row) { return GetRowStatus(Row) || GetColStatus(Col); }
+
+        /// <summary>
+        /// Marks each cell as GetCellStatus finds it, for the cell template to draw in its
+        /// selection colours.
+        /// </summary>
+        private Int64 ShowSelection()
+        {
+            for (int row = 0; row < Presenter.Apt_Info_View.Count; row++)
+                for (int col = 0; col < Presenter.Apt_Info_View[row].Cells.Count; col++)
+                    Presenter.Apt_Info_View[row].Cells[col].SetSelected(GetCellStatus(Convert.ToUInt16(col), Convert.ToUInt64(row)));
+            return 0;
+        }
 
         /// <summary>
         /// The selected characters of the cell being edited: the last in the high word, the first
@@ -2169,24 +2255,48 @@ namespace WPFControls
         public Int64 GetCurCellColor(TagDTColor color) { return DT_NOTDONE; }
 
         /// <summary>
-        /// The colour of the lines around the grid.
+        /// The colour of the lines around the grid and between its cells.
         /// </summary>
         public Int64 SetGridColor(System.Windows.Media.Color color)
         {
             gridColor = color;
             dg.BorderBrush = new SolidColorBrush(color);
+            TableView tableView = dg.View as TableView;
+            tableView.HorizontalGridLineBrush = tableView.VerticalGridLineBrush = dg.BorderBrush;
             return 0;
         }
 
         public System.Windows.Media.Color GetGridColor() { return gridColor; }
 
-        public Int64 SetRowFont(UInt16 anAccessMode, System.Drawing.Font Font) { return DT_NOTDONE; }
+        /// <summary>
+        /// Gives each cell of the row the font; null gives them the table's font back.
+        /// </summary>
+        public Int64 SetRowFont(UInt16 anAccessMode, System.Drawing.Font Font)
+        {
+            UInt64 uRow = RowOf(anAccessMode);
+            if (uRow == 0xFFFAU) return 0;
+            foreach (DTCell cell in Presenter.Apt_Info_View[Convert.ToInt32(uRow)].Cells)
+                cell.SetCellFont(Font);
+            return 0;
+        }
 
-        public Int64 SetColFont(UInt16 anAccessMode, System.Drawing.Font Font) { return DT_NOTDONE; }
+        public Int64 SetColFont(UInt16 anAccessMode, System.Drawing.Font Font)
+        {
+            UInt32 usCol = ColOf(anAccessMode);
+            if (usCol == 0xFFFAU) return 0;
+            foreach (Apt_info row in Presenter.Apt_Info_View)
+                row.Cells[Convert.ToInt32(usCol)].SetCellFont(Font);
+            return 0;
+        }
 
-        public Int64 SetCellFont(UInt16 anAccessMode, System.Drawing.Font Font) { return DT_NOTDONE; }
+        public Int64 SetCellFont(UInt16 anAccessMode, System.Drawing.Font Font)
+        {
+            DTCell cell = CellOf(anAccessMode);
+            if (cell != null) cell.SetCellFont(Font);
+            return 0;
+        }
 
-        public Int64 SetCurCellFont(System.Drawing.Font Font) { return DT_NOTDONE; }
+        public Int64 SetCurCellFont(System.Drawing.Font Font) { return SetCellFont(DTA_CURRENT, Font); }
 
         public Int64 GetRowFont(UInt16 anAccessMode, System.Drawing.Font Font) { return DT_NOTDONE; }
 
@@ -2194,13 +2304,19 @@ namespace WPFControls
 
         public Int64 GetCellFont(UInt16 anAccessMode, System.Drawing.Font Font) { return DT_NOTDONE; }
 
-        public Int64 ResetAllFont() { return ResetDTFont(); }
+        public Int64 ResetAllFont()
+        {
+            foreach (Apt_info row in Presenter.Apt_Info_View)
+                foreach (DTCell cell in row.Cells)
+                    cell.SetCellFont(null);
+            return ResetDTFont();
+        }
 
-        public Int64 ResetRowFont(UInt16 anAccessMode) { return 0; }
+        public Int64 ResetRowFont(UInt16 anAccessMode) { return SetRowFont(anAccessMode, null); }
 
-        public Int64 ResetColFont(UInt16 anAccessMode) { return 0; }
+        public Int64 ResetColFont(UInt16 anAccessMode) { return SetColFont(anAccessMode, null); }
 
-        public Int64 ResetCellFont(UInt16 anAccessMode) { return 0; }
+        public Int64 ResetCellFont(UInt16 anAccessMode) { return SetCellFont(anAccessMode, null); }
         #endregion
 
         #region Sorting
@@ -2410,18 +2526,35 @@ namespace WPFControls
 
         public UInt16 GetVertAlign() { return vertAlign; }
 
-        public Int64 SetVertAlign(UInt16 VertAlign) { vertAlign = VertAlign; return 0; }
+        /// <summary>
+        /// VertAlign is a VerticalAlignment (0 top, 1 centre, 2 bottom, 3 stretch); the cells'
+        /// style is replaced by one that places their text so.
+        /// </summary>
+        public Int64 SetVertAlign(UInt16 VertAlign)
+        {
+            if (!Enum.IsDefined(typeof(VerticalAlignment), (Int32)VertAlign)) return DT_NOTDONE;
+            vertAlign = VertAlign;
+            Style cellStyle = new Style(typeof(Xceed.Wpf.DataGrid.DataCell), (Style)Resources[typeof(Xceed.Wpf.DataGrid.DataCell)]);
+            cellStyle.Setters.Add(new Setter(VerticalContentAlignmentProperty, (VerticalAlignment)VertAlign));
+            Resources[typeof(Xceed.Wpf.DataGrid.DataCell)] = cellStyle;
+            return 0;
+        }
 
         public Int64 NotifyResults(UInt32 dwResults) { return DT_NOTDONE; }
 
         /// <summary>
-        /// Adds an item to the table's context menu; choosing it makes it the notify menu item.
+        /// Adds an item to the table's context menu; choosing it makes it the notify menu item and
+        /// raises MenuItemClicked.
         /// </summary>
         public Int64 AddMenuItem(Int32 iMenuId, String lpMenuText)
         {
             if (this.ContextMenu == null) this.ContextMenu = new ContextMenu();
             MenuItem item = new MenuItem { Header = lpMenuText };
-            item.Click += (sender, e) => notifyMenuItem = iMenuId;
+            item.Click += (sender, e) =>
+            {
+                notifyMenuItem = iMenuId;
+                if (this.MenuItemClicked != null) this.MenuItemClicked();
+            };
             this.ContextMenu.Items.Add(item);
             return 0;
         }

@@ -104,13 +104,18 @@ namespace Xceed.Wpf.DataGrid
     }
 
     /// <summary>
-    /// A view over a list of items with the item properties that make the grid's columns; it makes
-    /// none by itself.
+    /// A view over a list of items with the item properties that make the grid's columns: one for
+    /// each public property of the item type when asked to make them. Detail relations (lists
+    /// shown under a row) are not kept here.
     /// </summary>
     public class DataGridCollectionView : ListCollectionView
     {
-        public DataGridCollectionView(IList items) : base(items)
+        public DataGridCollectionView(IEnumerable collection, Type itemType, bool autoCreateItemProperties, bool autoCreateDetailDescriptions)
+            : base((IList)collection)
         {
+            if (autoCreateItemProperties)
+                foreach (var property in itemType.GetProperties())
+                    ItemProperties.Add(new DataGridItemProperty(property.Name, property.Name, property.PropertyType));
         }
 
         public ObservableCollection<DataGridItemProperty> ItemProperties { get; } = new ObservableCollection<DataGridItemProperty>();
@@ -171,11 +176,14 @@ namespace Xceed.Wpf.DataGrid
 namespace Xceed.Wpf.DataGrid.Views
 {
     /// <summary>
-    /// The grid's table layout; the first FixedColumnCount visible columns do not scroll.
+    /// The grid's table layout; the first FixedColumnCount visible columns do not scroll. The
+    /// lines between cells are drawn with the two grid-line brushes.
     /// </summary>
     public class TableView
     {
         public int FixedColumnCount { get; set; }
+        public Brush HorizontalGridLineBrush { get; set; }
+        public Brush VerticalGridLineBrush { get; set; }
     }
 }
 

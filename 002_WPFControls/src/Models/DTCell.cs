@@ -4,7 +4,8 @@ using System.ComponentModel;
 namespace WPFControls.Models
 {
     /// <summary>
-    /// A cell's text and colours; each change is announced so the grid shows it.
+    /// A cell's text, colours, font (null: the table's) and selection; each change is announced so
+    /// the grid shows it.
     /// </summary>
     public class DTCell : INotifyPropertyChanged
     {
@@ -24,6 +25,22 @@ namespace WPFControls.Models
         {
             CellColor = color;
             if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("CellColor"));
+        }
+
+        public TagDTFont CellFont { get; private set; }
+
+        public void SetCellFont(System.Drawing.Font font)
+        {
+            CellFont = font == null ? null : new TagDTFont(font);
+            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("CellFont"));
+        }
+
+        public Boolean Selected { get; private set; }
+
+        public void SetSelected(Boolean selected)
+        {
+            Selected = selected;
+            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("Selected"));
         }
     }
 }

@@ -13,7 +13,9 @@ namespace WPFControls.Presenters
         public DataPresenter(DataTable table, DataRepository repository)
         {
             Apt_Info_View = new ObservableCollection<Apt_info>();
-            dataGridCollectionView = new DataGridCollectionView(Apt_Info_View);
+            // Neither item properties nor detail relations are made from Apt_info: its list
+            // Cells would become a detail of every row.
+            dataGridCollectionView = new DataGridCollectionView(Apt_Info_View, typeof(Apt_info), false, false);
         }
 
         public ObservableCollection<Apt_info> Apt_Info_View { get; }
