@@ -974,12 +974,7 @@ namespace WPFControls
         }
         public Int64 SetDTFont(System.Drawing.Font Font)
         {
-            this.dg.FontFamily = new System.Windows.Media.FontFamily(Font.FontFamily.GetName(0));
-            this.dg.FontSize = Font.Size;
-            if (!Font.Italic) this.dg.FontStyle = System.Windows.FontStyles.Normal;
-            else this.dg.FontStyle = System.Windows.FontStyles.Italic;
-            if (!Font.Bold) this.dg.FontWeight = System.Windows.FontWeights.Normal;
-            else this.dg.FontWeight = System.Windows.FontWeights.Bold;
+            new TagDTFont(Font).ApplyTo(this.dg);
             return 0;
         }
         public Int64 ResetDTFont()
@@ -1452,12 +1447,7 @@ namespace WPFControls
             l.Padding = new Thickness(0);
             l.Margin = new Thickness(0);
             l.Background = new SolidColorBrush(Colors.Transparent);
-            l.FontFamily = new System.Windows.Media.FontFamily(DS.DTFont.FontFamily.GetName(0));
-            l.FontSize = DS.DTFont.Size;
-            if (!DS.DTFont.Italic) l.FontStyle = FontStyles.Normal;
-            else l.FontStyle = FontStyles.Italic;
-            if (!DS.DTFont.Bold) l.FontWeight = FontWeights.Normal;
-            else l.FontWeight = FontWeights.Bold;
+            new TagDTFont(DS.DTFont).ApplyTo(l);
             // Uses white text when the average channel is below 85, for example (40, 60, 90)
             // averages 63.
             if ((DS.HatchColour.R + DS.HatchColour.G + DS.HatchColour.B) / 3 < 85)

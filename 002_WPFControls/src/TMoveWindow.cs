@@ -50,24 +50,7 @@ namespace WPFControls
             DisplayText.Height = Height;
 
             DisplayText.Background = new SolidColorBrush(System.Windows.Media.Colors.Transparent);
-            DisplayText.FontFamily = new System.Windows.Media.FontFamily(DS.DTFont.FontFamily.GetName(0));
-            DisplayText.FontSize = DS.DTFont.Size;
-            if (DS.DTFont.Italic == false)
-            {
-                DisplayText.FontStyle = System.Windows.FontStyles.Normal;
-            }
-            else
-            {
-                DisplayText.FontStyle = System.Windows.FontStyles.Italic;
-            }
-            if (DS.DTFont.Bold == false)
-            {
-                DisplayText.FontWeight = System.Windows.FontWeights.Normal;
-            }
-            else
-            {
-                DisplayText.FontWeight = System.Windows.FontWeights.Bold;
-            }
+            new TagDTFont(DS.DTFont).ApplyTo(DisplayText);
             
             string st = "";
             

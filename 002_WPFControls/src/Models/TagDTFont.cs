@@ -1,11 +1,12 @@
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Media;
 
 namespace WPFControls.Models
 {
     /// <summary>
-    /// A cell's own font, in WPF's terms, made from a System.Drawing.Font as SetDTFont makes the
-    /// table's.
+    /// A System.Drawing.Font in WPF's terms: a cell's own font, and what the table, the drag
+    /// overlay and the move window are given.
     /// </summary>
     public class TagDTFont
     {
@@ -21,5 +22,13 @@ namespace WPFControls.Models
         public double FontSize { get; }
         public FontStyle FontStyle { get; }
         public FontWeight FontWeight { get; }
+
+        public void ApplyTo(Control control)
+        {
+            control.FontFamily = FontFamily;
+            control.FontSize = FontSize;
+            control.FontStyle = FontStyle;
+            control.FontWeight = FontWeight;
+        }
     }
 }
