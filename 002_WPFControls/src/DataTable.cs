@@ -2518,13 +2518,15 @@ namespace WPFControls
 
         /// <summary>
         /// VertAlign is a VerticalAlignment (0 top, 1 centre, 2 bottom, 3 stretch); the cells'
-        /// style is replaced by one that places their text so.
+        /// style is replaced by one that places their text so, based on the style of the XAML
+        /// (which has no base), not on the one an earlier call made.
         /// </summary>
         public Int64 SetVertAlign(UInt16 VertAlign)
         {
             if (!Enum.IsDefined(typeof(VerticalAlignment), (Int32)VertAlign)) return DT_NOTDONE;
             vertAlign = VertAlign;
-            Style cellStyle = new Style(typeof(Xceed.Wpf.DataGrid.DataCell), (Style)Resources[typeof(Xceed.Wpf.DataGrid.DataCell)]);
+            Style current = (Style)Resources[typeof(Xceed.Wpf.DataGrid.DataCell)];
+            Style cellStyle = new Style(typeof(Xceed.Wpf.DataGrid.DataCell), current.BasedOn ?? current);
             cellStyle.Setters.Add(new Setter(VerticalContentAlignmentProperty, (VerticalAlignment)VertAlign));
             Resources[typeof(Xceed.Wpf.DataGrid.DataCell)] = cellStyle;
             return 0;
