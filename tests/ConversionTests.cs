@@ -24,7 +24,7 @@ public class ConversionTests : IDisposable
         INIInfoClass.Instance.LoadINIInfo(Windent);
         TabDataClass.Instance.InitSqlClass();
         foreach (string table in new[] { "dmtab", "dmdoc", "dmform" })
-            TabDataClass.Instance.SetValue("delete from " + table);
+            TabDataClass.Instance.SetValue("truncate table " + table);
     }
 
     public void Dispose() { Directory.Delete(dir, true); }
@@ -42,6 +42,10 @@ public class ConversionTests : IDisposable
             .Concat(Rows("select DFRM_NAME, DFRM_DESCRIPTION, DFRM_COPYTOALL from dmform")).ToList();
     }
 
+    /// <summary>
+    /// The tables start empty with their counters reset, so General gets DTAB_ID 1 and the
+    /// document without tab data (lab.txt), which Conversion files under tab 1, lands under it.
+    /// </summary>
     [Fact]
     public void ConvertsTabsDocumentsAndFormsOnceAndBacksUpThePatientXml()
     {
@@ -49,7 +53,7 @@ public class ConversionTests : IDisposable
 
         var expected = new[] {
             "General|1|1|DefaultTab", "X-rays|0|0|T0907",
-            "1001|visit.txt|X-rays|Visit notes|JD", "1002|lab.txt|||PelnomexPCC", "1002|referral.txt|General|Referral letter|AB",
+            "1001|visit.txt|X-rays|Visit notes|JD", "1002|lab.txt|General||PelnomexPCC", "1002|referral.txt|General|Referral letter|AB",
             "consent.xml|Consent form|0" };
         Assert.Equal(expected, Database());
         Assert.True(File.Exists(Path.Combine(Attach, "XML Backup", "1001.xml")));

@@ -109,10 +109,17 @@ public class EvtatecTests : IDisposable
         Xdotool("mousemove --window " + id + " " + x + " " + y + " click 1");
     }
 
+    /// <summary>
+    /// Waits up to 30 s for done; a read that fails (a file the program is rewriting) counts as not yet.
+    /// </summary>
     static void WaitFor(Func<bool> done)
     {
-        for (int i = 0; i < 300 && !done(); i++)
+        for (int i = 0; i < 300; i++)
+        {
+            try { if (done()) return; }
+            catch (InvalidOperationException) { }
             Thread.Sleep(100);
+        }
     }
 
     [Theory]

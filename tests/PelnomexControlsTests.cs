@@ -40,7 +40,7 @@ public class PelnomexControlsTests : IDisposable
         INIInfoClass.Instance.UserLogon = "JD";
         TabDataClass.Instance.InitSqlClass();
         foreach (string table in new[] { "dmtab", "dmdoc", "auditfil" })
-            TabDataClass.Instance.SetValue("delete from " + table);
+            TabDataClass.Instance.SetValue("truncate table " + table);
         patientDir = Path.Combine(dir, "attach", "1001");
 
         host.Controls.AddRange(new Control[] { files, description, patient });

@@ -24,7 +24,7 @@ public class PelnomexDataTests : IDisposable
         INIInfoClass.Instance.UserLogon = "JD";
         TabDataClass.Instance.InitSqlClass();
         foreach (string table in new[] { "dmtab", "dmdoc", "auditfil", "picture2" })
-            TabDataClass.Instance.SetValue("delete from " + table);
+            TabDataClass.Instance.SetValue("truncate table " + table);
     }
 
     public void Dispose() { Directory.Delete(dir, true); }
