@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
 using Pelnomex.Data;
 using Pelnomex.Utils.FileClasses;
 using Xunit;
+using static Tables;
 
 /// <summary>
 /// Conversion.exe on a copy of 008_Conversion/sample, against the private MariaDB of test.sh.
@@ -22,18 +22,10 @@ public class ConversionTests : IDisposable
         foreach (string ini in new[] { "Station.ini", "windent.ini" })
             File.WriteAllText(Path.Combine(dir, ini), File.ReadAllText(Path.Combine(dir, ini)).Replace("/tmp/conversion", dir));
         INIInfoClass.Instance.LoadINIInfo(Windent);
-        TabDataClass.Instance.InitSqlClass();
-        foreach (string table in new[] { "dmtab", "dmdoc", "dmform" })
-            TabDataClass.Instance.SetValue("truncate table " + table);
+        Empty("dmtab", "dmdoc", "dmform");
     }
 
     public void Dispose() { Directory.Delete(dir, true); }
-
-    static List<string> Rows(string sql)
-    {
-        DataTable dt = TabDataClass.Instance.GetDataTable(sql, "rows");
-        return dt.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).ToList();
-    }
 
     List<string> Database()
     {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -15,6 +14,7 @@ using Pelnomex.Controls.PatientGroup;
 using Pelnomex.Controls.TabControl;
 using Pelnomex.Data;
 using Xunit;
+using static Tables;
 
 /// <summary>
 /// The document manager's controls in a host window, as the pelnomexcontrols example wires them,
@@ -32,15 +32,9 @@ public class PelnomexControlsTests : IDisposable
     public PelnomexControlsTests()
     {
         Directory.CreateDirectory(dir);
-        File.WriteAllLines(Path.Combine(dir, "windent.ini"), new[] {
-            "[System]", "AttachmentPath=" + Path.Combine(dir, "attach"),
-            "[DATABASE MANAGER]", "DbDriverType=1", "DbHostname=127.0.0.1", "DbName=pelnomex", "DbUser=pelnomex",
-            "DbPassword=" + Decript.Encrypt("pelnomex", "YOUR_DECRYPTION_KEY") });
-        INIInfoClass.Instance.LoadINIInfo(Path.Combine(dir, "windent.ini"));
+        UseWindent(dir, Path.Combine(dir, "attach"));
         INIInfoClass.Instance.UserLogon = "JD";
-        TabDataClass.Instance.InitSqlClass();
-        foreach (string table in new[] { "dmtab", "dmdoc", "auditfil" })
-            TabDataClass.Instance.SetValue("truncate table " + table);
+        Empty("dmtab", "dmdoc", "auditfil");
         patientDir = Path.Combine(dir, "attach", "1001");
 
         host.Controls.AddRange(new Control[] { files, description, patient });
@@ -60,11 +54,6 @@ public class PelnomexControlsTests : IDisposable
         Assert.True(patient.PatientGroupInit(new[] { "", "", "", "", "1001", "Ann", "Lee", "C-17", "F 40", "JD" }));
         files.Refresh();
         Application.DoEvents();
-    }
-
-    static List<string> Rows(string sql)
-    {
-        return TabDataClass.Instance.GetDataTable(sql, "rows").Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).ToList();
     }
 
     KryptonNavigator Navigator { get { return (KryptonNavigator)files.Controls.Find("FileNavigator", true).Single(); } }

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
 using Pelnomex.Data;
 using Xunit;
+using static Tables;
 
 /// <summary>
 /// Runs against the private MariaDB that test.sh starts (009_PelnomexData/sql/start-mariadb.sh).
@@ -16,24 +16,12 @@ public class PelnomexDataTests : IDisposable
     public PelnomexDataTests()
     {
         Directory.CreateDirectory(dir);
-        File.WriteAllLines(Path.Combine(dir, "windent.ini"), new[] {
-            "[System]", "AttachmentPath=" + dir,
-            "[DATABASE MANAGER]", "DbDriverType=1", "DbHostname=127.0.0.1", "DbName=pelnomex", "DbUser=pelnomex",
-            "DbPassword=" + Decript.Encrypt("pelnomex", "YOUR_DECRYPTION_KEY") });
-        INIInfoClass.Instance.LoadINIInfo(Path.Combine(dir, "windent.ini"));
+        UseWindent(dir, dir);
         INIInfoClass.Instance.UserLogon = "JD";
-        TabDataClass.Instance.InitSqlClass();
-        foreach (string table in new[] { "dmtab", "dmdoc", "auditfil", "picture2" })
-            TabDataClass.Instance.SetValue("truncate table " + table);
+        Empty("dmtab", "dmdoc", "auditfil", "picture2");
     }
 
     public void Dispose() { Directory.Delete(dir, true); }
-
-    static List<string> Rows(string sql)
-    {
-        DataTable dt = TabDataClass.Instance.GetDataTable(sql, "rows");
-        return dt.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).ToList();
-    }
 
     [Fact]
     public void TabsAreAddedRenamedRemovedAndReorderedWithTheirAuditRows()
