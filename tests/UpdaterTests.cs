@@ -76,8 +76,12 @@ public class UpdaterTests : IDisposable
         string old = Environment.CurrentDirectory;
         Environment.CurrentDirectory = station;
         var reader = new Timer { Interval = 100 };
+        DateTime deadline = DateTime.Now.AddSeconds(60);
         reader.Tick += (s, e) =>
         {
+            // A run that hangs is ended, so its test fails instead of waiting forever.
+            if (DateTime.Now > deadline)
+                Application.Exit();
             foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
             {
                 messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
@@ -172,6 +176,20 @@ public class UpdaterTests : IDisposable
         Assert.Equal("mine", File.ReadAllText(Path.Combine(station, "Missing.txt")));
         Assert.Equal("[System]", File.ReadAllText(Path.Combine(station, "windent.ini")));
         Assert.False(Directory.Exists(Path.Combine(station, "data")));
+    }
+
+    [Fact]
+    public void ABackupThatCannotBeWrittenEndsTheUpdateWithItsError()
+    {
+        WriteStationDat("Schedule.txt");
+        Directory.CreateDirectory(backup);
+        File.WriteAllText(Path.Combine(backup, "Schedule.txt"), "schedule 1");
+
+        // Open for reading elsewhere, the backup copy cannot be written.
+        using (new FileStream(Path.Combine(backup, "Schedule.txt"), FileMode.Open, FileAccess.Read, FileShare.Read))
+            Assert.Equal(UpdaterUI.ExitFailed, Run("-s"));
+
+        Assert.Contains("Sharing violation", Assert.Single(messages));
     }
 
     [Fact]

@@ -6,7 +6,6 @@ using System.Net;
 using System.Net.Security;
 using System.Security;
 using System.Security.Cryptography.X509Certificates;
-using System.Security.Policy;
 using System.Xml.Linq;
 
 namespace Updater
@@ -66,15 +65,9 @@ namespace Updater
             }
 
 
+            // A certificate issued for another host name is refused in every zone.
             if (sslPolicyErrors == SslPolicyErrors.RemoteCertificateNameMismatch)
             {
-                var url = ((FtpWebRequest) sender).RequestUri.ToString();
-
-                var zone = Zone.CreateFromUrl(url);
-                if (zone.SecurityZone == SecurityZone.Intranet || zone.SecurityZone == SecurityZone.MyComputer)
-                {
-                    return true;
-                }
                 return false;
             }
 
@@ -98,18 +91,13 @@ namespace Updater
 
 
             
-            var response = request.GetResponse();
-
-            var rstrm = response.GetResponseStream();
-            var sr = new StreamReader(rstrm);
-            result = sr.ReadToEnd();
-
-
-            // Cleanup the streams and the response.
-            rstrm.Flush();
-            rstrm.Close();
-            sr.Close();
-            response.Close();
+            // The response, its stream and the reader are closed even when reading fails.
+            using (var response = request.GetResponse())
+            using (var rstrm = response.GetResponseStream())
+            using (var sr = new StreamReader(rstrm))
+            {
+                result = sr.ReadToEnd();
+            }
 
             request = null;
 
@@ -140,27 +128,23 @@ namespace Updater
 
                 request.Credentials = new NetworkCredential(_userName, _password);
 
-                var response = request.GetResponse();
-
-                var rstrm = response.GetResponseStream();
-
-                var bufferSize = 1024;
-
-
-                var buffer = new byte[bufferSize];
-                var bytesRead = rstrm.Read(buffer, 0, bufferSize);
-                while (bytesRead != 0)
+                // The response and its stream are closed even when reading fails.
+                using (var response = request.GetResponse())
+                using (var rstrm = response.GetResponseStream())
                 {
+                    var bufferSize = 1024;
+
+
+                    var buffer = new byte[bufferSize];
+                    var bytesRead = rstrm.Read(buffer, 0, bufferSize);
+                    while (bytesRead != 0)
+                    {
                     
-                    localFile.Write(buffer, 0, bytesRead);
+                        localFile.Write(buffer, 0, bytesRead);
 
-                    bytesRead = rstrm.Read(buffer, 0, bufferSize);
+                        bytesRead = rstrm.Read(buffer, 0, bufferSize);
+                    }
                 }
-
-                // Cleanup the streams and the response.
-                rstrm.Flush();
-                rstrm.Close();
-                response.Close();
 
                 localFile.Flush();
                 localFile.Close();

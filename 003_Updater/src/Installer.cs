@@ -159,25 +159,38 @@ System.IntPtr lpBuffer, [System.Runtime.InteropServices.MarshalAs(System.Runtime
         }
 
         /// <summary>
-        /// Nothing is copied unless StopApplication agrees. A failed copy is rolled back from
-        /// backup, and StartApplication runs on every path, including a cancelled update.
+        /// Nothing is copied unless StopApplication agrees. A failed copy, one that throws
+        /// included, is rolled back from backup, and StartApplication runs on every path,
+        /// including a cancelled update; an exception still reaches the caller.
         /// </summary>
         public bool InstallNewVersion(string source, string dest, bool checkFilesDate)
         {
             bool result = false;
-            if (this.StopApplication(dest))
+            try
             {
-                result = this.CopyFolder(source, dest, true, checkFilesDate);
-                if (result == false)
+                if (this.StopApplication(dest))
                 {
-                    this.RestoreFromBackup(dest);
+                    try
+                    {
+                        result = this.CopyFolder(source, dest, true, checkFilesDate);
+                    }
+                    finally
+                    {
+                        if (result == false)
+                        {
+                            this.RestoreFromBackup(dest);
+                        }
+                    }
+                }
+                else
+                {
+                    MessageBox.Show(Resources.CancelledUpdate);
                 }
             }
-            else
+            finally
             {
-                MessageBox.Show(Resources.CancelledUpdate);
+                this.StartApplication();
             }
-            this.StartApplication();
             return result;
         }
 
@@ -268,10 +281,11 @@ System.IntPtr lpBuffer, [System.Runtime.InteropServices.MarshalAs(System.Runtime
                     {
                         Process.Start(Path.Combine(proc.Path, proc.Name));
                     }
-                    if (remote)
-                    {
-                        MessageBox.Show(message, Resources.Installer_StopApplication_Alert_, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    }
+                }
+                // One message lists every remote program.
+                if (remote)
+                {
+                    MessageBox.Show(message, Resources.Installer_StopApplication_Alert_, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 result = true;
             }
@@ -442,8 +456,8 @@ System.IntPtr lpBuffer, [System.Runtime.InteropServices.MarshalAs(System.Runtime
                     if (string.IsNullOrEmpty(backupPath) == false && File.Exists(dest))
                     {
                         // Set before the backup step so the catch can tell a backup failure from a
-                        // failure writing the new file; a backup failure leads straight to another
-                        // attempt.
+                        // failure writing the new file; a backup failure ends the copy with its
+                        // error.
                         backupFailed = true;
                         if (File.Exists(backup))
                         {
@@ -489,6 +503,12 @@ System.IntPtr lpBuffer, [System.Runtime.InteropServices.MarshalAs(System.Runtime
                             File.Delete(newPath);
                         }
                         canNotDelete.MoveTo(newPath);
+                    }
+                    else
+                    {
+                        // Without a backup the file is not replaced; trying again would fail
+                        // the same way.
+                        throw;
                     }
                 }
             }
@@ -545,8 +565,8 @@ System.IntPtr lpBuffer, [System.Runtime.InteropServices.MarshalAs(System.Runtime
         /// <summary>
         /// Lists FrontEnd/edimgr processes running from destination. Remote ones come through WMI
         /// on the host owning the share (UNC host, or the provider of a mapped drive); local ones
-        /// are added after. Returns null if anything in the remote query fails. destination must be
-        /// an absolute path for new Uri.
+        /// are added after. Returns null if anything in the remote query fails or a local program's
+        /// path cannot be read. destination must be an absolute path for new Uri.
         /// </summary>
         private List<ProcInfo> GetProcesses(string destination)
         {
@@ -624,8 +644,17 @@ System.IntPtr lpBuffer, [System.Runtime.InteropServices.MarshalAs(System.Runtime
             List<Process> processes1 = new List<Process>();
             processes1.AddRange(Process.GetProcessesByName(Resources.FrontEnd));
             processes1.AddRange(Process.GetProcessesByName(Resources.edimgr));
-            remoteProcesses.AddRange(
-                processes1.Where((p) => p.MainModule.FileName.Contains(destination)).Select(p => new ProcInfo(p)));
+            try
+            {
+                remoteProcesses.AddRange(
+                    processes1.Where((p) => p.MainModule.FileName.Contains(destination)).Select(p => new ProcInfo(p)));
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                // A program of another user or bitness hides its path, so the user is asked to
+                // stop the programs by hand.
+                return null;
+            }
             return remoteProcesses;
         }
 

@@ -196,7 +196,8 @@ namespace Updater
                                     select ip;
                     if (uncIPList.Any()) isMatch = true;
                 }
-                else if (uriUNC.DnsSafeHost.ToUpper().Contains(Environment.MachineName.ToUpper()))
+                // The host's own name, before any domain, must be this machine's name.
+                else if (String.Compare(uriUNC.DnsSafeHost.Split('.')[0], Environment.MachineName, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     isMatch = true;
                 }else
@@ -228,7 +229,8 @@ namespace Updater
                 }
             }
 
-            return isEqual;
+            // An address of another machine matches no path here.
+            return isMatch && isEqual;
         }
 
         private bool FtpFileExists(string fileName)

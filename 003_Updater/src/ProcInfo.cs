@@ -52,10 +52,13 @@ namespace Updater
                 ManagementScope connScope = new ManagementScope("\\\\" + MachineName + "\\root\\cimv2");
                 connScope.Connect();
                 ObjectQuery objectQuery = new ObjectQuery("Select * from Win32_Process Where ProcessId = '" + this.RemoteProcess["ProcessId"] + "'");
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher(connScope, objectQuery);
-                if (searcher.Get().Count == 0)
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(connScope, objectQuery))
+                using (ManagementObjectCollection found = searcher.Get())
                 {
-                    result = true;
+                    if (found.Count == 0)
+                    {
+                        result = true;
+                    }
                 }
             }
             return result;

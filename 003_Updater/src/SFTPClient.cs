@@ -136,9 +136,13 @@ namespace Updater
             var chunkSize = sftp.GetFileSize32(handle, false, true);
 
             responseFromServer = sftp.ReadFileText32(handle, 0, (Int32) chunkSize, "utf-8");
+            // The read's own result, and the remote file is closed whether or not it failed.
+            success = responseFromServer != null;
+            var error = sftp.LastErrorText;
+            sftp.CloseHandle(handle);
             if (success != true)
             {
-                throw new Exception(sftp.LastErrorText);
+                throw new Exception(error);
             }
 
 
@@ -159,7 +163,10 @@ namespace Updater
             success = sftp.DownloadFile(handle, destination);
             if (success != true)
             {
-                throw new Exception(sftp.LastErrorText);
+                // The remote file is closed before the download's error is raised.
+                var error = sftp.LastErrorText;
+                sftp.CloseHandle(handle);
+                throw new Exception(error);
             }
 
             success = sftp.CloseHandle(handle);
