@@ -155,6 +155,23 @@ public class EvtatecTests : IDisposable
     }
 
     [Fact]
+    public void ABatchSentAgainIsRefusedWithTheServicesMessage()
+    {
+        string batch = Path.Combine(work, "lot.xml");
+        File.WriteAllText(batch, "<lot/>");
+        Assert.Matches("^1,[0-9]+$", RunMode("1", "", "", batch, "", "B0042").Single());
+
+        Process again = Start("1", "", "", batch, "", "B0042");
+        // The refusal shows in a message box over the window, and goes to the log.
+        WaitFor(() => Xdotool("search --onlyvisible --name \"^RALNEVO-SYRA$\"").Split('\n').Length == 2);
+        Xdotool("key Return");
+        Assert.True(again.WaitForExit(60000), "EVTATEC did not end");
+
+        Assert.Equal("0,ERROR", File.ReadAllLines(Path.Combine(app, "RAMQSYRA.txt")).Single());
+        Assert.Contains("Lot déjà reçu. : 3002", File.ReadAllText(Path.Combine(app, "RAMQlog.txt")));
+    }
+
+    [Fact]
     public void ASingleClaimGetsItsBillNumberAndTokenAndTheAnswerIsKept()
     {
         string claim = Path.Combine(work, "demande.xml");

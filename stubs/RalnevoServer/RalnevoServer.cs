@@ -274,7 +274,8 @@ namespace RalnevoServer
         }
 
         /// <summary>
-        /// Keeps a batch that is a zip holding at least one file, under received/.
+        /// Keeps a batch that is a zip holding at least one file, under received/; a batch whose
+        /// name was already received is refused.
         /// </summary>
         public void EnvoyerLotFichier(string _strXmlEntree, byte[] _bytContFich, ref string _strXmlSortie, ref Entrant.EnteteRALNEVO _objEntete)
         {
@@ -290,6 +291,11 @@ namespace RalnevoServer
             catch (InvalidDataException ex)
             {
                 _strXmlSortie = Error("3001", "Lot refusé : " + ex.Message);
+                return;
+            }
+            if (File.Exists(Path.Combine(folder, "received", name)))
+            {
+                _strXmlSortie = Error("3002", "Lot déjà reçu.");
                 return;
             }
             Directory.CreateDirectory(Path.Combine(folder, "received"));

@@ -735,7 +735,7 @@ namespace RAMTIPIFORM
                 {
                     try
                     {
-                        rk2 = rk.CreateSubKey(KeyName);
+                        rk2 = sk1.CreateSubKey(KeyName);
                     }
                     catch (Exception Err)
                     {
@@ -1540,7 +1540,8 @@ namespace RAMTIPIFORM
                         ToDebug(xmlstring);
                         if (doc1.GetElementsByTagName("info_err")[0].InnerText.Trim() != "")
                         {
-                            error = doc1.GetElementsByTagName("info_err")[0].InnerText.Trim();
+                            // The whole answer, which DisplayRALNEVOError reads as XML.
+                            error = xmlstring;
                             DisplayRALNEVOError(error);
                         }
                     }
@@ -1554,7 +1555,7 @@ namespace RAMTIPIFORM
 				}
 				else
 				{
-                    error = doc.GetElementsByTagName("info_err")[0].InnerText.Trim();
+                    error = xmlstring;
                     ToRALNEVOResultsFile("ERROR");
 					DisplayRALNEVOError( error );
 				}						
