@@ -254,11 +254,12 @@ namespace TorreMex
                     bool deleteTemplateRow = false;
 
                     string header;
-                    int r = 2;
+                    // Data goes into the rows added below the table's existing rows.
+                    int r = oTable.Rows.Count + 1;
                     int templateRow = 1;
                     // A two-row table is read as header plus template row. Data then starts at row
                     // 3 and takes its paragraph format from row 2. Any other row count takes
-                    // formats from row 1 and starts at row 2.
+                    // formats from row 1.
                     if (oTable.Rows.Count == 2)
                     {
                         r = 3;
