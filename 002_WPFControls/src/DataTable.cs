@@ -2021,9 +2021,17 @@ namespace WPFControls
             return 0;
         }
 
-        public Int64 ReadCellAsString(UInt16 anAccessMode, String lpString) { return DT_NOTDONE; }
+        public Int64 ReadCellAsString(UInt16 anAccessMode, ref String lpString) { return ReadCell(anAccessMode, ref lpString); }
 
-        public Int64 ReadCellDouble(UInt16 anAccessMode, double lpDouble) { return DT_NOTDONE; }
+        public Int64 ReadCellDouble(UInt16 anAccessMode, ref double lpDouble)
+        {
+            String text = null;
+            double value;
+            ReadCell(anAccessMode, ref text);
+            if (!Double.TryParse(text, out value)) return DT_NOTDONE;
+            lpDouble = value;
+            return 0;
+        }
 
         public Int64 InvalidateRow(UInt64 Row) { Invalidate(); return 0; }
 

@@ -204,11 +204,10 @@ namespace WPFControls
                 img.CacheOption = BitmapCacheOption.Default;
                 img.EndInit();
 
-                // The element is sized from the bitmap's DPI-aware size. ConvertBitmapTo96DPI then
-                // makes pixel size and display size agree, so a 300 DPI, 600 px wide image is 144
-                // units wide but shows as 600 units.
-                this._initImage.Height = img.Height;
-                this._initImage.Width = img.Width;
+                // The element is sized in pixels, the size ConvertBitmapTo96DPI gives the source,
+                // so a 300 DPI, 600 px wide image shows whole as 600 units.
+                this._initImage.Height = img.PixelHeight;
+                this._initImage.Width = img.PixelWidth;
 
                 this._initImage.Source = ConvertBitmapTo96DPI(img);
 

@@ -74,7 +74,9 @@ namespace WPFControls
 
         protected void Init()
         {
-            // Set in the constructor because transparency cannot change once the window is shown.
+            // Set in the constructor because transparency cannot change once the window is shown;
+            // a transparent window must have no frame.
+            WindowStyle = WindowStyle.None;
             AllowsTransparency = true;
 
             IsHitTestVisible = true;

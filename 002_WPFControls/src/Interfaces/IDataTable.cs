@@ -386,7 +386,11 @@ namespace WPFControls.Interfaces
 
         Int64 TotalCol(UInt16 anAccessMode, IntPtr lpTotal);
 
-        Int64 ReadCellDouble(UInt16 anAccessMode, double lpDouble);
+        /// <summary>
+        /// Hands the cell's number back through lpDouble, which stays unchanged when the cell
+        /// holds no number.
+        /// </summary>
+        Int64 ReadCellDouble(UInt16 anAccessMode, ref double lpDouble);
 
         Int64 AddMenuItem(Int32 iMenuId, String lpMenuText);
 
@@ -461,7 +465,7 @@ namespace WPFControls.Interfaces
 
         Int64 AppendRow(IntPtr theRowData);
 
-        Int64 ReadCellAsString(UInt16 anAccessMode, String lpString);
+        Int64 ReadCellAsString(UInt16 anAccessMode, ref String lpString);
 
         Double GetHorizontalOffset();
 
