@@ -22,7 +22,7 @@ public class FormBuilderTests : IDisposable
 
     static string Root(string controls)
     {
-        return "<PXRootPanel><Properties><Location><X>0</X><Y>0</Y></Location><Size><Width>850</Width><Height>2000</Height></Size></Properties><Controls>" + controls + "</Controls></PXRootPanel>";
+        return "<PXRootPanel><Properties><Location><X>0</X><Y>0</Y></Location><Size><Width>850</Width><Height>3000</Height></Size></Properties><Controls>" + controls + "</Controls></PXRootPanel>";
     }
 
     static string TextBox(int y, string text)
@@ -50,14 +50,25 @@ public class FormBuilderTests : IDisposable
     }
 
     [Fact]
-    public void AControlCrossingThePageBottomMovesToTheNextPage()
+    public void AControlCrossingOrBelowThePageBottomMovesToTheNextPage()
     {
-        PXPrint.SaveToPDF(Root(TextBox(100, "Top line") + TextBox(1180, "Crossing line")), pdf);
+        PXPrint.SaveToPDF(Root(TextBox(100, "Top line") + TextBox(1180, "Crossing line") + TextBox(2450, "Line after a gap")), pdf);
 
-        Assert.Equal(2, Pages(pdf));
+        Assert.Equal(3, Pages(pdf));
         Assert.Contains("Top line", Text(pdf, 1));
         Assert.DoesNotContain("Crossing line", Text(pdf, 1));
         Assert.StartsWith("Crossing line", Text(pdf, 2).Trim());
+        Assert.StartsWith("Line after a gap", Text(pdf, 3).Trim());
+    }
+
+    [Fact]
+    public void ASignatureWithoutALineGivesItsMessage()
+    {
+        PXPrint.SaveToPDF(Root("<PXSignatureControl><Properties><Location><X>20</X><Y>100</Y></Location><Size><Width>600</Width><Height>150</Height></Size>" +
+            "<CustomMessageLocation><X>0</X><Y>115</Y></CustomMessageLocation><CustomMessageSize><Width>400</Width><Height>30</Height></CustomMessageSize>" +
+            "<CustomMessageText>Signed without a line</CustomMessageText></Properties></PXSignatureControl>"), pdf);
+
+        Assert.Contains("Signed without a line", Text(pdf, 1));
     }
 
     static void Mouse(Control control, string method, int x, int y)
@@ -108,15 +119,62 @@ public class FormBuilderTests : IDisposable
     }
 
     [Fact]
+    public void AFileThatIsNoPictureIsReportedAndThePictureKept()
+    {
+        string text = Path.ChangeExtension(pdf, ".txt");
+        File.WriteAllText(text, "no picture");
+        Form window = new Form();
+        PXPictureControl picture = new PXPictureControl { Size = new Size(200, 100) };
+        window.Controls.Add(picture);
+        window.Show();
+        string shown = null;
+        bool typed = false;
+        // The load button's file dialog takes the text file; its error box is read and closed.
+        var driver = new System.Windows.Forms.Timer { Interval = 200 };
+        driver.Tick += (s, e) =>
+        {
+            Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != window);
+            if (open == null) return;
+            if (open.GetType().Name == "MessageBoxForm")
+            {
+                shown = open.Text;
+                open.Close();
+            }
+            else if (!typed)
+            {
+                typed = true;
+                Programs.Output("xdotool", "type --delay 20 \"" + text + "\"");
+                Programs.Output("xdotool", "key Return");
+            }
+        };
+        driver.Start();
+        try
+        {
+            picture.Controls.OfType<Button>().Single().PerformClick();
+        }
+        finally
+        {
+            driver.Stop();
+            window.Close();
+            File.Delete(text);
+        }
+
+        Assert.NotNull(shown);
+        Assert.Null(picture.Image);
+    }
+
+    [Fact]
     public void PreviewOfAControlTallerThanAPageMakesSeveralPagesThatThePreviewCanPrintAgain()
     {
         Form window = new Form();
         Panel form = new Panel { Size = new Size(744, 2400), BackColor = Color.White };
         foreach (int y in new[] { 100, 1300, 2300 })
             form.Controls.Add(new Label { Text = "Field at " + y, Location = new Point(20, y), BackColor = Color.Red });
+        // At the form's bottom, which the last page must still hold.
+        form.Controls.Add(new Label { Text = "Last field", Location = new Point(20, 2370), BackColor = Color.Blue });
         window.Controls.Add(form);
         window.Show();
-        int pages = 0, red = 0;
+        int pages = 0, red = 0, blue = 0;
         Exception error = null;
         var printer = new System.Windows.Forms.Timer { Interval = 200 };
         printer.Tick += (s, e) =>
@@ -141,6 +199,10 @@ public class FormBuilderTests : IDisposable
                 for (int x = 0; x < first.Width; x += 4)
                     for (int y = 0; y < first.Height; y += 4)
                         red += first.GetPixel(x, y).ToArgb() == Color.Red.ToArgb() ? 1 : 0;
+                Bitmap last = (Bitmap)shown[shown.Length - 1].Image;
+                for (int x = 0; x < last.Width; x += 4)
+                    for (int y = 0; y < last.Height; y += 4)
+                        blue += last.GetPixel(x, y).ToArgb() == Color.Blue.ToArgb() ? 1 : 0;
             }
             catch (Exception ex) { error = ex; }
             dialog.Close();
@@ -153,5 +215,6 @@ public class FormBuilderTests : IDisposable
         Assert.Null(error);
         Assert.True(pages > 1);
         Assert.True(red > 0);
+        Assert.True(blue > 0);
     }
 }

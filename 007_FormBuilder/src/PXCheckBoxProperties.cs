@@ -78,16 +78,18 @@ namespace FormBuilder
         /// <summary>
         /// Renders a live WinForms control of imageSize into a bitmap. Pixels matching the
         /// control's back colour are made transparent so the page shows through. A new bitmap is
-        /// created on every read of ControlImage.
+        /// created on every read of ControlImage, and the control is released once drawn.
         /// </summary>
         Bitmap GetControlImage()
         {
-            var ctrl = InitControl();
-            ctrl.Size = new Size(imageSize, imageSize);
-            Bitmap bmp = new Bitmap(imageSize, imageSize);
-            ctrl.DrawToBitmap(bmp, new Rectangle(0, 0, imageSize, imageSize));
-            bmp.MakeTransparent(ctrl.BackColor);
-            return bmp;
+            using (var ctrl = InitControl())
+            {
+                ctrl.Size = new Size(imageSize, imageSize);
+                Bitmap bmp = new Bitmap(imageSize, imageSize);
+                ctrl.DrawToBitmap(bmp, new Rectangle(0, 0, imageSize, imageSize));
+                bmp.MakeTransparent(ctrl.BackColor);
+                return bmp;
+            }
         }
 
         public virtual Control InitControl()

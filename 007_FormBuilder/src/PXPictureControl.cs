@@ -136,30 +136,44 @@ namespace FormBuilder
             // the end.
             string _fileNameDirectory = Directory.GetCurrentDirectory();
 
-            OpenFileDialog _fileNameDialog = new OpenFileDialog();
-            _fileNameDialog.ShowDialog(this);
-            // An empty file name means the dialog was cancelled and the current image is kept.
-            if (_fileNameDialog.FileName.Length > 0)
+            using (OpenFileDialog _fileNameDialog = new OpenFileDialog())
             {
-                Bitmap loadedImage = new Bitmap(_fileNameDialog.FileName);
-
-                // Resize bitmap if total size exceeds a third of 500000 pixels
-                int size; double _resizeFactor;
-                size = (loadedImage.Size.Width * loadedImage.Size.Height);
-                // Images under 166,666 pixels are kept as loaded.
-                if (size < 500000 / 3)
-                    _image = loadedImage;
-                else
+                _fileNameDialog.ShowDialog(this);
+                // An empty file name means the dialog was cancelled and the current image is kept.
+                if (_fileNameDialog.FileName.Length > 0)
                 {
-                    // Scales both sides by the same factor so the area becomes about 166,666
-                    // pixels with aspect ratio kept; 1000x1000 gives factor √6≈2.449, so about
-                    // 408x408.
-                    _resizeFactor = Math.Sqrt((3 * size) / 500000.0);
-                    _image = new Bitmap(loadedImage,
-                        (int)(loadedImage.Size.Width / _resizeFactor),
-                        (int)(loadedImage.Size.Height / _resizeFactor));
+                    Bitmap loadedImage;
+                    try
+                    {
+                        loadedImage = new Bitmap(_fileNameDialog.FileName);
+                    }
+                    catch (ArgumentException ex)
+                    {
+                        // Not a picture: the current image is kept.
+                        MessageBox.Show(ex.Message, Resources.MessageBox_Error);
+                        Directory.SetCurrentDirectory(_fileNameDirectory);
+                        return;
+                    }
+
+                    // Resize bitmap if total size exceeds a third of 500000 pixels
+                    int size; double _resizeFactor;
+                    size = (loadedImage.Size.Width * loadedImage.Size.Height);
+                    // Images under 166,666 pixels are kept as loaded.
+                    if (size < 500000 / 3)
+                        _image = loadedImage;
+                    else
+                    {
+                        // Scales both sides by the same factor so the area becomes about 166,666
+                        // pixels with aspect ratio kept; 1000x1000 gives factor √6≈2.449, so about
+                        // 408x408. The loaded picture, and its hold on the file, is then released.
+                        _resizeFactor = Math.Sqrt((3 * size) / 500000.0);
+                        _image = new Bitmap(loadedImage,
+                            (int)(loadedImage.Size.Width / _resizeFactor),
+                            (int)(loadedImage.Size.Height / _resizeFactor));
+                        loadedImage.Dispose();
+                    }
+                    (ChildControl as PictureBox).Image = _image;
                 }
-                (ChildControl as PictureBox).Image = _image;
             }
             Directory.SetCurrentDirectory(_fileNameDirectory);
         }
@@ -214,12 +228,14 @@ namespace FormBuilder
             {
                 // Draws the gray rounded border on the window handle only while the control lacks
                 // focus.
-                Graphics graphics = Graphics.FromHwnd(this.Handle);
                 Rectangle rectangle = new Rectangle(1, 1, this.Width - 2, this.Height - 2);
-
-                Pen pen = new Pen(Color.Gray);
-                pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
-                graphics.DrawPath(pen, RoundedFrame.Create(rectangle));
+                using (Graphics graphics = Graphics.FromHwnd(this.Handle))
+                using (Pen pen = new Pen(Color.Gray))
+                using (System.Drawing.Drawing2D.GraphicsPath path = RoundedFrame.Create(rectangle))
+                {
+                    pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
+                    graphics.DrawPath(pen, path);
+                }
             }
         }
 

@@ -261,8 +261,9 @@ namespace FormBuilder
                 }
 
                 // The remainder starts 36 pixels above the end of the first slice, overlapping it
-                // by the page-break panel's height; its height is not grown by those 36 pixels.
-                Rectangle rec2 = new Rectangle(rec1.X, currentRectangle.Y + rec1.Height - 36, currentRectangle.Width, currentRectangle.Height - rec1.Height);
+                // by the page-break panel's height, and grows by those 36 pixels so it still
+                // reaches the section's bottom.
+                Rectangle rec2 = new Rectangle(rec1.X, currentRectangle.Y + rec1.Height - 36, currentRectangle.Width, currentRectangle.Height - rec1.Height + 36);
 
                 if (RectangleIntersectsControls(rec2, _printedControl, false))
                 {

@@ -79,13 +79,13 @@ namespace FormBuilder
         }
 
         /// <summary>
-        /// This ratio is multiplied by ConversionRatio just like a distance.
+        /// A ratio has no unit, so unlike the distances it is not scaled by ConversionRatio.
         /// </summary>
         protected void ReadSplitterDistanceRatio(XElement prop)
         {
             if (prop.Name == "SplitterDistanceRatio")
             {
-                SplitterDistanceRatio =  Convert.ToDouble(prop.Value, CultureInfo.InvariantCulture)* ConversionRatio; 
+                SplitterDistanceRatio =  Convert.ToDouble(prop.Value, CultureInfo.InvariantCulture); 
             }
         }
     }

@@ -52,10 +52,12 @@ namespace FormBuilder
                     ReadLine(prop);
                 }
                 // The line points are stored relative to the control, and this shifts them by the
-                // truncated Location. Line must have been read here, or this throws
-                // NullReferenceException.
-                Line.Origin = new System.Drawing.Point(Line.Origin.X + (int)this.Location.X, Line.Origin.Y + (int)this.Location.Y);
-                Line.End = new System.Drawing.Point(Line.End.X + (int)this.Location.X, Line.End.Y + (int)this.Location.Y);
+                // truncated Location. A signature without a Line element has no line.
+                if (Line != null)
+                {
+                    Line.Origin = new System.Drawing.Point(Line.Origin.X + (int)this.Location.X, Line.Origin.Y + (int)this.Location.Y);
+                    Line.End = new System.Drawing.Point(Line.End.X + (int)this.Location.X, Line.End.Y + (int)this.Location.Y);
+                }
             }
             return flag;
         }

@@ -531,19 +531,23 @@ namespace FormBuilder
                     XSolidBrush bgColor = new XSolidBrush(pxProperties.BackColor);
                     XSolidBrush foreColor = new XSolidBrush(pxProperties.ForeColor);
 
-                    XColor lineColor = XColor.FromArgb((int)pxProperties.Line.Color.A, (int)pxProperties.Line.Color.R, (int)pxProperties.Line.Color.G, (int)pxProperties.Line.Color.B);
-                    XPen lPen = new XPen(lineColor, pxProperties.Line.Thickness);
-
                     graphics.DrawRectangle(bgColor, pxProperties.Rectangle);
 
                     if (pxProperties.SigBase64 != null)
                     {
-                        Bitmap image = new Bitmap(new MemoryStream(Convert.FromBase64String(pxProperties.SigBase64)));
-
-                        graphics.DrawImage(image.ToXImage(), pxProperties.SignatureLocation.X, pxProperties.SignatureLocation.Y, pxProperties.SignatureSize.Width, pxProperties.SignatureSize.Height);
+                        using (Bitmap image = new Bitmap(new MemoryStream(Convert.FromBase64String(pxProperties.SigBase64))))
+                        {
+                            graphics.DrawImage(image.ToXImage(), pxProperties.SignatureLocation.X, pxProperties.SignatureLocation.Y, pxProperties.SignatureSize.Width, pxProperties.SignatureSize.Height);
+                        }
                     }
 
-                    graphics.DrawLine(lPen, pxProperties.Line.Origin, pxProperties.Line.End);
+                    // A signature without a line draws none.
+                    if (pxProperties.Line != null)
+                    {
+                        XColor lineColor = XColor.FromArgb((int)pxProperties.Line.Color.A, (int)pxProperties.Line.Color.R, (int)pxProperties.Line.Color.G, (int)pxProperties.Line.Color.B);
+                        XPen lPen = new XPen(lineColor, pxProperties.Line.Thickness);
+                        graphics.DrawLine(lPen, pxProperties.Line.Origin, pxProperties.Line.End);
+                    }
 
                     graphics.DrawString(pxProperties.CustomMessageText, pxProperties.Font, foreColor, new XPoint(pxProperties.CustomMessageLocation.X, pxProperties.CustomMessageLocation.Y), PdfSharp.Drawing.XStringFormats.TopLeft);
 
@@ -734,8 +738,9 @@ namespace FormBuilder
         }
 
         /// <summary>
-        /// Adds a page when a control starts on the current page but ends below it. The offset
-        /// grows by the control's Y, so the control is placed at the top of the new page.
+        /// Adds a page when a control ends below the current page, whether it starts on it or
+        /// below it. The offset grows by the control's Y, so the control is placed at the top of
+        /// the new page.
         /// </summary>
         public bool AddNewPageIfRequired(double y, double height, ref int pageOffset, ref int page)
         {
@@ -743,8 +748,7 @@ namespace FormBuilder
 
             double pageHeight = pdf.Pages[page].Height;
 
-            // A control that starts below the page height does not trigger a break.
-            if (pageHeight > 0 && y < pageHeight && pageHeight < hevaulation)
+            if (pageHeight > 0 && pageHeight < hevaulation)
             {
                 NewPDFPage(pdf, this.pageBackground);
                 pageOffset += (int)y;
