@@ -69,6 +69,11 @@ public class ConversionTests : IDisposable
         Assert.Empty(Directory.GetFiles(Path.Combine(Attach, "XML Backup")));
         Assert.Empty(Database());
         Assert.Equal("", INIFunctions.ReadIniEntry(Windent, "System", "DocumentConversion"));
+
+        // A backup whose patient folder is gone is logged, and the program still ends normally.
+        File.WriteAllText(Path.Combine(Attach, "XML Backup", "1009.xml"), "<x/>");
+        Assert.Equal(0, Programs.Run("Conversion.exe", dir, "/u"));
+        Assert.Contains("1009.xml", File.ReadAllText(Directory.GetFiles(dir, "DMCONVERT_*.log").Single()));
     }
 
     [Fact]

@@ -109,7 +109,8 @@ namespace Conversion
         /// <summary>
         /// Puts each backed-up file back in the patient folder named by its file stem. For example,
         /// "XML Backup\1234.xml" goes to "&lt;AttachmentPath&gt;\1234\1234.xml". File.Move throws
-        /// if that folder is missing or the target already exists, and that ends the loop.
+        /// if that folder is missing or the target already exists, and that ends the loop; the
+        /// caller logs the error.
         /// </summary>
         private void UndoXMLBackup()
         {
@@ -154,7 +155,14 @@ namespace Conversion
 
             if (revertXMLBackup)
             {
-                UndoXMLBackup();
+                try
+                {
+                    UndoXMLBackup();
+                }
+                catch (Exception exc)
+                {
+                    Log.LogThis(exc.ToString(), Eloglevel.Error);
+                }
                 this.Close();
                 return;
             }
