@@ -50,6 +50,14 @@ namespace Pelnomex.Data
             sql.DoQueryR(sqlText, values);
         }
 
+        /// <summary>
+        /// Runs the insert and gives the id the database made for its row.
+        /// </summary>
+        public int InsertGetId(string sqlText, params object[] values)
+        {
+            return sql.DoInsertR(sqlText, values);
+        }
+
         public int GetIntValue(string sqlText)
         {
             return sql.GetIntVal(sqlText);

@@ -96,9 +96,8 @@ namespace Pelnomex.Data
 
         public void AddDocument(ref DocumentClass dc)
         {
-            SetValue("insert into dmdoc(DDOC_NAME, DDOC_PATID, DDOC_TABID, DDOC_DESCRIPTION, DDOC_USER, DDOC_DATEADDED, DDOC_LASTMODIFIED, DDOC_ISDELETED) values(@p0, @p1, @p2, @p3, @p4, @p5, @p6, 0)",
-                dc.Name, dc.PatId, dc.TabId, dc.Description, dc.User, dc.DateAdded, dc.LastModified);
-            dc.DocId = GetIntValue("select max(DDOC_ID) from dmdoc").ToString();
+            dc.DocId = InsertGetId("insert into dmdoc(DDOC_NAME, DDOC_PATID, DDOC_TABID, DDOC_DESCRIPTION, DDOC_USER, DDOC_DATEADDED, DDOC_LASTMODIFIED, DDOC_ISDELETED) values(@p0, @p1, @p2, @p3, @p4, @p5, @p6, 0)",
+                dc.Name, dc.PatId, dc.TabId, dc.Description, dc.User, dc.DateAdded, dc.LastModified).ToString();
             m_doclist.Add(dc);
         }
 

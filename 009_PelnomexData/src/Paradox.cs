@@ -38,7 +38,8 @@ namespace Pelnomex.Data
 
             dbPass = Decript.Decrypt(dbPass, KeyValue);
 
-            connstr = "Driver={Microsoft Paradox Driver (*.db )};DriverID=538;Fil=Paradox 5.x;DefaultDir=" + strDBPath + ";Dbq=" + strDBPath + ";CollatingSequence=ASCII";
+            // The tables are in the folder of windent.ini.
+            connstr = "Driver={Microsoft Paradox Driver (*.db )};DriverID=538;Fil=Paradox 5.x;DefaultDir=" + Path.GetDirectoryName(strDBPath) + ";Dbq=" + Path.GetDirectoryName(strDBPath) + ";CollatingSequence=ASCII";
 
             var conn = new OdbcConnection(connstr);
             conn.Open();

@@ -175,6 +175,28 @@ namespace Pelnomex.Data
             return ret;
         }
 
+        /// <summary>
+        /// Runs the insert and gives the id the database made for its row. It is read on the
+        /// insert's own connection (@@IDENTITY, kept per connection by MySQL, MariaDB and SQL
+        /// Server), so a row another user inserts meanwhile is not taken for it.
+        /// </summary>
+        public int DoInsertR(string sql, params object[] values)
+        {
+            using (IDbConnection conn = _dbfactory.CreateConnection(_connString))
+            {
+                conn.Open();
+                using (IDbCommand cmd = _dbfactory.CreateCommand(sql, conn))
+                {
+                    AddParameters(cmd, values);
+                    cmd.ExecuteNonQuery();
+                }
+                using (IDbCommand cmd = _dbfactory.CreateCommand("select @@IDENTITY", conn))
+                {
+                    return Convert.ToInt32(cmd.ExecuteScalar());
+                }
+            }
+        }
+
         void AddParameters(IDbCommand cmd, object[] values)
         {
             for (int i = 0; i < values.Length; i++)
@@ -272,7 +294,8 @@ namespace Pelnomex.Data
                             if (rdr.Read())
                             {
                                 object val = rdr.GetValue(0);
-                                if (val != null)
+                                // A NULL value, as an aggregate over no rows gives, is no row.
+                                if (val != null && val != DBNull.Value)
                                 {
                                     ret = true;
                                 }

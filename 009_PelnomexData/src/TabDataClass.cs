@@ -88,8 +88,7 @@ namespace Pelnomex.Data
             if (tc.IsProtected)
                 ip = 1;
 
-            SetValue(string.Format("insert into dmtab(DTAB_NAME, DTAB_ISPROTECTED, DTAB_DESCRIPTION, DTAB_INDEX, DTAB_PELNOMEX, DTAB_TABID) values('{0}',{1},'{2}', {3}, {4}, '{5}')", tc.Name.Replace("'", "''"), ip, tc.Description.Replace("'", "''"), tc.TabIndex, tc.TabPelnomex, tc.OrigTabId == null ? null : tc.OrigTabId.Replace("'", "''")));
-            tc.TabId = GetIntValue("select max(DTAB_ID) from dmtab");
+            tc.TabId = InsertGetId(string.Format("insert into dmtab(DTAB_NAME, DTAB_ISPROTECTED, DTAB_DESCRIPTION, DTAB_INDEX, DTAB_PELNOMEX, DTAB_TABID) values('{0}',{1},'{2}', {3}, {4}, '{5}')", tc.Name.Replace("'", "''"), ip, tc.Description.Replace("'", "''"), tc.TabIndex, tc.TabPelnomex, tc.OrigTabId == null ? null : tc.OrigTabId.Replace("'", "''")));
             m_tablist.Add(tc);
             AddAuditFilRec("K", "A", tc.TabId, "DMTAB", "", "", tc.Name, "", "");
         }
@@ -123,7 +122,7 @@ namespace Pelnomex.Data
 
         public string GenTabId()
         {
-            return String.Format("{0:yyMMddhhmmss}", DateTime.Now);
+            return String.Format("{0:yyMMddHHmmss}", DateTime.Now);
         }
 
         public int GetNewId(string p)
