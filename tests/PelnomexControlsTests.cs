@@ -127,9 +127,26 @@ public class PelnomexControlsTests : IDisposable
         bool complete = false;
         patient.OnFileAddComplete += () => complete = true;
 
-        patient.AddFileHelperThread(new PatientGroup.TaskInfo(new[] { Path.Combine(source, "pano.jpg"), Path.Combine(source, "tool.dll") }, xrays.TabId));
+        File.WriteAllText(Path.Combine(source, "locked.jpg"), "image");
+
+        // A file open elsewhere cannot be copied: it is reported, and the others are still added.
+        var errors = new List<string>();
+        var closer = new Timer { Interval = 50 };
+        closer.Tick += (s, e) =>
+        {
+            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+            {
+                errors.Add(box.Text);
+                box.Close();
+            }
+        };
+        closer.Start();
+        using (new FileStream(Path.Combine(source, "locked.jpg"), FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            patient.AddFileHelperThread(new PatientGroup.TaskInfo(new[] { Path.Combine(source, "locked.jpg"), Path.Combine(source, "pano.jpg"), Path.Combine(source, "tool.dll") }, xrays.TabId));
+        closer.Stop();
 
         Assert.True(complete);
+        Assert.Single(errors);
         Assert.Equal(new[] { "pano.jpg" }, Directory.GetFiles(patientDir).Select(Path.GetFileName));
         Assert.Equal(new[] { "pano.jpg" }, Names(xrays));
         Assert.Equal(new[] { "pano.jpg|" + xrays.TabId + "|Description of pano.jpg|JD" },
@@ -204,11 +221,14 @@ public class PelnomexControlsTests : IDisposable
         WithDialog<InPutForm>("tsTabAdd", f => Fill(f, "Letters", ""));
         WithDialog<InPutForm>("tsTabAdd", f => Fill(f, "Old", ""));
         WithDialog<InPutForm>("tsTabRename", f => Fill(f, "Archive", "Old papers"));
+        int xraysId = Page("X-rays").TabId;
         Navigator.SelectedPage = Page("X-rays");
         Toolbar("tsTabDelete");
         Navigator.SelectedPage = Page("DefaultTab");
         Toolbar("tsTabDelete");
         Assert.Equal(new[] { "DefaultTab", "Letters", "Archive" }, Navigator.Pages.Select(p => p.Text));
+        Assert.Null(files.FindTabByName("X-rays"));
+        Assert.Null(files.FindTabByID(xraysId));
 
         // DefaultTab moves one place down.
         WithDialog<TabOrderForm>("tsTabReorder", f => ((Button)f.Controls["btnDown"]).PerformClick());

@@ -92,18 +92,20 @@ public class PelnomexViewerTests : IDisposable
     [Fact]
     public void TextAndRichTextFilesShowTheirTextReadOnly()
     {
-        string text = Path.Combine(dir, "notes.txt"), rich = Path.Combine(dir, "letter.rtf");
+        string text = Path.Combine(dir, "notes.txt"), rich = Path.Combine(dir, "letter.rtf"), utf8 = Path.Combine(dir, "visit.txt");
         File.WriteAllText(text, "Plain notes");
         File.WriteAllText(rich, @"{\rtf1\ansi {\b Bold} letter}");
+        File.WriteAllText(utf8, "Café crème\nligne 2", new System.Text.UTF8Encoding(true));
+        var expected = new System.Collections.Generic.Dictionary<string, string> { { text, "Plain notes" }, { rich, "Bold letter" }, { utf8, "Café crème\nligne 2" } };
 
-        foreach (string file in new[] { text, rich })
+        foreach (string file in expected.Keys)
         {
             TextTabPage page = Show(new TextTabPage(host.ClientSize), file);
             RichTextBox box = (RichTextBox)Find(page, "kryptonRichTextBox1");
             KeyEventArgs key = new KeyEventArgs(Keys.A);
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { key });
 
-            Assert.Equal(file == text ? "Plain notes" : "Bold letter", box.Text.Trim());
+            Assert.Equal(expected[file], box.Text.Trim());
             Assert.True(key.SuppressKeyPress);
             host.Controls.Remove(page);
         }
@@ -129,17 +131,22 @@ public class PelnomexViewerTests : IDisposable
     public void AThumbnailIsListedForEachImageAddedAndRemovedAgain()
     {
         ThumbnailPage page = Show(new ThumbnailPage(host.ClientSize));
-        foreach (string name in new[] { "a.jpg", "b.jpg" })
+        // The first name begins with the second, which the page must not take for it.
+        foreach (string name in new[] { "a.tiff", "a.tif", "b.jpg" })
         {
             Bitmap thumb = Filled(100, 100, Color.Gray);
             thumb.Tag = name;
             page.AddItemEx(thumb, false, "tip " + name);
         }
 
-        Assert.Equal(new[] { "a.jpg", "b.jpg" }, page.listview.Items.Cast<ListViewItem>().Select(i => i.Text));
+        Assert.Equal(new[] { "a.tiff", "a.tif", "b.jpg" }, page.listview.Items.Cast<ListViewItem>().Select(i => i.Text));
         Assert.True(page.ContainsItem("b.jpg"));
-        page.RemoveItem("a.jpg");
-        Assert.Equal(new[] { "b.jpg" }, page.listview.Items.Cast<ListViewItem>().Select(i => i.Text));
+        Assert.False(page.ContainsItem("a"));
+        page.RenameItemEx("a.tif", "c.tif", "tip c.tif");
+        page.RemoveItem("b.jpg");
+        Assert.Equal(new[] { "a.tiff", "c.tif" }, page.listview.Items.Cast<ListViewItem>().Select(i => i.Text));
+        page.RemoveItem("c.tif");
+        Assert.Equal(new[] { "a.tiff" }, page.listview.Items.Cast<ListViewItem>().Select(i => i.Text));
         Assert.Equal(1, page.ObjectCount);
     }
 

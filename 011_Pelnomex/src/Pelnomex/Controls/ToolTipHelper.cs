@@ -9,13 +9,19 @@ namespace Pelnomex.Controls
     public class ToolTipHelper
     {
 
+        private static ToolTip tooltip;
+
         /// <summary>
         /// Shows the illegal-character balloon below control, offset by xoffset/yoffset, for 3000
-        /// ms.
+        /// ms. The balloon shown before is released.
         /// </summary>
         public static void SetToolTip(IWin32Window window, Control control, int xoffset, int yoffset)
         {
-            ToolTip tooltip = new ToolTip();
+            if (tooltip != null)
+            {
+                tooltip.Dispose();
+            }
+            tooltip = new ToolTip();
 
             tooltip.IsBalloon = true;
             tooltip.ShowAlways = true;

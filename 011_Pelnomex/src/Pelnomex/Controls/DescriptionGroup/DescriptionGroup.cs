@@ -90,6 +90,7 @@ namespace Pelnomex.Controls.DescriptionGroup
             {
                 return;
             }
+            string saved = DocClass.Description;
             try
             {
                 DocClass.Description = "";
@@ -99,9 +100,12 @@ namespace Pelnomex.Controls.DescriptionGroup
             }
             catch (Exception)
             {
+                // Not saved: the document keeps its description, textchanged stays true and no
+                // change is reported.
+                DocClass.Description = saved;
+                return;
             }
 
-            // Raised even when the update throws, in which case textchanged stays true.
             DescriptionChangedHandler handler = OnDescriptionChanged;
             if (handler != null)
             {

@@ -877,6 +877,8 @@ namespace Pelnomex.Controls.FileGroup
                 RemoveContextMenuItem((ListTabPage)FileNavigator.SelectedPage);
                 TabClass tc = (TabClass)((ListTabPage)FileNavigator.SelectedPage).TabTag;
                 TabDataClass.Instance.RemoveTabEntry(ref tc);
+                // Lookups by id or name must no longer find the deleted tab.
+                TabPageManager.Remove((BaseTabPage)FileNavigator.SelectedPage);
                 FileNavigator.Pages.Remove(FileNavigator.SelectedPage);
             }
 

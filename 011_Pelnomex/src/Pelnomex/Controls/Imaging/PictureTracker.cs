@@ -125,6 +125,7 @@ namespace Pelnomex.Controls.Imaging
             // Invalidates only the old and new highlight areas, not the whole panel.
             region.Union(this.highlightingRect);
             this.picturePanel.Invalidate(region);
+            region.Dispose();
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -144,13 +145,15 @@ namespace Pelnomex.Controls.Imaging
             if (this.thumbnail != null)
             {
                 e.Graphics.DrawImage(this.thumbnail, this.pictureDestRect);
-                Region region = new Region(this.pictureDestRect);
-                // With no visible area known, the whole thumbnail is shaded.
-                if ((this.highlightingRect.Width > 0) && (this.highlightingRect.Height > 0))
+                using (Region region = new Region(this.pictureDestRect))
                 {
-                    region.Exclude(this.highlightingRect);
+                    // With no visible area known, the whole thumbnail is shaded.
+                    if ((this.highlightingRect.Width > 0) && (this.highlightingRect.Height > 0))
+                    {
+                        region.Exclude(this.highlightingRect);
+                    }
+                    e.Graphics.FillRegion(this.tranparentBrush, region);
                 }
-                e.Graphics.FillRegion(this.tranparentBrush, region);
             }
         }
 

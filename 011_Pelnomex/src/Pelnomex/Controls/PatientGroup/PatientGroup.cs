@@ -178,7 +178,7 @@ namespace Pelnomex.Controls.PatientGroup
         /// <summary>
         /// Runs on a thread-pool thread. Dialogs and OnFileAdded are marshalled to the UI thread
         /// further down, but OnFileAddComplete is raised here on the worker thread once every
-        /// chosen file has been handled.
+        /// chosen file has been handled. A file that cannot be copied is reported and skipped.
         /// </summary>
         public void AddFileHelperThread(Object stateInfo)
         {
@@ -188,8 +188,15 @@ namespace Pelnomex.Controls.PatientGroup
             {
                 FileInfo fi = new FileInfo(filename);
                 
-                if (CheckExtension(fi.Extension))
-                    AddFile(fi, ti.TabId);
+                try
+                {
+                    if (CheckExtension(fi.Extension))
+                        AddFile(fi, ti.TabId);
+                }
+                catch (Exception e)
+                {
+                    ShowAddFileError(e);
+                }
             }
 
             if (OnFileAddComplete != null)
@@ -256,8 +263,11 @@ namespace Pelnomex.Controls.PatientGroup
                     {
                         File.Copy(fi.FullName, Path.Combine(PatientInfoClass.PatientPath, fi.Name), true);
                     }
-                    catch
+                    catch (Exception e)
                     {
+                        // The patient's file was not replaced, so no file-added event is raised.
+                        ShowAddFileError(e);
+                        return;
                     }
                     // The event is raised with overwrite set to true so handlers can update the
                     // existing entry rather than add a second one.
@@ -295,10 +305,22 @@ namespace Pelnomex.Controls.PatientGroup
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
+                // The file is still there, so its entry stays.
+                TaskDialog.MessageBox(Properties.Resources.FileDeleteErr, e.Message, "", ETaskDialogButton.Close, ESysIcon.Error);
+                return;
             }
-            // Raised whether or not the file existed or the delete succeeded.
+            // Raised whether or not the file existed.
             if (OnFileRemoved != null)
                 OnFileRemoved(dc);
+        }
+
+        /// <summary>
+        /// Tells the user, on the UI thread, why a chosen file was not added.
+        /// </summary>
+        private void ShowAddFileError(Exception e)
+        {
+            Action show = () => TaskDialog.MessageBox(Properties.Resources.Error, e.Message, "", ETaskDialogButton.Close, ESysIcon.Error);
+            this.Invoke(show);
         }
 
         /// <summary>

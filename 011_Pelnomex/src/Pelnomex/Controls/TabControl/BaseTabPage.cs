@@ -98,8 +98,9 @@ namespace Pelnomex.Controls.TabControl
         /// <param name="size">Size of Parent Control</param>
         public BaseTabPage(Size size)
         {
-            // This is a separate KryptonPage sized to the parent. The constructor never sets this
-            // page's own Width or Height.
+            // This page, and a separate KryptonPage, take the parent's size.
+            Width = size.Width;
+            Height = size.Height;
             m_apage = new KryptonPage();
             // Kept for derived classes as the parent size at construction; it is not refreshed if
             // the container is resized later.

@@ -39,11 +39,11 @@ namespace Pelnomex.Controls.TabControl
         }
 
         /// <summary>
-        /// Throws when built without a page, since m_page is null then.
+        /// The page's text, or the list item's for args built without a page.
         /// </summary>
         public override string ToString()
         {
-            return m_page.Text;
+            return m_page != null ? m_page.Text : listViewItem.Text;
         }
     }
 }

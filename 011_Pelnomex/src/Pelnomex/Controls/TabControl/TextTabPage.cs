@@ -71,11 +71,13 @@ namespace Pelnomex.Controls.TabControl
         /// </summary>
         void rtfBox_DoubleClick(object sender, EventArgs e)
         {
-            Process prc=new Process();
-            prc.StartInfo.FileName="xdg-open";
-            prc.StartInfo.Arguments="\"" + _filepath + "\"";
-            prc.StartInfo.UseShellExecute=false;
-            prc.Start();
+            using (Process prc=new Process())
+            {
+                prc.StartInfo.FileName="xdg-open";
+                prc.StartInfo.Arguments="\"" + _filepath + "\"";
+                prc.StartInfo.UseShellExecute=false;
+                prc.Start();
+            }
         }
 
         /// <summary>
@@ -102,7 +104,7 @@ namespace Pelnomex.Controls.TabControl
             try
             {
                 // RTF is chosen by extension only, ignoring case. Other files go by BOM: none
-                // gives PlainText, and any recognised BOM, UTF-8 included, gives UnicodePlainText.
+                // gives PlainText, and a recognised BOM names the encoding the text is read with.
                 if (Path.GetExtension(obj.ToString()).ToLower() == ".rtf")
                 {
                     rtfBox.LoadFile(obj.ToString(),RichTextBoxStreamType.RichText);
@@ -113,7 +115,7 @@ namespace Pelnomex.Controls.TabControl
                 }
                 else
                 {
-                    rtfBox.LoadFile(obj.ToString(), RichTextBoxStreamType.UnicodePlainText);
+                    rtfBox.Text = File.ReadAllText(obj.ToString(), GetEncoding(obj.ToString()));
                 }
             }
             catch (Exception ex)
@@ -157,9 +159,11 @@ namespace Pelnomex.Controls.TabControl
             // Analyze the BOM 
             if (bom[0] == 0x2b && bom[1] == 0x2f && bom[2] == 0x76) return Encoding.UTF7;
             if (bom[0] == 0xef && bom[1] == 0xbb && bom[2] == 0xbf) return Encoding.UTF8;
+            // UTF-32LE's BOM starts with UTF-16LE's, so it is tested first.
+            if (bom[0] == 0xff && bom[1] == 0xfe && bom[2] == 0 && bom[3] == 0) return Encoding.UTF32; //UTF-32LE
             if (bom[0] == 0xff && bom[1] == 0xfe) return Encoding.Unicode; //UTF-16LE 
             if (bom[0] == 0xfe && bom[1] == 0xff) return Encoding.BigEndianUnicode; //UTF-16BE 
-            if (bom[0] == 0 && bom[1] == 0 && bom[2] == 0xfe && bom[3] == 0xff) return Encoding.UTF32;
+            if (bom[0] == 0 && bom[1] == 0 && bom[2] == 0xfe && bom[3] == 0xff) return new UTF32Encoding(true, true); //UTF-32BE
             return Encoding.ASCII;
         }
 

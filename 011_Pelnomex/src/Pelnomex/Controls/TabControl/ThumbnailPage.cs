@@ -109,11 +109,18 @@ namespace Pelnomex.Controls.TabControl
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// The item whose whole text is the name, case ignored, or null. FindItemWithText alone
+        /// matches the first item that begins with it, so "a.tif" would also find "a.tiff".
+        /// </summary>
+        private ListViewItem FindItem(string name)
+        {
+            return listview.Items.Count == 0 ? null : listview.FindItemWithText(name, false, 0, false);
+        }
+
         public override void RenameItemEx(string oldName, string newName, object ex)
         {
-            // FindItemWithText matches the first item whose text begins with the given string, so
-            // "a1" also finds "a10".
-            ListViewItem lvitem = listview.FindItemWithText(oldName);
+            ListViewItem lvitem = FindItem(oldName);
             if (lvitem != null)
             {
                 lvitem.Text = newName;
@@ -125,17 +132,17 @@ namespace Pelnomex.Controls.TabControl
         {
             // Only the item is removed, never its image. That way the remaining items' ImageIndex
             // values still point at their own images.
-            ListViewItem lvitem = listview.FindItemWithText(obj.ToString());
+            ListViewItem lvitem = FindItem(obj.ToString());
             if (lvitem != null)
             {
                 listview.Items.Remove(lvitem);
+                ObjectCount -= 1;
             }
-            ObjectCount -= 1;
         }
 
         public override bool ContainsItem(string Name)
         {
-            ListViewItem lvitem = listview.FindItemWithText(Name);
+            ListViewItem lvitem = FindItem(Name);
             if (lvitem != null)
             {
                 return true;
@@ -156,7 +163,7 @@ namespace Pelnomex.Controls.TabControl
             // Expects args[0] as the item text and args[1] as the new tooltip.
             if (args.Length > 0)
             {
-                ListViewItem lvitem = listview.FindItemWithText(args[0].ToString());
+                ListViewItem lvitem = FindItem(args[0].ToString());
                 if (lvitem != null)
                 {
                     lvitem.ToolTipText = args[1].ToString();
