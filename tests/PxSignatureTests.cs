@@ -81,11 +81,17 @@ public class PxSignatureTests
         PxSigFormClass sig = new PxSigFormClass();
         sig.SigFormDlg.Show();
         Application.DoEvents();
+        Control panel = sig.SigFormDlg.Controls["SignaturePanel"];
+        Mouse(panel, "OnMouseDown", MouseButtons.Left, 100, 80);
+        Mouse(panel, "OnMouseMove", MouseButtons.Left, 200, 80);
         string b64 = sig.SigFormDlg.SignatureImageToBase64String();
-        using (Image image = Image.FromStream(new MemoryStream(Convert.FromBase64String(b64))))
+        using (Bitmap image = new Bitmap(new MemoryStream(Convert.FromBase64String(b64))))
         {
             Assert.Equal(ImageFormat.Bmp, image.RawFormat);
-            Assert.Equal(sig.SigFormDlg.Controls["SignaturePanel"].Size, image.Size);
+            Assert.Equal(panel.Size, image.Size);
+            // The stroke drawn, in black, and the panel's white around it.
+            Assert.Equal(Color.Black.ToArgb(), image.GetPixel(150, 80).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), image.GetPixel(150, 40).ToArgb());
         }
         sig.SigFormDlg.Base64StringToSignatureImage(b64);
         Assert.Throws<FormatException>(() => sig.SigFormDlg.Base64StringToSignatureImage("not base64!"));

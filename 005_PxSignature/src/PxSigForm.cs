@@ -100,12 +100,12 @@ namespace PxSignature
         {
             // e is never read, because MouseMove calls this directly with null.
             if (!drawSign) return;
-            Graphics g;
             // Draws straight onto the panel's screen surface, so the line stays only until the
             // panel is repainted or cleared.
-            g = SignaturePanel.CreateGraphics();
-
-            g.DrawLine(_Pen, PointX, PointY, LastX, LastY);
+            using (Graphics g = SignaturePanel.CreateGraphics())
+            {
+                g.DrawLine(_Pen, PointX, PointY, LastX, LastY);
+            }
             // Stored as start then end. A move from (10,20) to (12,23) gives "10 20 12 23". Mouse
             // coordinates are whole numbers, so the floats print without decimals, which int.Parse
             // in load_signature needs.
@@ -139,6 +139,17 @@ namespace PxSignature
             }
         }
 
+        /// <summary>
+        /// The recorded segments, each as its four coordinates x1 y1 x2 y2.
+        /// </summary>
+        private System.Collections.Generic.IEnumerable<float[]> Segments()
+        {
+            foreach (string segment in pVector)
+            {
+                yield return Array.ConvertAll(segment.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), float.Parse);
+            }
+        }
+
         //------------------------------------StoreSigData()------------------------------------
         // This member function is to store all the co-ordinates in a string data type and return
         // the ouput string     
@@ -162,9 +173,10 @@ namespace PxSignature
             {
                 // Runs only on Yes. It wipes both the screen and the recorded segments, so a later
                 // Save sends empty text.
-                Graphics Clear;
-                Clear = SignaturePanel.CreateGraphics();
-                Clear.Clear(Color.White);
+                using (Graphics Clear = SignaturePanel.CreateGraphics())
+                {
+                    Clear.Clear(Color.White);
+                }
                 pVector.Clear();
             }
         }
@@ -180,6 +192,20 @@ namespace PxSignature
                 96d,
                 96d,
                 System.Windows.Media.PixelFormats.Default);
+
+            // The strokes live only on the panel's screen surface, so the recorded segments are drawn
+            // anew, black on white, into the bitmap.
+            System.Windows.Media.DrawingVisual visual = new System.Windows.Media.DrawingVisual();
+            using (System.Windows.Media.DrawingContext dc = visual.RenderOpen())
+            {
+                System.Windows.Media.Pen pen = new System.Windows.Media.Pen(System.Windows.Media.Brushes.Black, _Pen.Width) { LineJoin = System.Windows.Media.PenLineJoin.Round };
+                dc.DrawRectangle(System.Windows.Media.Brushes.White, null, new System.Windows.Rect(0, 0, SignaturePanel.Width, SignaturePanel.Height));
+                foreach (float[] s in Segments())
+                {
+                    dc.DrawLine(pen, new System.Windows.Point(s[0], s[1]), new System.Windows.Point(s[2], s[3]));
+                }
+            }
+            bmp.Render(visual);
 
             //Target BmpBitmapEncoder
             System.Windows.Media.Imaging.BmpBitmapEncoder enc = new System.Windows.Media.Imaging.BmpBitmapEncoder();
@@ -218,9 +244,10 @@ namespace PxSignature
                 // Drawing happens inside the using block because GDI+ needs the source stream open
                 // while the image is used.
                 System.Drawing.Image image = System.Drawing.Image.FromStream(ms);
-                Graphics g;
-                g = SignaturePanel.CreateGraphics();
-                g.DrawImage(image, SignaturePanel.Location.X, SignaturePanel.Location.Y);
+                using (Graphics g = SignaturePanel.CreateGraphics())
+                {
+                    g.DrawImage(image, SignaturePanel.Location.X, SignaturePanel.Location.Y);
+                }
 
             }
 
@@ -233,8 +260,16 @@ namespace PxSignature
             try
             {
                 Bitmap b = new Bitmap(SignaturePanel.Width, SignaturePanel.Height);
-                // Renders the form, not the panel, into a bitmap the size of the panel.
-                this.DrawToBitmap(b, SignaturePanel.DisplayRectangle);
+                // Renders the panel, then the recorded segments, which live only on its screen
+                // surface.
+                SignaturePanel.DrawToBitmap(b, new Rectangle(0, 0, b.Width, b.Height));
+                using (Graphics g = Graphics.FromImage(b))
+                {
+                    foreach (float[] s in Segments())
+                    {
+                        g.DrawLine(_Pen, s[0], s[1], s[2], s[3]);
+                    }
+                }
 
                 using (MemoryStream stream = new MemoryStream())
                 {
@@ -256,7 +291,6 @@ namespace PxSignature
         private void load_signature(string signature)
         {
             string[] tokens;
-            Graphics g;
             string[] splitter = new string[] { "\r\n", "\r", "\n" };        //v3.0.16.start
             tokens = signature.Split(splitter, StringSplitOptions.None);    //v3.0.16.end
             drawSign = true;
@@ -266,8 +300,10 @@ namespace PxSignature
                 {
                     string[] str = new string[4];
                     str = rawstr.Split(' ');
-                    g = SignaturePanel.CreateGraphics();
-                    g.DrawLine(_Pen, int.Parse(str[0].ToString()), int.Parse(str[1].ToString()), int.Parse(str[2].ToString()), int.Parse(str[3].ToString()));
+                    using (Graphics g = SignaturePanel.CreateGraphics())
+                    {
+                        g.DrawLine(_Pen, int.Parse(str[0].ToString()), int.Parse(str[1].ToString()), int.Parse(str[2].ToString()), int.Parse(str[3].ToString()));
+                    }
                     pVector.Add(rawstr);
                 }
             }//foreach
@@ -289,10 +325,11 @@ namespace PxSignature
                 {
                     string[] str = new string[4];
                     str = rawstr.Split(' ');
-                    Graphics g;
-                    g = SignaturePanel.CreateGraphics();
-                    g.DrawLine(_Pen, baseX + int.Parse(str[0].ToString()), baseY + int.Parse(str[1].ToString()), baseX + int.Parse(str[2].ToString()),
-                        baseY + int.Parse(str[3].ToString()));
+                    using (Graphics g = SignaturePanel.CreateGraphics())
+                    {
+                        g.DrawLine(_Pen, baseX + int.Parse(str[0].ToString()), baseY + int.Parse(str[1].ToString()), baseX + int.Parse(str[2].ToString()),
+                            baseY + int.Parse(str[3].ToString()));
+                    }
                 }
             }//while
             oStreamReader.Close();
