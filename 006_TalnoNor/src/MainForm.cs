@@ -314,8 +314,10 @@ namespace TalnoNor
         {
             label1.Text = string.Format("{0}", VideoSource.Name);
             // The frame is cloned because the caller keeps the bitmap it passes in. The previous
-            // cached clone is replaced and is not disposed.
+            // cached clone is released once replaced.
+            Image previous = CachedImage;
             CachedImage = (Image)framebmp.Clone();
+            previous.Dispose();
         }
 
         /// <summary>
