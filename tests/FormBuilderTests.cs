@@ -128,8 +128,8 @@ public class FormBuilderTests : IDisposable
         window.Controls.Add(picture);
         window.Show();
         string shown = null;
-        bool typed = false;
-        // The load button's file dialog takes the text file; its error box is read and closed.
+        // The load button's file dialog takes the text file in its name box; the error box is
+        // read and closed.
         var driver = new System.Windows.Forms.Timer { Interval = 200 };
         driver.Tick += (s, e) =>
         {
@@ -140,11 +140,10 @@ public class FormBuilderTests : IDisposable
                 shown = open.Text;
                 open.Close();
             }
-            else if (!typed)
+            else if (open.ActiveControl is ComboBox)
             {
-                typed = true;
-                Programs.Output("xdotool", "type --delay 20 \"" + text + "\"");
-                Programs.Output("xdotool", "key Return");
+                open.ActiveControl.Text = text;
+                ((Button)open.AcceptButton).PerformClick();
             }
         };
         driver.Start();
