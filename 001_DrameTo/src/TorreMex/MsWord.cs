@@ -262,7 +262,6 @@ namespace TorreMex
                     // formats from row 1.
                     if (oTable.Rows.Count == 2)
                     {
-                        r = 3;
                         templateRow = 2;
                         //模板列如果沒有下底線，會造成最後一列下底線不齊
                         if ((Microsoft.Office.Interop.Word.WdLineStyle)oTable.Cell(templateRow, 1).Range.Borders[Microsoft.Office.Interop.Word.WdBorderType.wdBorderBottom].LineStyle == WdLineStyle.wdLineStyleNone)
