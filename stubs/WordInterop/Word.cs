@@ -38,12 +38,7 @@ namespace Microsoft.Office.Interop.Word
 
         public bool Visible { get; set; }
         public Documents Documents { get; private set; }
-        public Selection Selection { get; } = new Selection();
         public Document ActiveDocument { get { return Documents.List.LastOrDefault(); } }
-    }
-
-    public class Selection
-    {
     }
 
     public class Documents

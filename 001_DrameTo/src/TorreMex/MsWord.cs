@@ -17,8 +17,6 @@ namespace TorreMex
         {
             try
             {
-                bool val_ret = false;
-
                 //Create an instance of MS-Word
                 Microsoft.Office.Interop.Word.Application word = null;
                 Microsoft.Office.Interop.Word._Document wrdDoc = null;
@@ -43,7 +41,6 @@ namespace TorreMex
 
                 wrdDoc.Select();
 
-                Microsoft.Office.Interop.Word.Selection wrdSel = word.Selection;
                 wrdMailMerge = wrdDoc.MailMerge;
 
                 // Must run before OpenDataSource: it rewrites the data file as UTF-16, which is
@@ -66,7 +63,7 @@ namespace TorreMex
                 wrdDoc = null;
                 word = null;
 
-                return val_ret;
+                return false;
             }
             catch (System.Exception ex)
             {
@@ -80,8 +77,6 @@ namespace TorreMex
         /// </summary>
         public static bool DoNewMsWordMerge(string DataSource)
         {
-            bool val_ret = false;
-
             //Create an instance of MS-Word
             Microsoft.Office.Interop.Word.Application word = null;
             Microsoft.Office.Interop.Word._Document wrdDoc = null;
@@ -92,11 +87,10 @@ namespace TorreMex
             word = new Microsoft.Office.Interop.Word.Application();
             word.Visible = true;
 
-            wrdDoc = (Microsoft.Office.Interop.Word._Document)word.Documents.Add(ref oMissing, ref oMissing, ref oMissing, ref oMissing);
+            wrdDoc = word.Documents.Add(ref oMissing, ref oMissing, ref oMissing, ref oMissing);
 
             wrdDoc.Select();
 
-            Microsoft.Office.Interop.Word.Selection wrdSel = word.Selection;
             wrdMailMerge = wrdDoc.MailMerge;
 
             ConvertDataSource(DataSource);
@@ -108,7 +102,7 @@ namespace TorreMex
                         ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                         ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                         ref oMissing, ref oMissing);
-            return val_ret;
+            return false;
         }
 
         /// <summary>
@@ -117,8 +111,6 @@ namespace TorreMex
         /// </summary>
         public static bool DoNewMsWordLabelMerge(string DataSource)
         {
-            bool val_ret = false;
-
             Microsoft.Office.Interop.Word.Application word = null;
             Microsoft.Office.Interop.Word._Document wrdDoc = null;
             Microsoft.Office.Interop.Word.MailMerge wrdMailMerge = null;
@@ -128,11 +120,9 @@ namespace TorreMex
             word = new Microsoft.Office.Interop.Word.Application();
             word.Visible = true;
 
-            wrdDoc = (Microsoft.Office.Interop.Word._Document)word.Documents.Add(ref oMissing, ref oMissing, ref oMissing, ref oMissing);
+            wrdDoc = word.Documents.Add(ref oMissing, ref oMissing, ref oMissing, ref oMissing);
 
             wrdDoc.Select();
-
-            Microsoft.Office.Interop.Word.Selection wrdSel = word.Selection;
 
             wrdMailMerge = wrdDoc.MailMerge;
 
@@ -149,7 +139,7 @@ namespace TorreMex
                         ref oMissing, ref oMissing);
             }
 
-            return val_ret;
+            return false;
         }
 
         /// <summary>
@@ -196,7 +186,7 @@ namespace TorreMex
                             string header;
                             for (int h = 0; h < headers.Count; h++)
                             {
-                                header = headers[h].ToString();
+                                header = headers[h];
 
                                 for (int c = 1; c <= oTable.Columns.Count; c++)
                                 {
@@ -264,7 +254,7 @@ namespace TorreMex
                     {
                         templateRow = 2;
                         //模板列如果沒有下底線，會造成最後一列下底線不齊
-                        if ((Microsoft.Office.Interop.Word.WdLineStyle)oTable.Cell(templateRow, 1).Range.Borders[Microsoft.Office.Interop.Word.WdBorderType.wdBorderBottom].LineStyle == WdLineStyle.wdLineStyleNone)
+                        if (oTable.Cell(templateRow, 1).Range.Borders[Microsoft.Office.Interop.Word.WdBorderType.wdBorderBottom].LineStyle == WdLineStyle.wdLineStyleNone)
                         {
                             // The template row has no bottom border, so the filled rows must not
                             // show top borders either. Otherwise the last row's bottom line comes
@@ -281,7 +271,7 @@ namespace TorreMex
                         oTable.Rows.Add(ref oMissing);
                         for (int h = 0; h < headers.Count; h++)
                         {
-                            header = headers[h].ToString();
+                            header = headers[h];
 
                             //有些欄位是空白!
                             if (h < row.Count && !String.IsNullOrEmpty(row[h]))
@@ -295,7 +285,7 @@ namespace TorreMex
                                     // contained in several captions fills all of those columns.
                                     if (s.IndexOf(header) != -1)
                                     {
-                                        oTable.Cell(r, c).Range.InsertAfter(row[h].ToString());
+                                        oTable.Cell(r, c).Range.InsertAfter(row[h]);
                                         oTable.Cell(r, c).Range.ParagraphFormat = oTable.Cell(templateRow, c).Range.ParagraphFormat;
 
                                         if (deleteTemplateRow)
@@ -321,7 +311,7 @@ namespace TorreMex
                     int rowc = oTable.Rows.Count;
                     // Gives the last row a bottom border taken from each header cell when it has
                     // none.
-                    if ((Microsoft.Office.Interop.Word.WdLineStyle)oTable.Cell(rowc, 1).Range.Borders[Microsoft.Office.Interop.Word.WdBorderType.wdBorderBottom].LineStyle == WdLineStyle.wdLineStyleNone)
+                    if (oTable.Cell(rowc, 1).Range.Borders[Microsoft.Office.Interop.Word.WdBorderType.wdBorderBottom].LineStyle == WdLineStyle.wdLineStyleNone)
                     {
                         for (int c = 1; c <= oTable.Columns.Count; c++)
                         {
@@ -341,8 +331,6 @@ namespace TorreMex
         {
             try
             {
-                bool val_ret = false;
-
                 object oMissing = Missing.Value;
                 object falseValue = false;
 
@@ -357,7 +345,6 @@ namespace TorreMex
 
                 wrdDoc.Select();
 
-                var wrdSel = word.Selection;
                 var wrdMailMerge = wrdDoc.MailMerge;
 
                 Table table2 = null;
@@ -431,7 +418,7 @@ namespace TorreMex
                     Microsoft.Office.Interop.Word.Document newDoc = word.ActiveDocument;
                     object fileName = SaveAsFile;
 
-                    ((Microsoft.Office.Interop.Word._Document)newDoc).SaveAs(ref fileName,
+                    newDoc.SaveAs(ref fileName,
                         ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                         ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                         ref oMissing, ref oMissing, ref oMissing, ref oMissing,
@@ -451,7 +438,7 @@ namespace TorreMex
                         Microsoft.Office.Interop.Word.Document newDoc = word.ActiveDocument;
                         object fileName = SaveAsFile2;
 
-                        ((Microsoft.Office.Interop.Word._Document)newDoc).SaveAs(ref fileName,
+                        newDoc.SaveAs(ref fileName,
                             ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                             ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                             ref oMissing, ref oMissing, ref oMissing, ref oMissing,
@@ -463,7 +450,7 @@ namespace TorreMex
                 wrdDoc = null;
                 word = null;
 
-                return val_ret;
+                return false;
             }
             catch (System.Exception ex)
             {
