@@ -195,7 +195,7 @@ namespace WPFControls
             this.Dragging = false;
 
             // The DragWindow position is mapped to screen coordinates in DisplayMoveApptWindow.
-            // The visible overlay itself is the ChildWindow "test".
+            // The visible overlay itself is the ChildWindow dragOverlay.
             DragWindow = new TMoveWindow();
             // A window left open keeps a host that shuts down with its last window running.
             this.Unloaded += (sender, e) => DragWindow.Close();
@@ -211,72 +211,72 @@ namespace WPFControls
             Resizing = false;
             WindowDragging = false;
 
-            this.test.CloseButtonVisibility = Visibility.Hidden;
-            this.test.BorderBrush = new SolidColorBrush(Colors.Transparent);
-            this.test.WindowBorderBrush = new SolidColorBrush(Colors.Transparent);
+            this.dragOverlay.CloseButtonVisibility = Visibility.Hidden;
+            this.dragOverlay.BorderBrush = new SolidColorBrush(Colors.Transparent);
+            this.dragOverlay.WindowBorderBrush = new SolidColorBrush(Colors.Transparent);
 
-            this.test.BorderThickness = new Thickness(0);
-            this.test.WindowBorderThickness = new Thickness(0);
-            this.test.WindowThickness = new Thickness(0);
+            this.dragOverlay.BorderThickness = new Thickness(0);
+            this.dragOverlay.WindowBorderThickness = new Thickness(0);
+            this.dragOverlay.WindowThickness = new Thickness(0);
 
 
             /* Attach events */
-            this.test.MouseDoubleClick += new MouseButtonEventHandler(test_MouseDoubleClick);
-            this.test.MouseRightButtonDown += new MouseButtonEventHandler(test_MouseRightButtonDown);
-            this.test.MouseMove += new MouseEventHandler(test_MouseMove);
-            this.test.MouseLeftButtonDown += new MouseButtonEventHandler(test_MouseLeftButtonDown);
-            this.test.MouseLeftButtonUp += new MouseButtonEventHandler(test_MouseLeftButtonUp);
+            this.dragOverlay.MouseDoubleClick += new MouseButtonEventHandler(dragOverlay_MouseDoubleClick);
+            this.dragOverlay.MouseRightButtonDown += new MouseButtonEventHandler(dragOverlay_MouseRightButtonDown);
+            this.dragOverlay.MouseMove += new MouseEventHandler(dragOverlay_MouseMove);
+            this.dragOverlay.MouseLeftButtonDown += new MouseButtonEventHandler(dragOverlay_MouseLeftButtonDown);
+            this.dragOverlay.MouseLeftButtonUp += new MouseButtonEventHandler(dragOverlay_MouseLeftButtonUp);
 
-            this.test.WindowStyle = System.Windows.WindowStyle.None;
+            this.dragOverlay.WindowStyle = System.Windows.WindowStyle.None;
 
             /* Create Context Menu */
-            this.test.ContextMenu = new ContextMenu();
+            this.dragOverlay.ContextMenu = new ContextMenu();
 
-            MenuItem mi1 = new MenuItem { Header = "Cancel" };
-            mi1.Click += new RoutedEventHandler(mi1_Click);
-            this.test.ContextMenu.Items.Add(mi1);
+            MenuItem cancelItem = new MenuItem { Header = "Cancel" };
+            cancelItem.Click += new RoutedEventHandler(cancelItem_Click);
+            this.dragOverlay.ContextMenu.Items.Add(cancelItem);
         }
 
         /// <summary>
         /// Ends any resize or move and releases capture. Later mouse moves then only update the
         /// cursor.
         /// </summary>
-        private void test_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void dragOverlay_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             Resizing = false;
             ResizeDirection = Direction.None;
             WindowDragging = false;
-            this.test.ReleaseMouseCapture();
+            this.dragOverlay.ReleaseMouseCapture();
         }
         /// <summary>
-        /// The resize direction is chosen from the cursor that test_MouseMove set. Edge zones are 3
+        /// The resize direction is chosen from the cursor that dragOverlay_MouseMove set. Edge zones are 3
         /// px bands inside the 5 px frame, for example with Height 60 the south zone is relative Y
         /// &gt; 47.
         /// </summary>
-        private void test_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void dragOverlay_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (this.test.Cursor == Cursors.SizeNS)
+            if (this.dragOverlay.Cursor == Cursors.SizeNS)
             {
-                if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top - DRAGWINDOWTHICKNESS)) > (this.test.Height - 10 - 3))
+                if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.dragOverlay.Top - DRAGWINDOWTHICKNESS)) > (this.dragOverlay.Height - 10 - 3))
                     ResizeDirection = Direction.South;
-                else if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top - DRAGWINDOWTHICKNESS)) < 3)
+                else if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.dragOverlay.Top - DRAGWINDOWTHICKNESS)) < 3)
                     ResizeDirection = Direction.North;
 
                 // Resizing starts only if capture succeeds. Without capture, moves outside the
                 // overlay would be lost mid-resize.
-                if (this.test.CaptureMouse())
+                if (this.dragOverlay.CaptureMouse())
                 {
                     Resizing = true;
                 }
             }
-            else if (this.test.Cursor == Cursors.SizeWE)
+            else if (this.dragOverlay.Cursor == Cursors.SizeWE)
             {
-                if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.test.Left - DRAGWINDOWTHICKNESS)) > (this.test.Width - 10 - 3))
+                if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.dragOverlay.Left - DRAGWINDOWTHICKNESS)) > (this.dragOverlay.Width - 10 - 3))
                     ResizeDirection = Direction.East;
-                else if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.test.Left - DRAGWINDOWTHICKNESS)) < 3)
+                else if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.dragOverlay.Left - DRAGWINDOWTHICKNESS)) < 3)
                     ResizeDirection = Direction.West;
 
-                if (this.test.CaptureMouse())
+                if (this.dragOverlay.CaptureMouse())
                 {
                     Resizing = true;
                 }
@@ -284,16 +284,16 @@ namespace WPFControls
             else
             {
                 // Body drag starts only when the press is vertically inside the overlay.
-                if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top) <= this.test.Height) && (Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top) >= 0))
+                if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.dragOverlay.Top) <= this.dragOverlay.Height) && (Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.dragOverlay.Top) >= 0))
                 {
-                    Boolean cap = this.test.CaptureMouse();
+                    Boolean cap = this.dragOverlay.CaptureMouse();
 
                     if (cap)
                     {
                         WindowDragging = true;
                         // Remembers the grab offset inside the overlay, so the overlay keeps its
                         // position relative to the pointer while moving.
-                        DragBeginPosition = new Point(e.MouseDevice.GetPosition(dg).X - this.test.Left, e.MouseDevice.GetPosition(dg).Y - this.test.Top);
+                        DragBeginPosition = new Point(e.MouseDevice.GetPosition(dg).X - this.dragOverlay.Left, e.MouseDevice.GetPosition(dg).Y - this.dragOverlay.Top);
                         // Resets the edge-scroll throttle for the new drag.
                         DragMoveCounter = 0;
                     }
@@ -303,7 +303,7 @@ namespace WPFControls
             e.Handled = true;
         }
 
-        private void test_MouseMove(object sender, MouseEventArgs e)
+        private void dragOverlay_MouseMove(object sender, MouseEventArgs e)
         {
             if (Resizing)
             {
@@ -311,78 +311,78 @@ namespace WPFControls
                 {
                     // North and west resizes stop 10 px before the opposite edge, so the overlay
                     // cannot invert.
-                    if (e.MouseDevice.GetPosition(dg).Y < (this.test.Top + this.test.Height - 10))
+                    if (e.MouseDevice.GetPosition(dg).Y < (this.dragOverlay.Top + this.dragOverlay.Height - 10))
                     {
                         // Height grows by the distance the pointer moved above the current top.
                         // Top is moved only when MinHeight was not applied, so a clamped resize
                         // keeps the bottom fixed.
-                        this.test.Height = this.test.Height - e.MouseDevice.GetPosition(dg).Y + this.test.Top + DRAGWINDOWTHICKNESS;
-                        if (this.test.MinHeight > this.test.Height)
-                            this.test.Height = this.test.MinHeight;
+                        this.dragOverlay.Height = this.dragOverlay.Height - e.MouseDevice.GetPosition(dg).Y + this.dragOverlay.Top + DRAGWINDOWTHICKNESS;
+                        if (this.dragOverlay.MinHeight > this.dragOverlay.Height)
+                            this.dragOverlay.Height = this.dragOverlay.MinHeight;
                         else
-                            this.test.Top = e.MouseDevice.GetPosition(dg).Y - DRAGWINDOWTHICKNESS;
+                            this.dragOverlay.Top = e.MouseDevice.GetPosition(dg).Y - DRAGWINDOWTHICKNESS;
                     }
                 }
                 else if (ResizeDirection == Direction.South)
                 {
-                    if (e.MouseDevice.GetPosition(dg).Y > (this.test.Top + 10))
+                    if (e.MouseDevice.GetPosition(dg).Y > (this.dragOverlay.Top + 10))
                     {
-                        this.test.Height = e.MouseDevice.GetPosition(dg).Y - this.test.Top + DRAGWINDOWTHICKNESS;
-                        if (this.test.MinHeight > this.test.Height) this.test.Height = this.test.MinHeight;
+                        this.dragOverlay.Height = e.MouseDevice.GetPosition(dg).Y - this.dragOverlay.Top + DRAGWINDOWTHICKNESS;
+                        if (this.dragOverlay.MinHeight > this.dragOverlay.Height) this.dragOverlay.Height = this.dragOverlay.MinHeight;
                     }
                 }
                 else if (ResizeDirection == Direction.West)
                 {
-                    if (e.MouseDevice.GetPosition(dg).X < (this.test.Left + this.test.Width - 10))
+                    if (e.MouseDevice.GetPosition(dg).X < (this.dragOverlay.Left + this.dragOverlay.Width - 10))
                     {
                         // Mirrors the north case horizontally. Left is moved only when MinWidth
                         // did not clamp.
-                        this.test.Width = this.test.Width - e.MouseDevice.GetPosition(dg).X + this.test.Left + DRAGWINDOWTHICKNESS;
-                        if (this.test.MinWidth > this.test.Width)
-                            this.test.Width = this.test.MinWidth;
+                        this.dragOverlay.Width = this.dragOverlay.Width - e.MouseDevice.GetPosition(dg).X + this.dragOverlay.Left + DRAGWINDOWTHICKNESS;
+                        if (this.dragOverlay.MinWidth > this.dragOverlay.Width)
+                            this.dragOverlay.Width = this.dragOverlay.MinWidth;
                         else
-                            this.test.Left = e.MouseDevice.GetPosition(dg).X - DRAGWINDOWTHICKNESS;
+                            this.dragOverlay.Left = e.MouseDevice.GetPosition(dg).X - DRAGWINDOWTHICKNESS;
                     }
                 }
                 else if (ResizeDirection == Direction.East)
                 {
-                    if (e.MouseDevice.GetPosition(dg).X > (this.test.Left + 10))
+                    if (e.MouseDevice.GetPosition(dg).X > (this.dragOverlay.Left + 10))
                     {
-                        this.test.Width = e.MouseDevice.GetPosition(dg).X - this.test.Left + DRAGWINDOWTHICKNESS;
-                        if (this.test.MinWidth > this.test.Width) this.test.Width = this.test.MinWidth;
+                        this.dragOverlay.Width = e.MouseDevice.GetPosition(dg).X - this.dragOverlay.Left + DRAGWINDOWTHICKNESS;
+                        if (this.dragOverlay.MinWidth > this.dragOverlay.Width) this.dragOverlay.Width = this.dragOverlay.MinWidth;
                     }
                 }
 
                 // The label built in SetData is resized with the overlay, so its text area follows
                 // the new size. This assumes Content is the StackPanel that SetData creates.
-                foreach (UIElement ctrl in (this.test.Content as StackPanel).Children)
+                foreach (UIElement ctrl in (this.dragOverlay.Content as StackPanel).Children)
                 {
                     if (ctrl is Label)
                     {
-                        (ctrl as Label).Width = this.test.Width;
-                        (ctrl as Label).Height = this.test.Height;
+                        (ctrl as Label).Width = this.dragOverlay.Width;
+                        (ctrl as Label).Height = this.dragOverlay.Height;
                     }
                 }
             }
             else if (WindowDragging)
             {
-                this.test.Left = e.MouseDevice.GetPosition(dg).X - DragBeginPosition.X;
-                this.test.Top = e.MouseDevice.GetPosition(dg).Y - DragBeginPosition.Y;
+                this.dragOverlay.Left = e.MouseDevice.GetPosition(dg).X - DragBeginPosition.X;
+                this.dragOverlay.Top = e.MouseDevice.GetPosition(dg).Y - DragBeginPosition.Y;
 
                 // Dragging above the top margin scrolls up one unit, but only while the offset is
                 // at least 1, so it never goes below zero.
-                if (this.test.Top < DRAGWINDOWTHICKNESS)
+                if (this.dragOverlay.Top < DRAGWINDOWTHICKNESS)
                 {
                     UInt64 unIndex;
                     unIndex = GetTopIndex();
                     if (unIndex >= 1) SetTopIndex(unIndex - 1);
                 }
-                else if ((this.test.Top + this.test.Height + 10) > (this.dg.ActualHeight - DRAGWINDOWTHICKNESS))
+                else if ((this.dragOverlay.Top + this.dragOverlay.Height + 10) > (this.dg.ActualHeight - DRAGWINDOWTHICKNESS))
                 {
                     SetTopIndex(GetTopIndex() + 1);
                 }
 
-                if (this.test.Left < DRAGWINDOWTHICKNESS)
+                if (this.dragOverlay.Left < DRAGWINDOWTHICKNESS)
                 {
                     DragMoveCounter++;
                     if (DragMoveCounter >= DRAGMOVEDECELERATOR)
@@ -393,7 +393,7 @@ namespace WPFControls
                         DragMoveCounter = 0;
                     }
                 }
-                else if ((this.test.Left + this.test.Width + 10) > (this.dg.ActualWidth - DRAGWINDOWTHICKNESS))
+                else if ((this.dragOverlay.Left + this.dragOverlay.Width + 10) > (this.dg.ActualWidth - DRAGWINDOWTHICKNESS))
                 {
                     DragMoveCounter++;
                     if (DragMoveCounter >= DRAGMOVEDECELERATOR)
@@ -408,54 +408,54 @@ namespace WPFControls
                 // With no button held, only the cursor changes. The top band is relative Y 0..2,
                 // and the bottom band is (Height-13, Height-10]. A press then reads this cursor to
                 // pick the direction.
-                if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top - DRAGWINDOWTHICKNESS)) > (this.test.Height - 10 - 3) &&
-                    (Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top - DRAGWINDOWTHICKNESS)) <= (this.test.Height - 10) ||
-                    ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top - DRAGWINDOWTHICKNESS)) < 3 &&
-                    (Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.test.Top - DRAGWINDOWTHICKNESS)) >= 0))
+                if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.dragOverlay.Top - DRAGWINDOWTHICKNESS)) > (this.dragOverlay.Height - 10 - 3) &&
+                    (Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.dragOverlay.Top - DRAGWINDOWTHICKNESS)) <= (this.dragOverlay.Height - 10) ||
+                    ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.dragOverlay.Top - DRAGWINDOWTHICKNESS)) < 3 &&
+                    (Convert.ToInt32(e.MouseDevice.GetPosition(dg).Y - this.dragOverlay.Top - DRAGWINDOWTHICKNESS)) >= 0))
                 {
-                    this.test.Cursor = Cursors.SizeNS;
+                    this.dragOverlay.Cursor = Cursors.SizeNS;
                 }
-                else if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.test.Left - DRAGWINDOWTHICKNESS)) > (this.test.Width - 10 - 3) &&
-                    (Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.test.Left - DRAGWINDOWTHICKNESS)) <= (this.test.Width - 10) ||
-                    ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.test.Left - DRAGWINDOWTHICKNESS)) < 3 &&
-                    (Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.test.Left - DRAGWINDOWTHICKNESS)) >= 0))
+                else if ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.dragOverlay.Left - DRAGWINDOWTHICKNESS)) > (this.dragOverlay.Width - 10 - 3) &&
+                    (Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.dragOverlay.Left - DRAGWINDOWTHICKNESS)) <= (this.dragOverlay.Width - 10) ||
+                    ((Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.dragOverlay.Left - DRAGWINDOWTHICKNESS)) < 3 &&
+                    (Convert.ToInt32(e.MouseDevice.GetPosition(dg).X - this.dragOverlay.Left - DRAGWINDOWTHICKNESS)) >= 0))
                 {
-                    this.test.Cursor = Cursors.SizeWE;
+                    this.dragOverlay.Cursor = Cursors.SizeWE;
                 }
                 else
                 {
-                    this.test.Cursor = Cursors.Arrow;
+                    this.dragOverlay.Cursor = Cursors.Arrow;
                 }
             }
             e.Handled = true;
         }
-        private void test_MouseRightButtonDown(object sender, MouseButtonEventArgs e)
+        private void dragOverlay_MouseRightButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Handled first so the grid does not open its own menu. The overlay's Cancel menu is
             // opened instead.
             e.Handled = true;
 
-            test.ContextMenu.PlacementTarget = test;
-            test.ContextMenu.IsOpen = true;
+            dragOverlay.ContextMenu.PlacementTarget = dragOverlay;
+            dragOverlay.ContextMenu.IsOpen = true;
         }
 
-        private void test_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        private void dragOverlay_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             Point PostDragPosition = dg.PointToScreen(new Point(DragWindow.Left, DragWindow.Top));
             // This overwrites the value from the previous line, so only the overlay position is
             // used as the drop point.
-            PostDragPosition = test.PointToScreen(new Point(this.test.Left + DRAGWINDOWTHICKNESS, this.test.Top + DRAGWINDOWTHICKNESS));
+            PostDragPosition = dragOverlay.PointToScreen(new Point(this.dragOverlay.Left + DRAGWINDOWTHICKNESS, this.dragOverlay.Top + DRAGWINDOWTHICKNESS));
 
-            this.test.ReleaseMouseCapture();
+            this.dragOverlay.ReleaseMouseCapture();
             Resizing = false;
             ResizeDirection = Direction.None;
             WindowDragging = false;
 
             // Duration passed in pixels is the height without the frame. The point is packed as
             // Y*65536 + X at the horizontal centre, for example Y=300 and X=120 gives 19660920.
-            Dropping(Convert.ToUInt32(this.test.Height - 10), (Convert.ToInt32(PostDragPosition.Y) * 65536) + Convert.ToInt32((PostDragPosition.X + (this.test.ActualWidth - 10) / 2)));
+            Dropping(Convert.ToUInt32(this.dragOverlay.Height - 10), (Convert.ToInt32(PostDragPosition.Y) * 65536) + Convert.ToInt32((PostDragPosition.X + (this.dragOverlay.ActualWidth - 10) / 2)));
         }
-        private void mi1_Click(object sender, RoutedEventArgs e)
+        private void cancelItem_Click(object sender, RoutedEventArgs e)
         {
             // Cancel from the context menu takes the same path as an external CancelAppt call.
             CancelAppt(0, 0);
@@ -628,12 +628,10 @@ namespace WPFControls
                 }
                 else
                 {
-
-                    TableView tv = dg.View as TableView;
                     // Clearing frozen status shrinks the frozen region to end just before this
                     // column, which also unfreezes any columns after it.
-                    if (tv.FixedColumnCount >= columnIndex)
-                        tv.FixedColumnCount = Math.Max(columnIndex - 1, 0);
+                    if (tView.FixedColumnCount >= columnIndex)
+                        tView.FixedColumnCount = Math.Max(columnIndex - 1, 0);
                 }
             }
 
@@ -696,14 +694,12 @@ namespace WPFControls
         /// </summary>
         public UInt64 GetTopIndex()
         {
-            Control t = dg as Control;
-            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            var scrollViewer = GridScrollViewer();
             return Convert.ToUInt64(scrollViewer.VerticalOffset);
         }
         public Int64 SetTopIndex(UInt64 aRowNumber)
         {
-            Control t = dg as Control;
-            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            var scrollViewer = GridScrollViewer();
             scrollViewer.ScrollToVerticalOffset(Convert.ToDouble(aRowNumber));
             return 0;
         }
@@ -716,7 +712,7 @@ namespace WPFControls
         }
         public Int64 SetLeftIndex(UInt16 aColumnNumber)
         {
-            ScrollViewer scrollViewer = dg.Template.FindName("PART_ScrollViewer", dg) as ScrollViewer;
+            ScrollViewer scrollViewer = GridScrollViewer();
             var tableView = dg.View as Xceed.Wpf.DataGrid.Views.TableView;
             Int32 offset = 0;
             Int32 i = 0;
@@ -1024,8 +1020,7 @@ namespace WPFControls
         public void SchedulerDataTableInit()
         {
 
-            Control t = dg as Control;
-            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            var scrollViewer = GridScrollViewer();
 
             /* Required to calculate offset etc.*/
             scrollViewer.ScrollChanged += new ScrollChangedEventHandler(this.myGrid_ScrollChanged);
@@ -1034,8 +1029,7 @@ namespace WPFControls
         }
         public void WkDayTitleDataTableInit()
         {
-            Control t = dg as Control;
-            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            var scrollViewer = GridScrollViewer();
 
             // Item-based scrolling keeps this grid's offsets in whole rows, matching the row index
             // use in Get/SetTopIndex.
@@ -1048,14 +1042,12 @@ namespace WPFControls
         }
         public Double GetHorizontalOffset()
         {
-            Control t = dg as Control;
-            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            var scrollViewer = GridScrollViewer();
             return scrollViewer.HorizontalOffset;
         }
         public void SetHorizontalOffset(Double offset)
         {
-            Control t = dg as Control;
-            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            var scrollViewer = GridScrollViewer();
             scrollViewer.ScrollToHorizontalOffset(offset);
             // Forces layout now, so readers of the offset or column positions right after see the
             // scrolled state.
@@ -1063,14 +1055,12 @@ namespace WPFControls
         }
         public Double GetVerticalOffset()
         {
-            Control t = dg as Control;
-            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            var scrollViewer = GridScrollViewer();
             return scrollViewer.VerticalOffset;
         }
         public void SetVerticalOffset(Double offset)
         {
-            Control t = dg as Control;
-            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            var scrollViewer = GridScrollViewer();
             scrollViewer.ScrollToVerticalOffset(offset);
         }
         private void CellRightThumbDragDelta(Object sender, DragDeltaEventArgs e)
@@ -1113,8 +1103,7 @@ namespace WPFControls
         /// </summary>
         public Int32 StopScrollCol()
         {
-            Control t = dg as Control;
-            var scrollViewer = (ScrollViewer)t.Template.FindName("PART_ScrollViewer", dg);
+            var scrollViewer = GridScrollViewer();
             var tableView = dg.View as Xceed.Wpf.DataGrid.Views.TableView;
 
             Int32 finalValue = 0, i = 0, j = 0;
@@ -1200,8 +1189,7 @@ namespace WPFControls
                         if (e.HorizontalOffset + e.ViewportWidth < e.ExtentWidth && e.HorizontalChange != 16)
                             finalValue -= Convert.ToInt32(this.dg.Columns[i - 1].ActualWidth);
 
-                        Control t = dg as Control;
-                        (t.Template.FindName("PART_ScrollViewer", dg) as ScrollViewer).ScrollToHorizontalOffset(finalValue);
+                        GridScrollViewer().ScrollToHorizontalOffset(finalValue);
 
                     }
                     if (this.HScroll != null) HScroll();
@@ -1216,17 +1204,17 @@ namespace WPFControls
         {
             if (Dragging)
             {
-                this.test.Close();
-                this.test.Show();
+                this.dragOverlay.Close();
+                this.dragOverlay.Show();
             }
         }
         public void HideDDWindow()
         {
-            this.test.Close();
+            this.dragOverlay.Close();
         }
         public void KillDDWindow()
         {
-            this.test.Close();
+            this.dragOverlay.Close();
             Dragging = false;
             CanDrag = false;
             CanDrop = false;
@@ -1235,13 +1223,13 @@ namespace WPFControls
         {
             this.Dragging = Val;
 
-            if (Dragging) this.test.Show();
-            else if (!Dragging) this.test.Close();
+            if (Dragging) this.dragOverlay.Show();
+            else if (!Dragging) this.dragOverlay.Close();
         }
         public void InvalidateDDWindow(Boolean erase = true)
         {
             if (this.Dragging)
-                this.test.InvalidateVisual();
+                this.dragOverlay.InvalidateVisual();
         }
         /// <summary>
         /// A right press on a cell starts a drag request. Any open overlay is closed first, then
@@ -1362,10 +1350,10 @@ namespace WPFControls
         /// px rows gives 2.75, truncated to 2. Row 1 must exist, or the row height is 0 and the
         /// division gives infinity.
         /// </summary>
-        public void Dropping(UInt32 UInt32, Int64 lParam)
+        public void Dropping(UInt32 wParam, Int64 lParam)
         {
-            UInt32 usDuration = UInt32; /* ( in pixel) */
-            UInt32 usVertFactor = Convert.ToUInt32(GetRowHeight(Convert.ToUInt16(1))); /* ie Row Height */
+            UInt32 usDuration = wParam; /* ( in pixel) */
+            UInt32 usVertFactor = Convert.ToUInt32(GetRowHeight(1)); /* ie Row Height */
             UInt32 unDuration = (UInt32)(((float)usDuration / (float)usVertFactor) + 0.5);
 
             // lParam holds screen coordinates packed as Y*65536 + X. They are converted to grid
@@ -1376,7 +1364,7 @@ namespace WPFControls
             {
                 if (this.EndDragCallback != null) this.EndDragCallback(unDuration, lDropPoint);
 
-                if (this.SetRestoreTimerCallback != null) this.SetRestoreTimerCallback(UInt32, lDropPoint);
+                if (this.SetRestoreTimerCallback != null) this.SetRestoreTimerCallback(wParam, lDropPoint);
 
                 // The overlay is removed only when the host allowed the drop. Otherwise it stays
                 // for another attempt.
@@ -1387,7 +1375,7 @@ namespace WPFControls
                 }
             }
         }
-        public Int64 DisplayMoveApptWindow(UInt32 UInt32, Int64 lParam)
+        public Int64 DisplayMoveApptWindow(UInt32 wParam, Int64 lParam)
         {
             if (!this.Dragging)
             {
@@ -1397,13 +1385,13 @@ namespace WPFControls
                 DragWindow.Top = MappedPoint.Y;
 
                 // The overlay can never be shorter than one row plus its 10 px frame.
-                this.test.MinHeight = GetRowHeight(0) + 10;
+                this.dragOverlay.MinHeight = GetRowHeight(0) + 10;
                 // The overlay opens only if CanDrag is set. Always returns 1.
                 this.SetDragging(CanDrag);
             }
             return 1;
         }
-        public void CancelAppt(UInt32 UInt32, Int64 lParam)
+        public void CancelAppt(UInt32 wParam, Int64 lParam)
         {
             if (this.Dragging)
             {
@@ -1425,25 +1413,25 @@ namespace WPFControls
             WindowDragging = false;
 
             this.DragWindow.SetData(DS);
-            this.test.WindowBackground = new SolidColorBrush(Colors.Transparent);
-            this.test.Background = new SolidColorBrush(DS.HatchColour);
-            this.test.BorderBrush = new SolidColorBrush(Colors.Transparent);
-            this.test.MinWidth = 60;
+            this.dragOverlay.WindowBackground = new SolidColorBrush(Colors.Transparent);
+            this.dragOverlay.Background = new SolidColorBrush(DS.HatchColour);
+            this.dragOverlay.BorderBrush = new SolidColorBrush(Colors.Transparent);
+            this.dragOverlay.MinWidth = 60;
             // Width includes the 10 px frame, with a floor of 60. Height excludes the shadow
             // depth, so the shadow falls outside the frame.
-            this.test.Width = DS.Size.Width + 10;
+            this.dragOverlay.Width = DS.Size.Width + 10;
 
-            if (this.test.Width < this.test.MinWidth) this.test.Width = this.test.MinWidth;
+            if (this.dragOverlay.Width < this.dragOverlay.MinWidth) this.dragOverlay.Width = this.dragOverlay.MinWidth;
 
-            this.test.Height = DS.Size.Height - DS.ShadowDepth + 10;
+            this.dragOverlay.Height = DS.Size.Height - DS.ShadowDepth + 10;
             // Shifted by the frame thickness, so the appointment area lines up with DS.Size.
-            this.test.Left = DS.Size.Left - DRAGWINDOWTHICKNESS;
-            this.test.Top = DS.Size.Top - DRAGWINDOWTHICKNESS;
+            this.dragOverlay.Left = DS.Size.Left - DRAGWINDOWTHICKNESS;
+            this.dragOverlay.Top = DS.Size.Top - DRAGWINDOWTHICKNESS;
 
             Label l = new Label();
             l.HorizontalAlignment = HorizontalAlignment.Left;
-            l.Width = this.test.Width;
-            l.Height = this.test.Height;
+            l.Width = this.dragOverlay.Width;
+            l.Height = this.dragOverlay.Height;
             l.Padding = new Thickness(0);
             l.Margin = new Thickness(0);
             l.Background = new SolidColorBrush(Colors.Transparent);
@@ -1465,8 +1453,8 @@ namespace WPFControls
             l.Content = text;
             var stack = new StackPanel { Orientation = Orientation.Vertical, Margin = new Thickness(0), Background = new SolidColorBrush(Colors.Transparent) };
             stack.Children.Add(l);
-            this.test.Content = stack;
-            this.test.Effect = new DropShadowEffect { ShadowDepth = DS.ShadowDepth };
+            this.dragOverlay.Content = stack;
+            this.dragOverlay.Effect = new DropShadowEffect { ShadowDepth = DS.ShadowDepth };
             this.DataStore = DS;
         }
 
@@ -1664,25 +1652,25 @@ namespace WPFControls
         /// One row up or down; left and right by the 16 px step that the drag's edge scrolling
         /// takes, reported as SkipBackward and SkipForward.
         /// </summary>
-        public Int64 ScrollUp(UInt32 UInt32, Int64 lParam)
+        public Int64 ScrollUp(UInt32 wParam, Int64 lParam)
         {
             UInt64 unIndex = GetTopIndex();
             if (unIndex >= 1) SetTopIndex(unIndex - 1);
             return 0;
         }
 
-        public Int64 ScrollDown(UInt32 UInt32, Int64 lParam)
+        public Int64 ScrollDown(UInt32 wParam, Int64 lParam)
         {
             return SetTopIndex(GetTopIndex() + 1);
         }
 
-        public Int64 ScrollLeft(UInt32 UInt32, Int64 lParam)
+        public Int64 ScrollLeft(UInt32 wParam, Int64 lParam)
         {
             SetHorizontalOffset(GetHorizontalOffset() - 16);
             return 0;
         }
 
-        public Int64 ScrollRight(UInt32 UInt32, Int64 lParam)
+        public Int64 ScrollRight(UInt32 wParam, Int64 lParam)
         {
             SetHorizontalOffset(GetHorizontalOffset() + 16);
             return 0;
@@ -1784,9 +1772,9 @@ namespace WPFControls
             return 0;
         }
 
-        public UInt32 GetColListSize(UInt16 COl)
+        public UInt32 GetColListSize(UInt16 Col)
         {
-            return COl < dg.Columns.Count ? Convert.ToUInt32(InfoOf(COl).List.Length) : 0;
+            return Col < dg.Columns.Count ? Convert.ToUInt32(InfoOf(Col).List.Length) : 0;
         }
 
         public Int64 GetColDefVal(UInt16 Col, String DefVal) { return DT_NOTDONE; }

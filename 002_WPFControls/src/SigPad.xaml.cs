@@ -178,8 +178,6 @@ namespace WPFControls
 
             using (var stream = new MemoryStream())
             {
-                // A new stream already starts at 0, so this line changes nothing.
-                stream.Position = 0;
                 encoder.Save(stream);
                 bitmapBytes = stream.ToArray();
             }
@@ -231,8 +229,7 @@ namespace WPFControls
             int stride = width * bitmapImage.Format.BitsPerPixel;
             byte[] pixelData = new byte[stride * height];
             bitmapImage.CopyPixels(pixelData, stride, 0);
-            BitmapSource bmpSource = BitmapSource.Create(width, height, dpi, dpi, bitmapImage.Format, null, pixelData, stride);
-            return bmpSource;
+            return BitmapSource.Create(width, height, dpi, dpi, bitmapImage.Format, null, pixelData, stride);
         }
 
         /// <summary>

@@ -66,9 +66,9 @@ namespace WPFControls
                 st += DS.Strings[i];
             }
             DisplayText.Content = st;
-            DropShadowEffect pDSE = new DropShadowEffect();
-            pDSE.ShadowDepth = DS.ShadowDepth;
-            Effect = pDSE;
+            DropShadowEffect shadow = new DropShadowEffect();
+            shadow.ShadowDepth = DS.ShadowDepth;
+            Effect = shadow;
 
         }
 
@@ -102,10 +102,10 @@ namespace WPFControls
 
             cm = new ContextMenu();
 
-            MenuItem mi1 = new MenuItem();
-            mi1.Header = "Cancel";
-            mi1.Click += new RoutedEventHandler(mi1_Click);
-            cm.Items.Add(mi1);
+            MenuItem cancelItem = new MenuItem();
+            cancelItem.Header = "Cancel";
+            cancelItem.Click += new RoutedEventHandler(cancelItem_Click);
+            cm.Items.Add(cancelItem);
             ContextMenu = cm;
 
             MouseLeftButtonDown += new MouseButtonEventHandler(TMoveWindow_MouseLeftButtonDown);
@@ -150,7 +150,7 @@ namespace WPFControls
             e.Handled = true;
         }
 
-        void mi1_Click(object sender, RoutedEventArgs e)
+        void cancelItem_Click(object sender, RoutedEventArgs e)
         {
             CancelAppt(0, 0);
         }

@@ -36,13 +36,13 @@ namespace WPFControls.Interfaces
         /// <summary>
         /// Same shape as DataTableMessageHandler: a uint message word and an Int64 parameter.
         /// </summary>
-        void Dropping(uint UInt32, Int64 lParam);
-        Int64 ScrollUp(uint UInt32, Int64 lParam);
-        Int64 ScrollDown(uint UInt32, Int64 lParam);
-        Int64 ScrollLeft(uint UInt32, Int64 lParam);
-        Int64 ScrollRight(uint UInt32, Int64 lParam);
-        Int64 DisplayMoveApptWindow(uint UInt32, Int64 lParam);
-        void CancelAppt(uint UInt32, Int64 lParam);
+        void Dropping(uint wParam, Int64 lParam);
+        Int64 ScrollUp(uint wParam, Int64 lParam);
+        Int64 ScrollDown(uint wParam, Int64 lParam);
+        Int64 ScrollLeft(uint wParam, Int64 lParam);
+        Int64 ScrollRight(uint wParam, Int64 lParam);
+        Int64 DisplayMoveApptWindow(uint wParam, Int64 lParam);
+        void CancelAppt(uint wParam, Int64 lParam);
         void SetData(WPFControls.Models.MWData DS);
     }
 }

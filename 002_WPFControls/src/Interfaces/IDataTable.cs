@@ -445,7 +445,7 @@ namespace WPFControls.Interfaces
 
         ulong SearchColFrom(ushort anAccessMode, IntPtr lpVal);
 
-        uint GetColListSize(UInt16 COl);
+        uint GetColListSize(UInt16 Col);
 
         Int64 Set3dEffect(uint uThreeD);
 
