@@ -360,10 +360,10 @@ namespace Updater
 
                 foreach (var file in files)
                 {
-                    var trimming = file.Url.Substring(file.Url.IndexOf("/"));
-                    var fi = new FileInfo(md.InstallFolder + trimming);
-                    var dest = md.StationInstallFolder + trimming.Substring(0, trimming.LastIndexOf("/"));
-                    var backupDest = Path.Combine(_installer.BackupDest, new DirectoryInfo(md.StationInstallFolder).Name) + trimming.Substring(0, trimming.LastIndexOf("/"));
+                    var relativePath = file.Url.Substring(file.Url.IndexOf("/"));
+                    var fi = new FileInfo(md.InstallFolder + relativePath);
+                    var dest = md.StationInstallFolder + relativePath.Substring(0, relativePath.LastIndexOf("/"));
+                    var backupDest = Path.Combine(_installer.BackupDest, new DirectoryInfo(md.StationInstallFolder).Name) + relativePath.Substring(0, relativePath.LastIndexOf("/"));
 
                     //Create the folder if it is not found
                     if (!Directory.Exists(dest))
@@ -412,11 +412,9 @@ namespace Updater
 
             if (optionalFilesPresent)
             {
-                var s = new SelectFiles();
-                var mData = modules.Where(m => !m.IsInstallRequired);
-                var md = mData.ToList();
-                s.LoadFileList(md);
-                s.ShowDialog();
+                var selectFiles = new SelectFiles();
+                selectFiles.LoadFileList(modules.Where(m => !m.IsInstallRequired).ToList());
+                selectFiles.ShowDialog();
             }
         }
 
@@ -427,14 +425,15 @@ namespace Updater
         private List<PathInfo> CheckDownloadedFiles(ModuleData md)
         {
             var downloadedFiles = md.UpdatedFilesList;
-            return downloadedFiles.Select(updatedFile => new { updatedFile, fi = new FileInfo(Path.Combine(md.DownloadFolder, updatedFile.Url)) })
-                .Where(c => c.fi.Exists)
-                .Select(c => new { c, fs = c.fi.OpenRead() })
-                .Select(c => new { c, hash = MD5.Create().ComputeHash(c.fs) })
-                .Select(c => new { c, checksum = Convert.ToBase64String(c.hash) })
-                .Select(c => new { c, done = CloseFileStream(c.c.c.fs) })
-                .Where(c => string.CompareOrdinal(c.c.c.c.c.updatedFile.Checksum, c.c.checksum) != 0)
-                .Select(c => c.c.c.c.c.updatedFile).ToList();
+            return (from updatedFile in downloadedFiles
+                    let fi = new FileInfo(Path.Combine(md.DownloadFolder, updatedFile.Url))
+                    where fi.Exists
+                    let fs = fi.OpenRead()
+                    let hash = MD5.Create().ComputeHash(fs)
+                    let checksum = Convert.ToBase64String(hash)
+                    let done = CloseFileStream(fs)
+                    where string.CompareOrdinal(updatedFile.Checksum, checksum) != 0
+                    select updatedFile).ToList();
         }
 
         private List<PathInfo> GetFilesToUpdate(XmlDocument serverXml, string installFolder)
@@ -552,11 +551,11 @@ namespace Updater
                         // Work-around for nested nodes with the same tag (2 - File nodes: file and under file/contents) - Look for the node with same Value attribute
                         if (oldNode.HasChildNodes)
                         {
-                            foreach (XmlNode oldNode2 in oldNode.ChildNodes)
+                            foreach (XmlNode oldChild in oldNode.ChildNodes)
                             {
-                                if (String.Compare(node.Attributes[Resources.Value].Value, oldNode2.Attributes[Resources.Value].Value, StringComparison.OrdinalIgnoreCase) == 0)
+                                if (String.Compare(node.Attributes[Resources.Value].Value, oldChild.Attributes[Resources.Value].Value, StringComparison.OrdinalIgnoreCase) == 0)
                                 {
-                                    oldXmlNode = oldNode2;
+                                    oldXmlNode = oldChild;
                                     break;
                                 }
                             }
@@ -618,12 +617,12 @@ namespace Updater
                         }
                     }
 
-                var md = new UpdateProgressEventArgs();
-                md.message = Resources.CompareXmlMessage;
-                md.fileCount = nodeCount;
-                md.fileIndex = nodesVisited;
+                var progressArgs = new UpdateProgressEventArgs();
+                progressArgs.message = Resources.CompareXmlMessage;
+                progressArgs.fileCount = nodeCount;
+                progressArgs.fileIndex = nodesVisited;
                 nodesVisited++;
-                OnUpdateProgress(this, md);
+                OnUpdateProgress(this, progressArgs);
             }
 
             return notchanged;
@@ -648,8 +647,8 @@ namespace Updater
                 var description = node.Attributes[Resources.Description] != null ? node.Attributes[Resources.Description].Value : "";
                 list.Add(new PathInfo(node.Attributes[Resources.Type].Value, node.Attributes[Resources.URL].Value, node.Attributes[Resources.Value].Value, description, node.Attributes[Resources.Checksum] != null ? node.Attributes[Resources.Checksum].Value : ""));
                 nodesVisited++;
-                var md = new UpdateProgressEventArgs { message = Resources.CompareXmlMessage, fileCount = nodeCount, fileIndex = nodesVisited };
-                OnUpdateProgress(this, md);
+                var progressArgs = new UpdateProgressEventArgs { message = Resources.CompareXmlMessage, fileCount = nodeCount, fileIndex = nodesVisited };
+                OnUpdateProgress(this, progressArgs);
             }
         }
 

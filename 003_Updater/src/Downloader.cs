@@ -84,10 +84,10 @@ namespace Updater
                 var client = new WebClient();
                 var fileBody = client.DownloadString(credentialsAddress);
                 var xml = XDocument.Parse(ProtectData.Decrypt(fileBody));
-                var xuserName = from u in xml.Descendants(XName.Get("user")) select u;
+                var xUserName = from u in xml.Descendants(XName.Get("user")) select u;
                 var xPassword = from p in xml.Descendants(XName.Get("password")) select p;
 
-                _userName = xuserName.First().Value;
+                _userName = xUserName.First().Value;
                 _password = xPassword.First().Value;
 
                 statusIsOk = true;
@@ -112,8 +112,7 @@ namespace Updater
                     this._ftpClient = new SFTPClient(_ftpAddress, _userName, _password);
                 }
 
-                var xmlString = this._ftpClient.GetXml(xmlFileName);
-                return xmlString;
+                return this._ftpClient.GetXml(xmlFileName);
             }
             catch (WebException ex)
             {
@@ -194,9 +193,9 @@ namespace Updater
                     try
                     {
                         UpdateProgressEventArgs args = new UpdateProgressEventArgs();
-                        string from2 = sourceFileName.Substring(0, sourceFileName.Length > 12 ? 12 : sourceFileName.Length) + "..." + sourceFileName.Substring(sourceFileName.Length > 12 ? sourceFileName.Length - 12 : sourceFileName.Length);
-                        string to = destFileName.Substring(0, destFileName.Length > 12 ? 12 : destFileName.Length) + "..." + destFileName.Substring(destFileName.Length > 12 ? destFileName.Length - 12 : destFileName.Length);
-                        args.message = Resources.DownloadFilesDownload + " " + from2 + " " + Resources.DownloadFilesTo + to;
+                        string shortSource = sourceFileName.Substring(0, sourceFileName.Length > 12 ? 12 : sourceFileName.Length) + "..." + sourceFileName.Substring(sourceFileName.Length > 12 ? sourceFileName.Length - 12 : sourceFileName.Length);
+                        string shortDest = destFileName.Substring(0, destFileName.Length > 12 ? 12 : destFileName.Length) + "..." + destFileName.Substring(destFileName.Length > 12 ? destFileName.Length - 12 : destFileName.Length);
+                        args.message = Resources.DownloadFilesDownload + " " + shortSource + " " + Resources.DownloadFilesTo + shortDest;
                         args.fileIndex = i++;
                         args.fileCount = fileCount;
                         OnUpdateProgress(this, args);

@@ -52,9 +52,7 @@ namespace Updater
           
 
 
-            var result = this.DownloadString(_ftpAddress + fileName);
-
-            return result;
+            return this.DownloadString(_ftpAddress + fileName);
         }
 
         public static bool ValidateServerCertificate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
@@ -87,14 +85,13 @@ namespace Updater
 
             request.Credentials = new NetworkCredential(_userName, _password);
             request.KeepAlive = false;
-            var sp = request.ServicePoint;
 
 
             
             // The response, its stream and the reader are closed even when reading fails.
             using (var response = request.GetResponse())
-            using (var rstrm = response.GetResponseStream())
-            using (var sr = new StreamReader(rstrm))
+            using (var responseStream = response.GetResponseStream())
+            using (var sr = new StreamReader(responseStream))
             {
                 result = sr.ReadToEnd();
             }
@@ -130,19 +127,19 @@ namespace Updater
 
                 // The response and its stream are closed even when reading fails.
                 using (var response = request.GetResponse())
-                using (var rstrm = response.GetResponseStream())
+                using (var responseStream = response.GetResponseStream())
                 {
                     var bufferSize = 1024;
 
 
                     var buffer = new byte[bufferSize];
-                    var bytesRead = rstrm.Read(buffer, 0, bufferSize);
+                    var bytesRead = responseStream.Read(buffer, 0, bufferSize);
                     while (bytesRead != 0)
                     {
                     
                         localFile.Write(buffer, 0, bytesRead);
 
-                        bytesRead = rstrm.Read(buffer, 0, bufferSize);
+                        bytesRead = responseStream.Read(buffer, 0, bufferSize);
                     }
                 }
 

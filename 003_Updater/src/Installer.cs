@@ -641,13 +641,13 @@ System.IntPtr lpBuffer, [System.Runtime.InteropServices.MarshalAs(System.Runtime
                     return null;                    
                 }
             }
-            List<Process> processes1 = new List<Process>();
-            processes1.AddRange(Process.GetProcessesByName(Resources.FrontEnd));
-            processes1.AddRange(Process.GetProcessesByName(Resources.edimgr));
+            List<Process> processes = new List<Process>();
+            processes.AddRange(Process.GetProcessesByName(Resources.FrontEnd));
+            processes.AddRange(Process.GetProcessesByName(Resources.edimgr));
             try
             {
                 remoteProcesses.AddRange(
-                    processes1.Where((p) => p.MainModule.FileName.Contains(destination)).Select(p => new ProcInfo(p)));
+                    processes.Where((p) => p.MainModule.FileName.Contains(destination)).Select(p => new ProcInfo(p)));
             }
             catch (System.ComponentModel.Win32Exception)
             {
@@ -740,7 +740,7 @@ System.IntPtr lpBuffer, [System.Runtime.InteropServices.MarshalAs(System.Runtime
             {
                 // get the length of the buffer for WNetGetUniversalName
                 int length = 0;
-                int nStatus = WNetGetUniversalName(localPath, (int)UNIVERSAL_NAME_INFO_LEVEL, new IntPtr(IntPtr.Size), ref length);
+                int nStatus = WNetGetUniversalName(localPath, UNIVERSAL_NAME_INFO_LEVEL, new IntPtr(IntPtr.Size), ref length);
 
                 if (nStatus != ERROR_MORE_DATA)
                 {
@@ -751,7 +751,7 @@ System.IntPtr lpBuffer, [System.Runtime.InteropServices.MarshalAs(System.Runtime
                 pUniversalName = System.Runtime.InteropServices.Marshal.AllocCoTaskMem(length);
 
                 // get the UNIVERAL_NAME string
-                nStatus = WNetGetUniversalName(localPath, (int)UNIVERSAL_NAME_INFO_LEVEL, pUniversalName, ref length);
+                nStatus = WNetGetUniversalName(localPath, UNIVERSAL_NAME_INFO_LEVEL, pUniversalName, ref length);
                 if (nStatus != NOERROR)
                 {
                     throw new System.ComponentModel.Win32Exception(nStatus);

@@ -114,9 +114,7 @@ namespace Updater
 
         public string GetXml(string fileName)
         {
-            var result = this.DownloadString(fileName);
-
-            return result;
+            return this.DownloadString(fileName);
         }
 
         private string DownloadString(string source)
@@ -135,7 +133,7 @@ namespace Updater
 
             var chunkSize = sftp.GetFileSize32(handle, false, true);
 
-            responseFromServer = sftp.ReadFileText32(handle, 0, (Int32) chunkSize, "utf-8");
+            responseFromServer = sftp.ReadFileText32(handle, 0, chunkSize, "utf-8");
             // The read's own result, and the remote file is closed whether or not it failed.
             success = responseFromServer != null;
             var error = sftp.LastErrorText;
