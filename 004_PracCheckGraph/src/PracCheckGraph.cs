@@ -303,11 +303,11 @@ namespace PracCheckGraph
 
             // Write each X-value with Y-value into the Series object.
             string strSeries = PracCheckIni.ReadString(PRACHECK_MAINSERIES_ENTRY);
-            int strMaxCount = PracCheckIni.ReadInteger(PRACHECK_MAXCOUNT);
+            int iMaxCount = PracCheckIni.ReadInteger(PRACHECK_MAXCOUNT);
             // MaxCount 1 means one series, drawn as PlotCount slices named from the axis labels
             // and valued from XSeries1 or YSeries1. Otherwise there is one slice per series, named
             // from MainSeries.
-            if (strMaxCount == 1)
+            if (iMaxCount == 1)
             {
                 if (strXType == "P")
                 {
@@ -319,8 +319,8 @@ namespace PracCheckGraph
                 }
             }
 
-            iPlotCount = strMaxCount;
-            if (strMaxCount == 1)
+            iPlotCount = iMaxCount;
+            if (iMaxCount == 1)
             {
                 iPlotCount = PlotCount;
             }
@@ -329,30 +329,30 @@ namespace PracCheckGraph
             int[] yValues = new int[iPlotCount];
 
 
-            if (strMaxCount == 1)
+            if (iMaxCount == 1)
             {
-                string str;
+                string seriesEntry;
                 if (strXType == "P")
                 {
-                    str = PRACHECK_XAXIS_ENTRY + 1;
+                    seriesEntry = PRACHECK_XAXIS_ENTRY + 1;
                 }
                 else
                 {
-                    str = PRACHECK_YAXIS_ENTRY + 1;
+                    seriesEntry = PRACHECK_YAXIS_ENTRY + 1;
                 }
-                strSeries = PracCheckIni.ReadString(str);
+                strSeries = PracCheckIni.ReadString(seriesEntry);
                 string[] yData = Regex.Split(strSeries, pattern);
 
                 for (iCounter = 0; iCounter < iPlotCount; iCounter++)
                 {
                     if (yData[iCounter] != null)
                     {
-                        double szConvertor = 0.0;
-                        if (Double.TryParse(yData[iCounter], out szConvertor))
+                        double dValue = 0.0;
+                        if (Double.TryParse(yData[iCounter], out dValue))
                         {
                             // Convert.ToInt32(double) rounds halves to even, so 2.5 adds 2 and 3.5
                             // adds 4.
-                            yValues[iCounter] += Convert.ToInt32(szConvertor);
+                            yValues[iCounter] += Convert.ToInt32(dValue);
                         }
                         else
                         {
@@ -366,16 +366,16 @@ namespace PracCheckGraph
                 for (int iMaxCounter = 0; iMaxCounter < iPlotCount; iMaxCounter++)
                 {
                     yValues[iMaxCounter] = 0;
-                    string str;
+                    string seriesEntry;
                     if (strXType == "P")
                     {
-                        str = PRACHECK_XAXIS_ENTRY + (iMaxCounter + 1).ToString(); ;
+                        seriesEntry = PRACHECK_XAXIS_ENTRY + (iMaxCounter + 1).ToString();
                     }
                     else
                     {
-                        str = PRACHECK_YAXIS_ENTRY + (iMaxCounter + 1).ToString(); ;
+                        seriesEntry = PRACHECK_YAXIS_ENTRY + (iMaxCounter + 1).ToString();
                     }
-                    strSeries = PracCheckIni.ReadString(str);
+                    strSeries = PracCheckIni.ReadString(seriesEntry);
                     string[] yData = Regex.Split(strSeries, pattern);
 
                     // A slice is the sum of that series' first PlotCount values. For example,
@@ -384,10 +384,10 @@ namespace PracCheckGraph
                     {
                         if (yData[iCounter] != null)
                         {
-                            double szConvertor = 0.0;
-                            if (Double.TryParse(yData[iCounter], out szConvertor))
+                            double dValue = 0.0;
+                            if (Double.TryParse(yData[iCounter], out dValue))
                             {
-                                yValues[iMaxCounter] += Convert.ToInt32(szConvertor);
+                                yValues[iMaxCounter] += Convert.ToInt32(dValue);
                             }
                             else
                             {
@@ -475,7 +475,7 @@ namespace PracCheckGraph
 
             // Write each X-value with Y-value into the Series object.
             string strSeries = PracCheckIni.ReadString(PRACHECK_MAINSERIES_ENTRY);
-            int strMaxCount = PracCheckIni.ReadInteger(PRACHECK_MAXCOUNT);
+            int iMaxCount = PracCheckIni.ReadInteger(PRACHECK_MAXCOUNT);
             // MainSeries must name at least MaxCount series.
             string[] xValues = Regex.Split(strSeries, pattern);
 
@@ -484,15 +484,15 @@ namespace PracCheckGraph
                 ColorCount = 1;
             }
 
-            for (iMaxCounter = 0; iMaxCounter < strMaxCount; iMaxCounter++)
+            for (iMaxCounter = 0; iMaxCounter < iMaxCount; iMaxCounter++)
             {
 
-                Series mySeriesOfTemperature = new Series
+                Series series = new Series
                 {
                     Name = xValues[iMaxCounter],
                     Color = mycolorSet[iMaxCounter % ColorCount],
                     IsVisibleInLegend = true,
-                    IsXValueIndexed = (strXType == "P") ? true : false,
+                    IsXValueIndexed = strXType == "P",
                     ChartType = MyChartType,
                     BorderWidth = 2,
                     ShadowOffset = 2
@@ -500,56 +500,56 @@ namespace PracCheckGraph
 
                 if (strStyle == "2")
                 {
-                    mySeriesOfTemperature.CustomProperties = "DrawingStyle=Cylinder";
+                    series.CustomProperties = "DrawingStyle=Cylinder";
                 }
                 else if (strStyle == "3")
                 {
-                    mySeriesOfTemperature.CustomProperties = "DrawingStyle=Emboss";
+                    series.CustomProperties = "DrawingStyle=Emboss";
                 }
                 else if (strStyle == "4")
                 {
-                    mySeriesOfTemperature.CustomProperties = "DrawingStyle=LightToDark";
+                    series.CustomProperties = "DrawingStyle=LightToDark";
                 }
                 else if (strStyle == "5")
                 {
-                    mySeriesOfTemperature.CustomProperties = "DrawingStyle=Wedge";
+                    series.CustomProperties = "DrawingStyle=Wedge";
                 }
 
-                string str;
+                string seriesEntry;
                 if (strXType == "P")
                 {
-                    str = PRACHECK_XAXIS_ENTRY + (iMaxCounter + 1).ToString();
+                    seriesEntry = PRACHECK_XAXIS_ENTRY + (iMaxCounter + 1).ToString();
                 }
                 else
                 {
-                    str = PRACHECK_YAXIS_ENTRY + (iMaxCounter + 1).ToString();
+                    seriesEntry = PRACHECK_YAXIS_ENTRY + (iMaxCounter + 1).ToString();
                 }
 
-                strSeries = PracCheckIni.ReadString(str);
+                strSeries = PracCheckIni.ReadString(seriesEntry);
                 string[] yData = Regex.Split(strSeries, pattern);
                 // Value labels are drawn only when there are at most MAX_COLORS series.
-                if (strMaxCount <= MAX_COLORS)
+                if (iMaxCount <= MAX_COLORS)
                 {
-                    mySeriesOfTemperature.Label = "#VALY";
-                    mySeriesOfTemperature.LabelForeColor = Color.White;
-                    mySeriesOfTemperature["LabelStyle"] = "Bottom";
+                    series.Label = "#VALY";
+                    series.LabelForeColor = Color.White;
+                    series["LabelStyle"] = "Bottom";
                 }
                 // Each XSeries/YSeries entry must hold at least PlotCount values.
                 for (iCounter = 0; iCounter < PlotCount; iCounter++)
                 {
                     if (yData[iCounter] != null)
                     {
-                        double szConvertor = 0.0;
+                        double dValue = 0.0;
                         int yValue = 0;
-                        if (Double.TryParse(yData[iCounter], out szConvertor))
+                        if (Double.TryParse(yData[iCounter], out dValue))
                         {
                             if (strXType == "P")
                             {
-                                mySeriesOfTemperature.Points.AddXY(iCounter + 1, szConvertor);
+                                series.Points.AddXY(iCounter + 1, dValue);
                             }
                             else
                             {
-                                mySeriesOfTemperature.Points.AddY(szConvertor);
+                                series.Points.AddY(dValue);
                             }
                         }
                         else
@@ -557,16 +557,16 @@ namespace PracCheckGraph
                             yValue = Convert.ToInt32(yData[iCounter]);
                             if (strXType == "P")
                             {
-                                mySeriesOfTemperature.Points.AddXY(iCounter + 1, yValue);
+                                series.Points.AddXY(iCounter + 1, yValue);
                             }
                             else
                             {
-                                mySeriesOfTemperature.Points.AddY(yValue);
+                                series.Points.AddY(yValue);
                             }
                         }
                     }
                 }
-                PracChart.Series.Add(mySeriesOfTemperature);
+                PracChart.Series.Add(series);
 
             }
         }
