@@ -19,7 +19,7 @@ public class PxSignatureTests
     {
         SigInfoEventArgs got = null;
         sig.SigFormDlg.GetSigEvent += (s, e) => got = e;
-        ((Button)sig.SigFormDlg.Controls["button1"]).PerformClick();
+        ((Button)sig.SigFormDlg.Controls["button_Save"]).PerformClick();
         return got;
     }
 

@@ -20,7 +20,7 @@ namespace PxSignature
         /// </summary>
         public GetSigInfoEventHandler GetSigEvent;
 
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button button_Save;
         private System.Windows.Forms.TextBox textBox_Name;
         private System.Windows.Forms.Button button_Clear;
         private System.Windows.Forms.Panel SignaturePanel;
@@ -87,8 +87,6 @@ namespace PxSignature
             label_User.Text = _ID;
             label_Computer.Text = _Computer;
             label_DateTime.Text = _DateTime;
-
-            return;
         }
 
         public void SetCaption(string title)
@@ -173,9 +171,9 @@ namespace PxSignature
             {
                 // Runs only on Yes. It wipes both the screen and the recorded segments, so a later
                 // Save sends empty text.
-                using (Graphics Clear = SignaturePanel.CreateGraphics())
+                using (Graphics g = SignaturePanel.CreateGraphics())
                 {
-                    Clear.Clear(Color.White);
+                    g.Clear(Color.White);
                 }
                 pVector.Clear();
             }
@@ -219,9 +217,6 @@ namespace PxSignature
             //Using for Convert Bitmap to Byte Array
             using (MemoryStream stream = new MemoryStream())
             {
-                //Position of stream
-                stream.Position = 0;
-
                 //Save Encoding Data in Stream
                 enc.Save(stream);
 
@@ -229,7 +224,7 @@ namespace PxSignature
                 bit = stream.ToArray();
             }//using
 
-            return Convert.ToBase64String(bit); ;
+            return Convert.ToBase64String(bit);
         }
 
         /// <summary>
@@ -250,36 +245,30 @@ namespace PxSignature
                 }
 
             }
-
-            return;
         }//Base64StringToSignatureImage
 
 
         public string SignatureImageToBase64String()
         {
-            try
+            Bitmap b = new Bitmap(SignaturePanel.Width, SignaturePanel.Height);
+            // Renders the panel, then the recorded segments, which live only on its screen
+            // surface.
+            SignaturePanel.DrawToBitmap(b, new Rectangle(0, 0, b.Width, b.Height));
+            using (Graphics g = Graphics.FromImage(b))
             {
-                Bitmap b = new Bitmap(SignaturePanel.Width, SignaturePanel.Height);
-                // Renders the panel, then the recorded segments, which live only on its screen
-                // surface.
-                SignaturePanel.DrawToBitmap(b, new Rectangle(0, 0, b.Width, b.Height));
-                using (Graphics g = Graphics.FromImage(b))
+                foreach (float[] s in Segments())
                 {
-                    foreach (float[] s in Segments())
-                    {
-                        g.DrawLine(_Pen, s[0], s[1], s[2], s[3]);
-                    }
+                    g.DrawLine(_Pen, s[0], s[1], s[2], s[3]);
                 }
+            }
 
-                using (MemoryStream stream = new MemoryStream())
-                {
-                    b.Save(stream, System.Drawing.Imaging.ImageFormat.Bmp);
+            using (MemoryStream stream = new MemoryStream())
+            {
+                b.Save(stream, System.Drawing.Imaging.ImageFormat.Bmp);
 
-                    return Convert.ToBase64String(stream.ToArray());
+                return Convert.ToBase64String(stream.ToArray());
 
-                }//using
-            }//try
-            finally { }
+            }//using
         }//SignatureImageToBase64String
 
 
@@ -298,11 +287,10 @@ namespace PxSignature
             {
                 if (rawstr.Trim().Length > 0)
                 {
-                    string[] str = new string[4];
-                    str = rawstr.Split(' ');
+                    string[] coordinates = rawstr.Split(' ');
                     using (Graphics g = SignaturePanel.CreateGraphics())
                     {
-                        g.DrawLine(_Pen, int.Parse(str[0].ToString()), int.Parse(str[1].ToString()), int.Parse(str[2].ToString()), int.Parse(str[3].ToString()));
+                        g.DrawLine(_Pen, int.Parse(coordinates[0]), int.Parse(coordinates[1]), int.Parse(coordinates[2]), int.Parse(coordinates[3]));
                     }
                     pVector.Add(rawstr);
                 }
@@ -323,12 +311,11 @@ namespace PxSignature
             {
                 if (rawstr.Trim().Length > 0)
                 {
-                    string[] str = new string[4];
-                    str = rawstr.Split(' ');
+                    string[] coordinates = rawstr.Split(' ');
                     using (Graphics g = SignaturePanel.CreateGraphics())
                     {
-                        g.DrawLine(_Pen, baseX + int.Parse(str[0].ToString()), baseY + int.Parse(str[1].ToString()), baseX + int.Parse(str[2].ToString()),
-                            baseY + int.Parse(str[3].ToString()));
+                        g.DrawLine(_Pen, baseX + int.Parse(coordinates[0]), baseY + int.Parse(coordinates[1]), baseX + int.Parse(coordinates[2]),
+                            baseY + int.Parse(coordinates[3]));
                     }
                 }
             }//while
@@ -353,29 +340,27 @@ namespace PxSignature
             bitmapImage.CopyPixels(pixelData, stride, 0);
 
             //Create a BitmapSource
-            System.Windows.Media.Imaging.BitmapSource bmpSource = System.Windows.Media.Imaging.BitmapSource.Create(width,
+            return System.Windows.Media.Imaging.BitmapSource.Create(width,
                 height, DPI, DPI, bitmapImage.Format, null,
                 pixelData, stride);
-
-            return bmpSource;
         }//ConvertBitmapTo96DPI
 
 
-        private void button1_Click(object sender, EventArgs e)
+        private void button_Save_Click(object sender, EventArgs e)
         {
             // Name comes from the text box, so edits count. ID is the value given to LoadForm. The
             // form stays open.
             string signature = StoreSigData();
 
-            SigInfoEventArgs _SigEvent = new SigInfoEventArgs();
-            _SigEvent.ID = _ID;
-            _SigEvent.Name = textBox_Name.Text;
-            _SigEvent.Signature = signature;
-            OnGetSigInfo(this, _SigEvent);
+            SigInfoEventArgs sigEvent = new SigInfoEventArgs();
+            sigEvent.ID = _ID;
+            sigEvent.Name = textBox_Name.Text;
+            sigEvent.Signature = signature;
+            OnGetSigInfo(this, sigEvent);
         }
 
         /// <summary>
-        /// Returns true only when a handler is attached. button1_Click ignores the result.
+        /// Returns true only when a handler is attached. button_Save_Click ignores the result.
         /// </summary>
         protected bool OnGetSigInfo(object sender, SigInfoEventArgs e)
         {
@@ -421,7 +406,7 @@ namespace PxSignature
         /// </summary>
         private void InitializeComponent()
         {
-            this.button1 = new System.Windows.Forms.Button();
+            this.button_Save = new System.Windows.Forms.Button();
             this.textBox_Name = new System.Windows.Forms.TextBox();
             this.button_Clear = new System.Windows.Forms.Button();
             this.SignaturePanel = new System.Windows.Forms.Panel();
@@ -430,15 +415,15 @@ namespace PxSignature
             this.label_DateTime = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
-            // button1
+            // button_Save
             // 
-            this.button1.Location = new System.Drawing.Point(345, 218);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(103, 23);
-            this.button1.TabIndex = 1;
-            this.button1.Text = "Save";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.button_Save.Location = new System.Drawing.Point(345, 218);
+            this.button_Save.Name = "button_Save";
+            this.button_Save.Size = new System.Drawing.Size(103, 23);
+            this.button_Save.TabIndex = 1;
+            this.button_Save.Text = "Save";
+            this.button_Save.UseVisualStyleBackColor = true;
+            this.button_Save.Click += new System.EventHandler(this.button_Save_Click);
             // 
             // textBox_Name
             // 
@@ -507,7 +492,7 @@ namespace PxSignature
             this.Controls.Add(this.SignaturePanel);
             this.Controls.Add(this.button_Clear);
             this.Controls.Add(this.textBox_Name);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.button_Save);
             this.ForeColor = System.Drawing.SystemColors.ControlText;
             this.Name = "PxSigForm";
             this.Text = "Signature";
