@@ -137,7 +137,7 @@ namespace TalnoNor
             this.toolStripDeviceProperties.Name = "toolStripDeviceProperties";
             resources.ApplyResources(this.toolStripDeviceProperties, "toolStripDeviceProperties");
             this.toolStripDeviceProperties.Tag = "PROPERTIES";
-            this.toolStripDeviceProperties.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.toolStripDeviceProperties.Click += new System.EventHandler(this.toolStripDeviceProperties_Click);
             // 
             // exitToolStripMenuItem
             // 

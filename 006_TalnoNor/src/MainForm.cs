@@ -151,24 +151,24 @@ namespace TalnoNor
         /// </summary>
         private void GetResolutions()
         {
-            ResolutionClass rc = new ResolutionClass();
+            new ResolutionClass();
             // Menu items are built from the static list on ResolutionClass, and each item's Tag
             // carries its resolution for the click handler.
             ResolutionClass.ResolutionList.ForEach(r => 
                 {
-                ToolStripMenuItem ri = new ToolStripMenuItem();
-                ri.Text = r.ToString();
-                ri.Tag = r;
-                ri.CheckOnClick = true;
-                ri.Click += ResolutionToolStripMenuItem_Click;
+                ToolStripMenuItem item = new ToolStripMenuItem();
+                item.Text = r.ToString();
+                item.Tag = r;
+                item.CheckOnClick = true;
+                item.Click += ResolutionToolStripMenuItem_Click;
                 //
                 // alapból van választva?
                 //
                 if (r.IsDefaultResolution())
                 {
-                    ri.Checked = true;
+                    item.Checked = true;
                 }
-                    resolutionToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { ri });
+                    resolutionToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { item });
                 });
         }
 
@@ -180,19 +180,19 @@ namespace TalnoNor
             // Offers 5 to 100 in steps of 5, which makes twenty entries: 5, 10, …, 100.
             for (int i = 5; i < 101; i += 5)
             {
-                ToolStripMenuItem ri = new ToolStripMenuItem();
-                ri.Text = i.ToString();
-                ri.Tag = i;
-                ri.CheckOnClick = true;
-                ri.Click += FrameRateToolStripMenuItem_Click;
+                ToolStripMenuItem item = new ToolStripMenuItem();
+                item.Text = i.ToString();
+                item.Tag = i;
+                item.CheckOnClick = true;
+                item.Click += FrameRateToolStripMenuItem_Click;
                 //
                 // alapból van választva?
                 //
                 if (i == Framerate)
                 {
-                    ri.Checked = true;
+                    item.Checked = true;
                 }
-                framerateToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { ri });
+                framerateToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { item });
             }
         }
 
@@ -289,8 +289,8 @@ namespace TalnoNor
         private void CreateWebCam(FilterInfo videoDevice)
         {
             // The capture size is the resolution chosen in the menu (640x480 until one is chosen).
-            Size newsizes = ResolutionClass.GetDefaultResolution().ResolutionSize;
-            webcam = new CaptureDeviceClass(videoDevice, newsizes, Framerate);
+            Size frameSize = ResolutionClass.GetDefaultResolution().ResolutionSize;
+            webcam = new CaptureDeviceClass(videoDevice, frameSize, Framerate);
             // This overwrites the Framerate passed to the constructor with the stored setting. The
             // two differ only until the form restarts, because FrameRateToolStripMenuItem_Click
             // saves the setting but does not update Framerate.
@@ -365,11 +365,11 @@ namespace TalnoNor
         /// <summary>
         /// menükezelés, gombkezelés...
         /// </summary>
-        /// <param name="p"></param>
-        private void MenuLogic(bool p)
+        /// <param name="enabled"></param>
+        private void MenuLogic(bool enabled)
         {
-            devicesToolStripMenuItem.Enabled = p;
-            propertiyToolStripMenuItem.Enabled = p;
+            devicesToolStripMenuItem.Enabled = enabled;
+            propertiyToolStripMenuItem.Enabled = enabled;
         }
 
         /// <summary>
@@ -431,7 +431,7 @@ namespace TalnoNor
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void toolStripDeviceProperties_Click(object sender, EventArgs e)
         {
             if (webcam.DeviceExist)
             {
@@ -594,9 +594,9 @@ namespace TalnoNor
 
         private void aboutPhotoCaptureToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            AboutBox1 ab1 = new AboutBox1();
-            ab1.TopMost = true;
-            ab1.Show();
+            AboutBox1 aboutBox = new AboutBox1();
+            aboutBox.TopMost = true;
+            aboutBox.Show();
         }
 
 
