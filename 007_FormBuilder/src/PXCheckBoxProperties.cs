@@ -49,10 +49,9 @@ namespace FormBuilder
         {
             get
             {
-                var xl = Location;
                 // The image is centred vertically on Size.Height. imageSize / 2 is integer
                 // division, which gives 6.
-                return new XPoint(xl.X + Padding.Left * ConversionRatio, Location.Y + (Size.Height / 2 - imageSize / 2));
+                return new XPoint(Location.X + Padding.Left * ConversionRatio, Location.Y + (Size.Height / 2 - imageSize / 2));
             }
         }
         public XImage ControlImage
@@ -66,12 +65,10 @@ namespace FormBuilder
         {
             get
             {
-                XRect tr = new XRect();
                 XPoint xp = ImageLocation;
                 // The label starts right after the image. It takes the full padded width, so it
                 // runs past the right edge by the image offset.
-                tr = new XRect(xp.X + imageSize, Location.Y + Padding.Top * ConversionRatio, Rectangle.Size.Width, Rectangle.Size.Height);
-                return tr;
+                return new XRect(xp.X + imageSize, Location.Y + Padding.Top * ConversionRatio, Rectangle.Size.Width, Rectangle.Size.Height);
             }
         }
 
@@ -101,7 +98,7 @@ namespace FormBuilder
         }
         public override bool SetProperties(double conversionRatio, XElement propElement, XPoint locOffset, int pageOffset)
         {
-            bool flag = base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
+            bool hasProperties = base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
             if (propElement.HasElements)
             {
                 foreach (var prop in propElement.Elements())
@@ -109,9 +106,9 @@ namespace FormBuilder
                     ReadContentAlignment(prop);
                     ReadChecked(prop);
                 }
-                flag = true;
+                hasProperties = true;
             }
-            return flag;
+            return hasProperties;
         }
 
         protected void ReadContentAlignment(XElement prop)

@@ -70,7 +70,7 @@ namespace FormBuilder
         public virtual bool SetProperties(double conversionRatio, XElement propElement, XPoint locOffset, int pageOffset)
         {
             ConversionRatio = conversionRatio;
-            bool flag = false;
+            bool hasProperties = false;
             if (propElement.HasElements)
             {
                 foreach (var prop in propElement.Elements())
@@ -84,9 +84,9 @@ namespace FormBuilder
                     ReadMargin(prop);
                     ReadText(prop);
                 }
-                flag = true;
+                hasProperties = true;
             }
-            return flag;    
+            return hasProperties;    
         }
 
         protected void ReadText(XElement text)

@@ -13,7 +13,7 @@ namespace FormBuilder
         /// </summary>
         public override bool SetProperties(double conversionRatio, XElement propElement, XPoint locOffset, int pageOffset)
         {
-            bool flag = base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
+            bool hasProperties = base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
             if (string.IsNullOrEmpty(Text))
             {
                 for (XElement parent = propElement.Parent; parent != null; parent = parent.Parent)
@@ -25,7 +25,7 @@ namespace FormBuilder
                     }
                 }
             }
-            return flag;
+            return hasProperties;
         }
     }
 }

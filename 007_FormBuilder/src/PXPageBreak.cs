@@ -210,10 +210,10 @@ namespace FormBuilder
             {
                 // Keeps the dragged break drawn above the fields it passes over.
                 BringToFront();
-                Point _newOffset = this.Location;
+                Point _newLocation = this.Location;
                 // The mouse delta from the grab offset moves the break vertically only; X never
                 // changes.
-                _newOffset.Y = _newOffset.Y + (location.Y - Offset.Y);
+                _newLocation.Y = _newLocation.Y + (location.Y - Offset.Y);
                 if (this.Parent != null)
                 {
                     // Overlap checks against the snapped current location and the recorded old
@@ -235,12 +235,12 @@ namespace FormBuilder
                     }
                     // A move that would put the top above 0 or the bottom past the parent's height
                     // is ignored, keeping the break inside the parent.
-                    Location = ((_newOffset.Y < 0) ||
-                                (_newOffset.Y + Size.Height > Parent.Size.Height))
-                                ? this.Location : _newOffset;
+                    Location = ((_newLocation.Y < 0) ||
+                                (_newLocation.Y + Size.Height > Parent.Size.Height))
+                                ? this.Location : _newLocation;
                 }
                 else
-                    Location = _newOffset;
+                    Location = _newLocation;
 
             }
         }

@@ -104,7 +104,7 @@ namespace FormBuilder
             this.SuspendLayout();
 
             _setPictureButton = new Button();
-            _setPictureButton.Image = (Image)(Resources.loadPicture.ToBitmap());
+            _setPictureButton.Image = Resources.loadPicture.ToBitmap();
             _setPictureButton.Size = new Size(16, 16);
             _setPictureButton.FlatStyle = FlatStyle.Flat;
             _setPictureButton.FlatAppearance.BorderSize = 0;

@@ -17,16 +17,16 @@ namespace FormBuilder
 
         public override bool SetProperties(double conversionRatio, XElement propElement, XPoint locOffset, int pageOffset)
         {
-            bool flag = base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
+            bool hasProperties = base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
             if (propElement.HasElements)
             {
                 foreach (var prop in propElement.Elements())
                 {
                     ReadImage(prop);
                 }
-                flag = true;
+                hasProperties = true;
             }
-            return flag;
+            return hasProperties;
         }
 
         /// <summary>
@@ -40,8 +40,8 @@ namespace FormBuilder
             {
                 var img =  System.Drawing.Image.FromStream(new MemoryStream(Convert.FromBase64String(prop.Value)));
 
-                double scaleWidth = (double)(Rectangle.Width / img.Size.Width);
-                double scaleHeight = (double)(Rectangle.Height / img.Size.Height);
+                double scaleWidth = Rectangle.Width / img.Size.Width;
+                double scaleHeight = Rectangle.Height / img.Size.Height;
                 // The smaller scale keeps the aspect ratio. Example: a 200x100 image in a 50x50
                 // box gives scale 0.25 and a 50x25 result.
                 double scale = Math.Min(scaleWidth, scaleHeight);

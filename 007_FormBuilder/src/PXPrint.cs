@@ -253,21 +253,21 @@ namespace FormBuilder
             // the rest is handled recursively.
             if (currentRectangle.Height > print_area_size)
             {
-                Rectangle rec1 = new Rectangle(currentRectangle.X, currentRectangle.Y, currentRectangle.Width, print_area_size);
+                Rectangle firstSlice = new Rectangle(currentRectangle.X, currentRectangle.Y, currentRectangle.Width, print_area_size);
                 // Slices touching no control are dropped, so blank sheets are not printed.
-                if (RectangleIntersectsControls(rec1, _printedControl, false))
+                if (RectangleIntersectsControls(firstSlice, _printedControl, false))
                 {
-                    pageLimits.Add(rec1);
+                    pageLimits.Add(firstSlice);
                 }
 
                 // The remainder starts 36 pixels above the end of the first slice, overlapping it
                 // by the page-break panel's height, and grows by those 36 pixels so it still
                 // reaches the section's bottom.
-                Rectangle rec2 = new Rectangle(rec1.X, currentRectangle.Y + rec1.Height - 36, currentRectangle.Width, currentRectangle.Height - rec1.Height + 36);
+                Rectangle remainder = new Rectangle(firstSlice.X, currentRectangle.Y + firstSlice.Height - 36, currentRectangle.Width, currentRectangle.Height - firstSlice.Height + 36);
 
-                if (RectangleIntersectsControls(rec2, _printedControl, false))
+                if (RectangleIntersectsControls(remainder, _printedControl, false))
                 {
-                    AddRectangle(pageLimits, rec2);
+                    AddRectangle(pageLimits, remainder);
                 }
             }
             else

@@ -26,7 +26,7 @@ namespace FormBuilder
         /// </summary>
         public override bool SetProperties(double conversionRatio, XElement propElement, XPoint locOffset, int pageOffset)
         {
-            bool flag = base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
+            bool hasProperties = base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
             if (propElement.HasElements)
             {
                 foreach (var prop in propElement.Elements())
@@ -36,9 +36,9 @@ namespace FormBuilder
                     ReadVSplitDistance(prop);
                     ReadSplitterDistanceRatio(prop);    
                 }
-                flag = true;
+                hasProperties = true;
             }
-            return flag;
+            return hasProperties;
         }
 
         /// <summary>

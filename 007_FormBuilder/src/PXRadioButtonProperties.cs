@@ -18,8 +18,7 @@ namespace FormBuilder
         }
         public override bool SetProperties(double conversionRatio, XElement propElement, XPoint locOffset, int pageOffset)
         {
-            bool flag = base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
-            return flag;
+            return base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
         }
     }
 }

@@ -36,7 +36,7 @@ namespace FormBuilder
         /// </summary>
         public override bool SetProperties(double conversionRatio, XElement propElement, XPoint locOffset, int pageOffset)
         {
-            bool flag = base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
+            bool hasProperties = base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
             if (propElement.HasElements)
             {
                 foreach (var prop in propElement.Elements())
@@ -59,7 +59,7 @@ namespace FormBuilder
                     Line.End = new System.Drawing.Point(Line.End.X + (int)this.Location.X, Line.End.Y + (int)this.Location.Y);
                 }
             }
-            return flag;
+            return hasProperties;
         }
 
         /// <summary>
@@ -74,35 +74,35 @@ namespace FormBuilder
                 {
                     if(line.Name == "Origin")
                     {
-                        Point o = new Point();
+                        Point point = new Point();
                         foreach (var loc in line.Elements())
                         {
                             if (loc.Name == "X")
                             {
-                                o.X = (int)(Convert.ToInt32(loc.Value) * ConversionRatio);
+                                point.X = (int)(Convert.ToInt32(loc.Value) * ConversionRatio);
                             }
                             if (loc.Name == "Y")
                             {
-                                o.Y = (int)(Convert.ToInt32(loc.Value) * ConversionRatio);
+                                point.Y = (int)(Convert.ToInt32(loc.Value) * ConversionRatio);
                             }
                         }
-                        Line.Origin = o;
+                        Line.Origin = point;
                     }
                     else if (line.Name == "End")
                     {
-                        Point o = new Point();
+                        Point point = new Point();
                         foreach (var loc in line.Elements())
                         {
                             if (loc.Name == "X")
                             {
-                                o.X = (int)(Convert.ToInt32(loc.Value) * ConversionRatio);
+                                point.X = (int)(Convert.ToInt32(loc.Value) * ConversionRatio);
                             }
                             if (loc.Name == "Y")
                             {
-                                o.Y = (int)(Convert.ToInt32(loc.Value) * ConversionRatio);
+                                point.Y = (int)(Convert.ToInt32(loc.Value) * ConversionRatio);
                             }
                         }
-                        Line.End = o;
+                        Line.End = point;
                     }
                     else if (line.Name == "Color")
                     {

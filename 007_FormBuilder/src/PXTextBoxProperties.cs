@@ -42,7 +42,7 @@ namespace FormBuilder
 
         public override bool SetProperties(double conversionRatio, XElement propElement, XPoint locOffset, int pageOffset)
         {
-            bool flag = base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
+            bool hasProperties = base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
             if (propElement.HasElements)
             {
                 foreach (var prop in propElement.Elements())
@@ -50,9 +50,9 @@ namespace FormBuilder
                     ReadMultiline(prop);
                     ReadTextAlign(prop);
                 }
-                flag = true;
+                hasProperties = true;
             }
-            return flag;
+            return hasProperties;
         }
 
         protected void ReadMultiline(XElement prop)

@@ -164,46 +164,44 @@ namespace FormBuilder
 
                 XElement questionText = control.Element("QuestionText");
 
-                PXTextBoxProperties pxQuestionTestProperties = (PXTextBoxProperties)PXControlPropertiesFactory.GetPXControlProperties(questionText.Name.LocalName);
+                PXTextBoxProperties pxQuestionTextProperties = (PXTextBoxProperties)PXControlPropertiesFactory.GetPXControlProperties(questionText.Name.LocalName);
 
                 // The text origin is the panel location plus padding, shifted down by the current
                 // page offset.
                 XPoint questionTextPadding = new XPoint(pxProperties.Location.X + pxProperties.Padding.Left, pxProperties.Location.Y + pxProperties.Padding.Top + pageOffset);
 
-                pxQuestionTestProperties.SetProperties(conversionRatio, questionText.Element("Properties"), questionTextPadding, pageOffset);
+                pxQuestionTextProperties.SetProperties(conversionRatio, questionText.Element("Properties"), questionTextPadding, pageOffset);
 
                 using (XGraphics graphics = XGraphics.FromPdfPage(pdf.Pages[page]))
                 {
                     XGraphicsState gState = graphics.Save();
                     XSolidBrush bb = new XSolidBrush(pxProperties.BackColor);
 
-                    XSolidBrush bb2 = new XSolidBrush(pxProperties.ForeColor);
-
                     graphics.DrawRectangle(bb, pxProperties.Rectangle);
 
-                    if (!string.IsNullOrEmpty(pxQuestionTestProperties.Text))
+                    if (!string.IsNullOrEmpty(pxQuestionTextProperties.Text))
                     {
                         // Question text without its own font inherits the panel font.
-                        if (pxQuestionTestProperties.Font == null)
+                        if (pxQuestionTextProperties.Font == null)
                         {
-                            pxQuestionTestProperties.Font = pxProperties.Font;
+                            pxQuestionTextProperties.Font = pxProperties.Font;
                         }
 
                         XTextFormatter tfq = new XTextFormatter(graphics);
 
-                        XSize questionStringSize = graphics.MeasureString(pxQuestionTestProperties.Text, pxQuestionTestProperties.Font);
+                        XSize questionStringSize = graphics.MeasureString(pxQuestionTextProperties.Text, pxQuestionTextProperties.Font);
 
                         tfq.Alignment = XParagraphAlignment.Center;
 
                         // Text wider than its rectangle goes through XTextFormatter so it wraps;
                         // shorter text uses a single DrawString with its own alignment.
-                        if (pxQuestionTestProperties.Rectangle.Width < questionStringSize.Width)
+                        if (pxQuestionTextProperties.Rectangle.Width < questionStringSize.Width)
                         {
-                            tfq.DrawString(pxQuestionTestProperties.Text, pxQuestionTestProperties.Font, new XSolidBrush(pxQuestionTestProperties.ForeColor), pxQuestionTestProperties.Rectangle, PdfSharp.Drawing.XStringFormats.TopLeft);
+                            tfq.DrawString(pxQuestionTextProperties.Text, pxQuestionTextProperties.Font, new XSolidBrush(pxQuestionTextProperties.ForeColor), pxQuestionTextProperties.Rectangle, PdfSharp.Drawing.XStringFormats.TopLeft);
                         }
                         else
                         {
-                            graphics.DrawString(pxQuestionTestProperties.Text, pxQuestionTestProperties.Font, new XSolidBrush(pxQuestionTestProperties.ForeColor), pxQuestionTestProperties.Rectangle, pxQuestionTestProperties.StringFormat);
+                            graphics.DrawString(pxQuestionTextProperties.Text, pxQuestionTextProperties.Font, new XSolidBrush(pxQuestionTextProperties.ForeColor), pxQuestionTextProperties.Rectangle, pxQuestionTextProperties.StringFormat);
                         }
                     }
 
@@ -266,8 +264,6 @@ namespace FormBuilder
                     XGraphicsState gState = graphics.Save();
                     XSolidBrush bb = new XSolidBrush(pxProperties.BackColor);
 
-                    XSolidBrush bb2 = new XSolidBrush(pxProperties.ForeColor);
-
                     graphics.DrawRectangle(bb, pxProperties.Rectangle);
 
                     XTextFormatter tfq = new XTextFormatter(graphics);
@@ -309,8 +305,6 @@ namespace FormBuilder
                 {
                     XGraphicsState gState = graphics.Save();
                     XSolidBrush bb = new XSolidBrush(pxProperties.BackColor);
-
-                    XSolidBrush bb2 = new XSolidBrush(pxProperties.ForeColor);
 
                     graphics.DrawRectangle(bb, pxProperties.Rectangle);
 
@@ -377,7 +371,7 @@ namespace FormBuilder
 
                 // Next word
                 i_space_position = s_text.IndexOf(" ", i_last_space_position + 1);
-            };
+            }
 
             return i_num_text_lines;
         }
@@ -394,8 +388,6 @@ namespace FormBuilder
                 using (XGraphics graphics = XGraphics.FromPdfPage(pdf.Pages[page]))
                 {
                     XGraphicsState gState = graphics.Save();
-                    XSolidBrush bb = new XSolidBrush(pxProperties.BackColor);
-                    XSolidBrush bb2 = new XSolidBrush(pxProperties.ForeColor);
 
                     XSize stringSize = graphics.MeasureString(pxProperties.Text, pxProperties.Font);
 
@@ -450,8 +442,6 @@ namespace FormBuilder
                 using (XGraphics graphics = XGraphics.FromPdfPage(pdf.Pages[page]))
                 {
                     XGraphicsState gState = graphics.Save();
-                    XSolidBrush bb = new XSolidBrush(pxProperties.BackColor);
-                    XSolidBrush bb2 = new XSolidBrush(pxProperties.ForeColor);
 
                     XSize stringSize = graphics.MeasureString(pxProperties.Text, pxProperties.Font);
 
@@ -544,7 +534,7 @@ namespace FormBuilder
                     // A signature without a line draws none.
                     if (pxProperties.Line != null)
                     {
-                        XColor lineColor = XColor.FromArgb((int)pxProperties.Line.Color.A, (int)pxProperties.Line.Color.R, (int)pxProperties.Line.Color.G, (int)pxProperties.Line.Color.B);
+                        XColor lineColor = XColor.FromArgb(pxProperties.Line.Color.A, pxProperties.Line.Color.R, pxProperties.Line.Color.G, pxProperties.Line.Color.B);
                         XPen lPen = new XPen(lineColor, pxProperties.Line.Thickness);
                         graphics.DrawLine(lPen, pxProperties.Line.Origin, pxProperties.Line.End);
                     }
@@ -577,7 +567,6 @@ namespace FormBuilder
                 {
                     XGraphicsState gState = graphics.Save();
                     XSolidBrush bb = new XSolidBrush(pxProperties.BackColor);
-                    XSolidBrush bb2 = new XSolidBrush(pxProperties.ForeColor);
 
                     graphics.DrawRectangle(bb, pxProperties.Rectangle);
 
@@ -612,7 +601,6 @@ namespace FormBuilder
                 {
                     XGraphicsState gState = graphics.Save();
                     XSolidBrush bb = new XSolidBrush(pxProperties.BackColor);
-                    XSolidBrush bb2 = new XSolidBrush(pxProperties.ForeColor);
 
                     graphics.DrawRectangle(bb, pxProperties.Rectangle);
 
@@ -744,11 +732,11 @@ namespace FormBuilder
         /// </summary>
         public bool AddNewPageIfRequired(double y, double height, ref int pageOffset, ref int page)
         {
-            int hevaulation = (int)(y + height);
+            int bottom = (int)(y + height);
 
             double pageHeight = pdf.Pages[page].Height;
 
-            if (pageHeight > 0 && pageHeight < hevaulation)
+            if (pageHeight > 0 && pageHeight < bottom)
             {
                 NewPDFPage(pdf, this.pageBackground);
                 pageOffset += (int)y;
