@@ -116,12 +116,12 @@ namespace Conversion
         {
             // Strip XML.Backup to retrieve file name
             string[] files = Directory.GetFiles(XMLBackupPath);
-            string FileName, newPatId;
+            string FileName, newPath;
             foreach (string file in files)
             {
                 FileName = Path.GetFileNameWithoutExtension(file);
-                newPatId = Path.Combine(Pelnomex.Data.INIInfoClass.Instance.AttachmentPath, FileName, Path.GetFileName(file));
-                File.Move(file, newPatId);
+                newPath = Path.Combine(Pelnomex.Data.INIInfoClass.Instance.AttachmentPath, FileName, Path.GetFileName(file));
+                File.Move(file, newPath);
             }
         }
 
@@ -141,9 +141,9 @@ namespace Conversion
             Stopwatch stopWatch = new Stopwatch();
             stopWatch.Start();
 
-            InvokeControlAction<Label>(lblLogPath, rtb =>
+            InvokeControlAction<Label>(lblLogPath, label =>
             {
-                rtb.Text = string.Format("Log File: {0}", Log.LogPath);
+                label.Text = string.Format("Log File: {0}", Log.LogPath);
             });
             
             // The folder is created before the undo path runs, because Directory.GetFiles throws
@@ -197,9 +197,9 @@ namespace Conversion
 
         public void ConvertTabs()
         {
-            InvokeControlAction<Label>(lblPatient, rtb =>
+            InvokeControlAction<Label>(lblPatient, label =>
             {
-                rtb.Text = "Converting Tabs.xml";
+                label.Text = "Converting Tabs.xml";
             });
 
             Log.LogHeader("Converting Tabs", Elogheaderlevel.Startup);
@@ -243,9 +243,8 @@ namespace Conversion
                         tc.TabIndex = TabDataClass.Instance.GetNextIndex();
                         tc.OrigTabId = dr["TabId"].ToString();
                         // TabPelnomex must be computed from the original table name before Name is
-                        // overwritten two lines below. Only a table named "DefaultTab" gets "1".
-                        string Pelnomex = (tc.Name == "DefaultTab") ? "1" : "0";
-                        tc.TabPelnomex = Pelnomex;
+                        // overwritten below. Only a table named "DefaultTab" gets "1".
+                        tc.TabPelnomex = (tc.Name == "DefaultTab") ? "1" : "0";
                         // have to force a new name as we can't have a tab name that is the same as the id.
                         tc.Name = tc.DisplayName;
                         // Duplicates are detected by display name, with single quotes doubled for
@@ -261,9 +260,9 @@ namespace Conversion
                             Log.LogThis(string.Format("Tab exists: {0}({1})", tc.DisplayName, tc.Name), Eloglevel.Information);
                         }
 
-                        InvokeControlAction<Label>(lblEntry, rtb =>
+                        InvokeControlAction<Label>(lblEntry, label =>
                         {
-                            rtb.Text = tc.DisplayName;
+                            label.Text = tc.DisplayName;
                         });
                     }
                 }
@@ -289,9 +288,9 @@ namespace Conversion
             string[] subdirectoryEntries;
             int dircounter = 0, rowcounter = 0;
 
-            InvokeControlAction<Label>(lblPatient, rtb =>
+            InvokeControlAction<Label>(lblPatient, label =>
             {
-                rtb.Text = "Converting Documents";
+                label.Text = "Converting Documents";
             });
             
             Log.LogHeader("Converting Documents", Elogheaderlevel.Startup);
@@ -330,7 +329,7 @@ namespace Conversion
                         {
                             Log.LogThis(x.Source, Eloglevel.Error);
                             Log.LogThis(x.Message, Eloglevel.Error);
-                            Log.LogThis(x.StackTrace.ToString(), Eloglevel.Error);
+                            Log.LogThis(x.StackTrace, Eloglevel.Error);
                         }
                         catch (Exception exc)
                         {
@@ -417,9 +416,9 @@ namespace Conversion
                                             Log.LogThis(string.Format("Patient: {0} Document Exists: {1}", dc.PatId, dc.Name), Eloglevel.Warning);
                                         }
 
-                                        InvokeControlAction<Label>(lblEntry, rtb =>
+                                        InvokeControlAction<Label>(lblEntry, label =>
                                         {
-                                            rtb.Text = string.Format("Patient ID: {0} - {1}", dc.PatId, dc.Name);
+                                            label.Text = string.Format("Patient ID: {0} - {1}", dc.PatId, dc.Name);
                                         });
                                     }
                                     catch (Exception exc)
@@ -473,7 +472,7 @@ namespace Conversion
             }
             if (!first)
             {
-                Log.LogThis(string.Format("No Documents found to convert!"), Eloglevel.Information);
+                Log.LogThis("No Documents found to convert!", Eloglevel.Information);
             }
         }
 
@@ -529,9 +528,9 @@ namespace Conversion
                             Log.LogThis(string.Format("Form exists: {0}", fc.Name), Eloglevel.Information);
                         }
 
-                        InvokeControlAction<Label>(lblEntry, rtb =>
+                        InvokeControlAction<Label>(lblEntry, label =>
                         {
-                            rtb.Text = fc.Name;
+                            label.Text = fc.Name;
                         });
                         InvokeControlAction<ProgressBar>(pbEntry, prg =>
                         {
@@ -564,9 +563,9 @@ namespace Conversion
         /// </summary>
         public void PostConversionCheck()
         {
-            InvokeControlAction<Label>(lblPatient, rtb =>
+            InvokeControlAction<Label>(lblPatient, label =>
             {
-                rtb.Text = "Post Conversion Check";
+                label.Text = "Post Conversion Check";
             });
             
             Log.LogHeader("Post Conversion Check", Elogheaderlevel.Startup);
@@ -585,16 +584,16 @@ namespace Conversion
                     continue;
                 }
 
-                string[] subsubdirectoryEntries = Directory.GetFiles(subdirectory);
+                string[] fileEntries = Directory.GetFiles(subdirectory);
                 // The folder name is used directly as the patient id.
                 string patId = Path.GetFileName(subdirectory);
-                foreach (string subsubdirectory in subsubdirectoryEntries)
+                foreach (string file in fileEntries)
                 {
-                    if (Path.GetExtension(subsubdirectory) != ".xml")
+                    if (Path.GetExtension(file) != ".xml")
                     {
                         var dc = new DocumentClass();
                         dc.PatId = patId;
-                        dc.Name = Path.GetFileName(subsubdirectory);
+                        dc.Name = Path.GetFileName(file);
                         dc.TabId = 1;
                         dc.LastModified = DateTime.Now.ToString();
                         dc.DateAdded = DateTime.Now.ToString();
