@@ -26,7 +26,6 @@ namespace Pelnomex.Data
             string dbUser = string.Empty;
             string dbPass = string.Empty;
             string dbHost = string.Empty;
-            string dbPass2 = string.Empty;
             string connstr = string.Empty;
 
             strDBPath = Path.Combine(INIFunctions.ReadIniEntry(Path.Combine(pptxDirectory, "station.ini"), "STATIONINFO", "DBDirectory"), "windent.ini");
@@ -70,8 +69,8 @@ namespace Pelnomex.Data
                 reader.Close();
 
                 // Select all the records from the SFW5 database
-                var cmd2 = new OdbcCommand("SELECT * FROM attach", conn);
-                reader = cmd2.ExecuteReader();
+                var selectCmd = new OdbcCommand("SELECT * FROM attach", conn);
+                reader = selectCmd.ExecuteReader();
                 while (reader.Read())
                 {
                     found = true;
@@ -105,7 +104,7 @@ namespace Pelnomex.Data
                     }
                 }
                 reader.Close();
-                cmd2.Dispose();
+                selectCmd.Dispose();
                 conn.Close();
             }
             catch (Exception err)

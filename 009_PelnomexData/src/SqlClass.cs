@@ -71,9 +71,9 @@ namespace Pelnomex.Data
             {
                 // Get a count of the records
                 m_conn.Open();
-                var cmd1 = new MySqlCommand("SELECT count(0) FROM picture2", m_conn);
-                int count = Convert.ToInt32(cmd1.ExecuteScalar());
-                cmd1.Dispose();
+                var countCmd = new MySqlCommand("SELECT count(0) FROM picture2", m_conn);
+                int count = Convert.ToInt32(countCmd.ExecuteScalar());
+                countCmd.Dispose();
                 sw.WriteLine("Record Count: " + count.ToString());
 
                 // Select all the records from the PowerChart database
@@ -85,7 +85,6 @@ namespace Pelnomex.Data
                     string id = reader.GetString(2).Trim();
                     string file = reader.GetString(10).Trim();
                     string descr = reader.GetString(9).Trim();
-                    Path.GetFileName(file).Trim();
 
                     if (ImportEventHandler != null)
                     {
@@ -125,7 +124,6 @@ namespace Pelnomex.Data
         public DataTable GetDataTable(string sql, string name, params object[] values)
         {
             var ds = new DataSet();
-            var table = new DataTable();
             using (IDbConnection conn = _dbfactory.CreateConnection(_connString))
             {
                 conn.Open();

@@ -63,7 +63,7 @@ namespace Pelnomex.Data
                 var tc = new TabClass();
                 tc.TabId = int.Parse(dr["DTAB_ID"].ToString());
                 tc.Name = dr["DTAB_NAME"].ToString();
-                tc.IsProtected = (Convert.ToInt32(dr["DTAB_ISPROTECTED"]) == 0 ? false : true);
+                tc.IsProtected = Convert.ToInt32(dr["DTAB_ISPROTECTED"]) != 0;
                 tc.Description = dr["DTAB_DESCRIPTION"].ToString();
                 tc.TabIndex = int.Parse(dr["DTAB_INDEX"].ToString());
                 tc.TabPelnomex = dr["DTAB_PELNOMEX"].ToString();
@@ -84,11 +84,11 @@ namespace Pelnomex.Data
 
         public void AddTabEntry(ref TabClass tc)
         {
-            int ip = 0;
+            int isProtected = 0;
             if (tc.IsProtected)
-                ip = 1;
+                isProtected = 1;
 
-            tc.TabId = InsertGetId(string.Format("insert into dmtab(DTAB_NAME, DTAB_ISPROTECTED, DTAB_DESCRIPTION, DTAB_INDEX, DTAB_PELNOMEX, DTAB_TABID) values('{0}',{1},'{2}', {3}, {4}, '{5}')", tc.Name.Replace("'", "''"), ip, tc.Description.Replace("'", "''"), tc.TabIndex, tc.TabPelnomex, tc.OrigTabId == null ? null : tc.OrigTabId.Replace("'", "''")));
+            tc.TabId = InsertGetId(string.Format("insert into dmtab(DTAB_NAME, DTAB_ISPROTECTED, DTAB_DESCRIPTION, DTAB_INDEX, DTAB_PELNOMEX, DTAB_TABID) values('{0}',{1},'{2}', {3}, {4}, '{5}')", tc.Name.Replace("'", "''"), isProtected, tc.Description.Replace("'", "''"), tc.TabIndex, tc.TabPelnomex, tc.OrigTabId == null ? null : tc.OrigTabId.Replace("'", "''")));
             m_tablist.Add(tc);
             AddAuditFilRec("K", "A", tc.TabId, "DMTAB", "", "", tc.Name, "", "");
         }
@@ -125,9 +125,9 @@ namespace Pelnomex.Data
             return String.Format("{0:yyMMddHHmmss}", DateTime.Now);
         }
 
-        public int GetNewId(string p)
+        public int GetNewId(string origTabId)
         {
-            return GetIntValue(string.Format("select DTAB_ID from dmtab where DTAB_TABID = '{0}'", p == null ? null : p.Replace("'", "''")));
+            return GetIntValue(string.Format("select DTAB_ID from dmtab where DTAB_TABID = '{0}'", origTabId == null ? null : origTabId.Replace("'", "''")));
         }
 
         public void ClearTabList()
@@ -179,8 +179,7 @@ namespace Pelnomex.Data
 
         public int GetNextIndex()
         {
-            int newval = GetNextIndex("SELECT MAX(DTAB_INDEX) FROM dmtab");
-            return newval;
+            return GetNextIndex("SELECT MAX(DTAB_INDEX) FROM dmtab");
         }
         #endregion
     }
