@@ -202,7 +202,7 @@ namespace RAMTIPIFORM
 				if(i == 0)
 				{
 					strMode = args[i]; 
-					iMode = int.Parse(strMode.ToString()) ;
+					iMode = int.Parse(strMode) ;
 				}
                 else if (i == 1)
                 {
@@ -488,11 +488,11 @@ namespace RAMTIPIFORM
 		}
         private void RALNEVOExtraNetSite()
         {
-            Process RALNEVO = OpenOnDesktop(strRALNEVOWebsite);
+            OpenOnDesktop(strRALNEVOWebsite);
         }
         private void AutoRegSite()
         {
-            Process RALNEVO = OpenOnDesktop(strRALNEVOWebsite);
+            OpenOnDesktop(strRALNEVOWebsite);
         }
         /// <summary>
         /// Opens an address or a file in the desktop's program for it (xdg-open).
@@ -624,16 +624,16 @@ namespace RAMTIPIFORM
                     }
                 }
 
-                string Data = (string)sk2.GetValue("MachineId");
-                if (Data != null)
+                string strMachineId = (string)sk2.GetValue("MachineId");
+                if (strMachineId != null)
                 {
-                    IdMachine = Data;
-                    string Data1 = (string)sk2.GetValue("MachinePwd");
-                    if (Data1 != null)
-                        PwdMachine = Decrypt(Data1);
-                    string Data3 = (string)sk2.GetValue("MachineOldPwd");
-                    if (Data3 != null)
-                        OldPwdMachine = Decrypt(Data3);
+                    IdMachine = strMachineId;
+                    string strPwdMachine = (string)sk2.GetValue("MachinePwd");
+                    if (strPwdMachine != null)
+                        PwdMachine = Decrypt(strPwdMachine);
+                    string OldMachinePwd = (string)sk2.GetValue("MachineOldPwd");
+                    if (OldMachinePwd != null)
+                        OldPwdMachine = Decrypt(OldMachinePwd);
 
                     string temp = (string)sk2.GetValue("MachineDate");
                     if (temp != null && temp.Length == 8)
@@ -693,7 +693,6 @@ namespace RAMTIPIFORM
                 ConfigFile.Write("RAMQINFO", "MachineId", IdMachine);
                 string temp = Encrypt(PwdMachine);
                 ConfigFile.Write("RAMQINFO", "MachinePwd", temp);
-                temp = string.Empty;
                 temp = Encrypt(OldPwdMachine);
                 ConfigFile.Write("RAMQINFO", "MachineOldPwd", temp);
 
@@ -766,22 +765,21 @@ namespace RAMTIPIFORM
                             sk2.SetValue("MachineId", IdMachine);
                             string temp = Encrypt(PwdMachine);
                             sk2.SetValue("MachinePwd", temp);
-                            temp = string.Empty;
                             temp = Encrypt(OldPwdMachine);
                             sk2.SetValue("MachineOldPwd", temp);
 
                             if (dtIdMachineDate != DateTime.MinValue)
                             {
-                                string temp1 = System.Convert.ToString(dtIdMachineDate.Year);
+                                string strIdMachineDate = System.Convert.ToString(dtIdMachineDate.Year);
                                 if (dtIdMachineDate.Month < 10)
-                                    temp1 += "0";
-                                temp1 += System.Convert.ToString(dtIdMachineDate.Month);
+                                    strIdMachineDate += "0";
+                                strIdMachineDate += System.Convert.ToString(dtIdMachineDate.Month);
 
                                 if (dtIdMachineDate.Day < 10)
-                                    temp1 += "0";
-                                temp1 += System.Convert.ToString(dtIdMachineDate.Day);
+                                    strIdMachineDate += "0";
+                                strIdMachineDate += System.Convert.ToString(dtIdMachineDate.Day);
 
-                                sk2.SetValue("MachineDate", temp1);
+                                sk2.SetValue("MachineDate", strIdMachineDate);
                             }
                             break;
                     }
@@ -799,8 +797,8 @@ namespace RAMTIPIFORM
 		}
 		void DisplayError(string Error)
 		{
-			MessageBox.Show(Error.ToString() , RALNEVOTitle,MessageBoxButtons.OK,MessageBoxIcon.Error);
-			ToRALNEVOLogFile(Error.ToString());
+			MessageBox.Show(Error , RALNEVOTitle,MessageBoxButtons.OK,MessageBoxIcon.Error);
+			ToRALNEVOLogFile(Error);
 		}
 		bool Generate_MachineId()
 		{
@@ -936,18 +934,18 @@ namespace RAMTIPIFORM
 
                 if ( byteFileData != null && byteFileData .Length > 0 )
 				{
-                    string fileone1 = Application.StartupPath + "\\RequestErrors.zip";
+                    string zipFileName = Application.StartupPath + "\\RequestErrors.zip";
                     //Stream to write to file.
-                    strDebug = "Request_Errors : sFileName = " + fileone1;
+                    strDebug = "Request_Errors : sFileName = " + zipFileName;
                     ToDebug(strDebug);
-                    using (FileStream fs = new FileStream(fileone1, FileMode.CreateNew))
+                    using (FileStream fs = new FileStream(zipFileName, FileMode.CreateNew))
 					{
 						fs.Write(byteFileData, 0, byteFileData.Length);
 						fs.Flush();
 						fs.Close();
 					}
 					string strFile = string.Empty;
-					strFile = UnZipFile(fileone1 , ref strFile);
+					strFile = UnZipFile(zipFileName , ref strFile);
 
                     if ( strFile  != null )
                     {
@@ -955,7 +953,7 @@ namespace RAMTIPIFORM
                     }
                     else
     					ToRALNEVOResultsFile("ERROR");
-					File.Delete(fileone1);
+					File.Delete(zipFileName);
 
 				    strData = "<param><no_accu_recept>" + noAccu  + "</no_accu_recept></param>";
 					objserv.CorrellerDemander(strData, ref strReturnVal, ref entete);
@@ -1020,27 +1018,27 @@ namespace RAMTIPIFORM
  
                 if (byteFileData != null && byteFileData.Length > 0)
                 {
-                    string fileone1 = Application.StartupPath + "\\RequestEligibilty.zip";
+                    string zipFileName = Application.StartupPath + "\\RequestEligibilty.zip";
                     //Stream to write to file.
-                    strDebug = "Request_Eligbility : sFileName = " + fileone1;
+                    strDebug = "Request_Eligbility : sFileName = " + zipFileName;
                     ToDebug(strDebug);
-                    using (FileStream fs = new FileStream(fileone1, FileMode.CreateNew))
+                    using (FileStream fs = new FileStream(zipFileName, FileMode.CreateNew))
                     {
                         fs.Write(byteFileData, 0, byteFileData.Length);
                         fs.Flush();
                         fs.Close();
                     }
                     List<string> strFile = new List<string>();
-                    UnZipFile(fileone1, ref strFile);
+                    UnZipFile(zipFileName, ref strFile);
 
                     if (strFile.Count > 0)
                     {
                         ToRALNEVOResultsFile(fileName);
-                        foreach (string fldr in strFile) ToRALNEVOResultsFile(fldr,true);
+                        foreach (string file in strFile) ToRALNEVOResultsFile(file,true);
                     }
                     else
                         ToRALNEVOResultsFile("ERROR");
-                    File.Delete(fileone1);
+                    File.Delete(zipFileName);
 
                     strData = "<param><no_accu_recept>" + noAccu + "</no_accu_recept></param>";
                     objserv.CorrellerDemander(strData, ref strReturnVal, ref entete);
@@ -1105,27 +1103,27 @@ namespace RAMTIPIFORM
 
                 if (byteFileData != null && byteFileData.Length > 0)
                 {
-                    string fileone1 = Application.StartupPath + "\\ExplainCalculations.zip";
+                    string zipFileName = Application.StartupPath + "\\ExplainCalculations.zip";
                     //Stream to write to file.
-                    strDebug = "Explain_Calculations : sFileName = " + fileone1;
+                    strDebug = "Explain_Calculations : sFileName = " + zipFileName;
                     ToDebug(strDebug);
-                    using (FileStream fs = new FileStream(fileone1, FileMode.CreateNew))
+                    using (FileStream fs = new FileStream(zipFileName, FileMode.CreateNew))
                     {
                         fs.Write(byteFileData, 0, byteFileData.Length);
                         fs.Flush();
                         fs.Close();
                     }
                     List<string> strFile = new List<string>();
-                    UnZipFile(fileone1, ref strFile);
+                    UnZipFile(zipFileName, ref strFile);
 
                     if (strFile.Count > 0)
                     {
                         ToRALNEVOResultsFile(fileName);
-                        foreach (string fldr in strFile) ToRALNEVOResultsFile(fldr,true);
+                        foreach (string file in strFile) ToRALNEVOResultsFile(file,true);
                     }
                     else
                         ToRALNEVOResultsFile("ERROR");
-                    File.Delete(fileone1);
+                    File.Delete(zipFileName);
 
                     strData = "<param><no_accu_recept>" + noAccu + "</no_accu_recept></param>";
                     objserv.CorrellerDemander(strData, ref strReturnVal, ref entete);
@@ -1148,10 +1146,10 @@ namespace RAMTIPIFORM
 		{
             string strTmpFile = string.Empty;
             CreateUTF8EncodedFile(strDPFile, ref strTmpFile);
-            string fileone = string.Empty;
-            if (CreateOneZipFile(strTmpFile, ref fileone))
+            string zipFileName = string.Empty;
+            if (CreateOneZipFile(strTmpFile, ref zipFileName))
             {
-                SendBatchFiles(fileone, "01");
+                SendBatchFiles(zipFileName, "01");
             }
 
             strDebug = "File.Delete :" + strTmpFile;
@@ -1159,10 +1157,10 @@ namespace RAMTIPIFORM
             if (strTmpFile.Length > 0)
                 File.Delete(strTmpFile);
 
-            strDebug = "File.Delete :" + fileone;
+            strDebug = "File.Delete :" + zipFileName;
             ToDebug(strDebug);
-            if (fileone.Length > 0)
-                File.Delete(fileone);
+            if (zipFileName.Length > 0)
+                File.Delete(zipFileName);
 		}
 		bool CreateUTF8EncodedFile(string strFile , ref string strUTF8File)
 		{
@@ -1535,10 +1533,10 @@ namespace RAMTIPIFORM
                         strData = "<param><no_accu_recept>" + noAccu + "</no_accu_recept></param>";
 
                         objserv.CorrellerEnvoyer(strData , ref xmlstring , ref entete);
-                        XmlDocument doc1 = new XmlDocument();
-                        doc1.LoadXml(xmlstring);
+                        XmlDocument correlateDoc = new XmlDocument();
+                        correlateDoc.LoadXml(xmlstring);
                         ToDebug(xmlstring);
-                        if (doc1.GetElementsByTagName("info_err")[0].InnerText.Trim() != "")
+                        if (correlateDoc.GetElementsByTagName("info_err")[0].InnerText.Trim() != "")
                         {
                             // The whole answer, which DisplayRALNEVOError reads as XML.
                             error = xmlstring;
@@ -1569,9 +1567,9 @@ namespace RAMTIPIFORM
 
 		public void DisplayRALNEVOError(string strErrorXML)
 		{
-			string str = string.Empty;
-			ParseRAMQXMLString(strErrorXML , ref str);
-			DisplayError(str.Length > 0 ? str : strErrorXML);
+			string strError = string.Empty;
+			ParseRAMQXMLString(strErrorXML , ref strError);
+			DisplayError(strError.Length > 0 ? strError : strErrorXML);
 		}
 
 
@@ -1589,10 +1587,10 @@ namespace RAMTIPIFORM
 			}
 			else
 			{
-				XmlNodeList node = doc.GetElementsByTagName("info_err");
-				if(node.Count > 0)
+				XmlNodeList nodes = doc.GetElementsByTagName("info_err");
+				if(nodes.Count > 0)
 				{
-					strError = strError + node[0].InnerText.Trim();
+					strError = strError + nodes[0].InnerText.Trim();
 				}
 			}
 			return strError;
@@ -1643,18 +1641,18 @@ namespace RAMTIPIFORM
  
                 if (byteFileData != null && byteFileData.Length > 0)
 				{
-					string fileone1 = Application.StartupPath + @"\StatmentofAccounts.zip";
+					string zipFileName = Application.StartupPath + @"\StatmentofAccounts.zip";
 					//Stream to write to file.
-					strDebug = "Request_StatementOfAccounts : sFileName = " + fileone1;
+					strDebug = "Request_StatementOfAccounts : sFileName = " + zipFileName;
 					ToDebug(strDebug);
-					using (FileStream fs = new FileStream(fileone1, FileMode.CreateNew))
+					using (FileStream fs = new FileStream(zipFileName, FileMode.CreateNew))
 					{
 						fs.Write(byteFileData, 0, byteFileData.Length);
 						fs.Flush();
 						fs.Close();
 					}
 					string strFile = string.Empty;
-					strFile = UnZipFile(fileone1, ref strFile);
+					strFile = UnZipFile(zipFileName, ref strFile);
 
                     if ( strFile  != null )
                     {
@@ -1662,7 +1660,7 @@ namespace RAMTIPIFORM
                     }
                     else
     					ToRALNEVOResultsFile("ERROR");
-					File.Delete(fileone1);
+					File.Delete(zipFileName);
  
 					strData = "<param><no_accu_recept>" + noAccu + "</no_accu_recept></param>";
 					objserv.CorrellerDemander(strData, ref strReturnVal, ref entete);
@@ -2017,10 +2015,10 @@ namespace RAMTIPIFORM
         {
             try
             {
-                EVTATEC.TESTSINGLENMA_RecvrDem.ServGereEchgElctrB2BClient serv1 = new EVTATEC.TESTSINGLENMA_RecvrDem.ServGereEchgElctrB2BClient("TEST_IServGereEchgElctrB2B");
-                serv1.Endpoint.Address = new System.ServiceModel.EndpointAddress(strRALNEVOServices + "RFP/NMA5_GereEchgElctrB2B_svc/ServGereEchgElctrB2B.svc");
-                serv1.ClientCredentials.UserName.UserName = IdMachine;
-                serv1.ClientCredentials.UserName.Password = PwdMachine;
+                EVTATEC.TESTSINGLENMA_RecvrDem.ServGereEchgElctrB2BClient objserv = new EVTATEC.TESTSINGLENMA_RecvrDem.ServGereEchgElctrB2BClient("TEST_IServGereEchgElctrB2B");
+                objserv.Endpoint.Address = new System.ServiceModel.EndpointAddress(strRALNEVOServices + "RFP/NMA5_GereEchgElctrB2B_svc/ServGereEchgElctrB2B.svc");
+                objserv.ClientCredentials.UserName.UserName = IdMachine;
+                objserv.ClientCredentials.UserName.Password = PwdMachine;
                 strDebug = "SYRASendBatch : UserName = " + IdAgencyUtil + " Password = ****";
                 ToDebug(strDebug);
                 EVTATEC.TESTSINGLENMA_RecvrDem.ParamTrnsmElctrDemEntre input = new EVTATEC.TESTSINGLENMA_RecvrDem.ParamTrnsmElctrDemEntre();
@@ -2028,7 +2026,7 @@ namespace RAMTIPIFORM
 
                 input.ValContXmlDemRecu = xml;
 
-                EVTATEC.TESTSINGLENMA_RecvrDem.ParamTrnsmElctrDemSorti  output = serv1.TransmettreElctrDem(input);
+                EVTATEC.TESTSINGLENMA_RecvrDem.ParamTrnsmElctrDemSorti  output = objserv.TransmettreElctrDem(input);
 
                 EVTATEC.TESTSINGLENMA_RecvrDem.MsgTrait[] msgtraits = output.InfoMsgTrait;
                 if (msgtraits.Length > 0)
@@ -2058,9 +2056,9 @@ namespace RAMTIPIFORM
                         foreach (XmlNode node in msgexprecv)
                         {
                             string code = node["cod_msg_expl_recev"].InnerText;
-                            string format = node["txt_msg_expl_recev"].InnerText;
+                            string text = node["txt_msg_expl_recev"].InnerText;
                             if (msg.Length > 0) msg += "\n";
-                            msg += code + " - " + format;
+                            msg += code + " - " + text;
                         }
                         ToRALNEVOResultsFile("ERROR");
                         ToRALNEVOErrorFile(msg);
@@ -2088,7 +2086,7 @@ namespace RAMTIPIFORM
                         }
                     }
                 }
-                serv1.Close();
+                objserv.Close();
             }
             catch (Exception ex)
             {
