@@ -208,67 +208,66 @@ namespace Pelnomex.Controls.FileGroup
                 CreateAddTab(tc);
                 // DoEvents lets the UI repaint between tabs while the list is being built.
                 Application.DoEvents(); 
-                return;
             });
         }
 
         private void CreateAddTab(TabClass tc)
         {
-            ListTabPage lv9 = new ListTabPage(FileNavigator.Size);
-            lv9.FileRootPath = PatientInfoClass.PatientPath;
-            lv9.BeginTabLayOut();
+            ListTabPage page = new ListTabPage(FileNavigator.Size);
+            page.FileRootPath = PatientInfoClass.PatientPath;
+            page.BeginTabLayOut();
 
-            lv9.ItemActivate += new EventHandler(ItemActivate);
-            lv9.SelectedIndexChanged += new EventHandler(SelectedIndexChanged);
-            lv9.MouseMovedEvent += MouseMovedEvent;
-            lv9.ItemRenamed += new ItemRenameHandler(LstpItemRenamed);
+            page.ItemActivate += new EventHandler(ItemActivate);
+            page.SelectedIndexChanged += new EventHandler(SelectedIndexChanged);
+            page.MouseMovedEvent += MouseMovedEvent;
+            page.ItemRenamed += new ItemRenameHandler(LstpItemRenamed);
 
-            lv9.TabName = tc.Name;
+            page.TabName = tc.Name;
 
             // Both conditions must hold for the Attachments label to be used. Otherwise the stored
             // name is shown as is.
             if (tc.Name.Equals("DefaultTab") && tc.Name == Pelnomex.Controls.Properties.Resources.Attachments)
             {
-                lv9.DisplayName = Pelnomex.Controls.Properties.Resources.Attachments;
-                lv9.ToolTipTitle = Pelnomex.Controls.Properties.Resources.Attachments;
-                lv9.Text = Pelnomex.Controls.Properties.Resources.Attachments;
-                lv9.TextTitle = Pelnomex.Controls.Properties.Resources.Attachments;
-                lv9.TextDescription = Pelnomex.Controls.Properties.Resources.Attachments;
+                page.DisplayName = Pelnomex.Controls.Properties.Resources.Attachments;
+                page.ToolTipTitle = Pelnomex.Controls.Properties.Resources.Attachments;
+                page.Text = Pelnomex.Controls.Properties.Resources.Attachments;
+                page.TextTitle = Pelnomex.Controls.Properties.Resources.Attachments;
+                page.TextDescription = Pelnomex.Controls.Properties.Resources.Attachments;
             }
             else
             {
-                lv9.DisplayName = tc.Name;
-                lv9.ToolTipBody = tc.Description;
-                lv9.ToolTipTitle = tc.Name;
-                lv9.Text = tc.Name;
-                lv9.TextTitle = tc.Name;
-                lv9.TextDescription = tc.Name;
-                lv9.TabDescription = tc.Description;
+                page.DisplayName = tc.Name;
+                page.ToolTipBody = tc.Description;
+                page.ToolTipTitle = tc.Name;
+                page.Text = tc.Name;
+                page.TextTitle = tc.Name;
+                page.TextDescription = tc.Name;
+                page.TabDescription = tc.Description;
             }
 
             // The default tab's tooltip and description come from the resource only while its
             // stored description still equals that resource text.
             if (tc.Name.Equals("DefaultTab") && tc.Description == Pelnomex.Controls.Properties.Resources.AttachmentsTooltip)
             {
-                lv9.ToolTipBody = Pelnomex.Controls.Properties.Resources.AttachmentsTooltip;
-                lv9.TabDescription = Pelnomex.Controls.Properties.Resources.AttachmentsTooltip;
+                page.ToolTipBody = Pelnomex.Controls.Properties.Resources.AttachmentsTooltip;
+                page.TabDescription = Pelnomex.Controls.Properties.Resources.AttachmentsTooltip;
             }
             
-            lv9.TabId = tc.TabId;
-            lv9.IsProtected = tc.IsProtected;
-            lv9.Name = tc.Name;
+            page.TabId = tc.TabId;
+            page.IsProtected = tc.IsProtected;
+            page.Name = tc.Name;
             // The TabClass is stored in both TabTag and Tag. UpdateTabIndex reads Tag, while
             // rename, delete and REOrderPages read TabTag, so the two must stay the same object.
-            lv9.TabTag = tc;
-            lv9.Tag = tc;
+            page.TabTag = tc;
+            page.Tag = tc;
             // Every tab gets a send-to menu entry whose Tag is the tab id. The page keeps that
             // entry so it can be renamed or removed later.
-            AddToContextMenuToBaseTab(lv9, tc.Name, tc.TabId);
+            AddToContextMenuToBaseTab(page, tc.Name, tc.TabId);
             
-            lv9.EndTabLayOut();
+            page.EndTabLayOut();
 
-            TabPageManager.Add(lv9);
-            FileNavigator.Pages.Add(lv9);
+            TabPageManager.Add(page);
+            FileNavigator.Pages.Add(page);
         }
 
         private void LstpItemRenamed(string origName, string newName)
@@ -428,25 +427,25 @@ namespace Pelnomex.Controls.FileGroup
             
             foreach (string s in strFileList)
             {
-                FileInfo fff = new FileInfo(s);
+                FileInfo fileInfo = new FileInfo(s);
 
                 // A file is registered only if this patient has no non-deleted DMDOC row with that
                 // name, and it is neither hidden nor a system file. Single quotes are doubled for
                 // the SQL literal, so O'Brien.pdf is matched as 'O''Brien.pdf'.
-                if (((DataLayerClass)DocumentDataClass.Instance).HasEntry(string.Format("select 1 from DMDOC WHERE DDOC_PATID = {0} AND DDOC_NAME = '{1}' AND DDOC_ISDELETED = 0", patid, fff.Name.Replace("'", "''"))) == false
+                if (DocumentDataClass.Instance.HasEntry(string.Format("select 1 from DMDOC WHERE DDOC_PATID = {0} AND DDOC_NAME = '{1}' AND DDOC_ISDELETED = 0", patid, fileInfo.Name.Replace("'", "''"))) == false
                     && FileClass.IsHidden(s) == false && FileClass.IsSystem(s) == false)
                 {
-                    string extlower = System.IO.Path.GetExtension(s);
+                    string extension = System.IO.Path.GetExtension(s);
                     // .xml and .db files in the patient folder are never registered. Everything
                     // else goes into the default tab with an empty description.
-                    switch (extlower)
+                    switch (extension)
                     {
                         case ".xml":
                         case ".db":
                             break;
 
                         default:
-                            AddFileToTab(fff, TabDataClass.Instance.GetDefaultTabId(), string.Empty);
+                            AddFileToTab(fileInfo, TabDataClass.Instance.GetDefaultTabId(), string.Empty);
                             break;
                     }
                 }
@@ -545,10 +544,10 @@ namespace Pelnomex.Controls.FileGroup
                 DocumentClass dc = DocumentDataClass.Instance.GetFileGroup((DocumentClass)SelectedPage.SelectedItem.Tag);
                 ActiveFile = dc;
                 
-                string line1 = string.Format(Pelnomex.Controls.Properties.Resources.LastModified, ((DocumentClass)SelectedPage.SelectedItem.Tag).LastModified.ToString());
+                string line1 = string.Format(Pelnomex.Controls.Properties.Resources.LastModified, ((DocumentClass)SelectedPage.SelectedItem.Tag).LastModified);
                 kryptoInfoGroup.ValuesPrimary.Heading = line1;
 
-                string line2 = string.Format(Pelnomex.Controls.Properties.Resources.AddedBy, ((DocumentClass)SelectedPage.SelectedItem.Tag).User, ((DocumentClass)SelectedPage.SelectedItem.Tag).DateAdded.ToString());
+                string line2 = string.Format(Pelnomex.Controls.Properties.Resources.AddedBy, ((DocumentClass)SelectedPage.SelectedItem.Tag).User, ((DocumentClass)SelectedPage.SelectedItem.Tag).DateAdded);
                 kryptoInfoGroup.ValuesSecondary.Heading = line2;
 
                 // OnSelectedIndexChange is raised only when the stored document is found. The info
@@ -683,9 +682,7 @@ namespace Pelnomex.Controls.FileGroup
 
         public BaseTabPage FindTabByDocId(string DocId, BaseTabPage iPage)
         {
-            BaseTabPage prt = TabPageManager.Find(c => c.TypeOfTab == iPage.TypeOfTab && c.Tag is DocumentClass && ((DocumentClass)c.Tag).DocId == DocId);
-
-            return prt;
+            return TabPageManager.Find(c => c.TypeOfTab == iPage.TypeOfTab && c.Tag is DocumentClass && ((DocumentClass)c.Tag).DocId == DocId);
         }
 
         public bool IsFileSelected()
@@ -719,12 +716,12 @@ namespace Pelnomex.Controls.FileGroup
             }
         }
 
-        public void SetListActivation(ItemActivation aitime)
+        public void SetListActivation(ItemActivation activation)
         {
-            ListActivationType = aitime;
+            ListActivationType = activation;
             foreach (ListTabPage lvp in FileNavigator.Pages)
             {
-                lvp.SetListActivation(aitime);
+                lvp.SetListActivation(activation);
             }
         }
 
@@ -969,14 +966,14 @@ namespace Pelnomex.Controls.FileGroup
 
         private void AddToContextMenuToBaseTab(BaseTabPage page, string text, int tabid)
         {
-            KryptonContextMenuItem menuItemD = new KryptonContextMenuItem();
-            menuItemD.ImageTransparentColor = System.Drawing.Color.Empty;
-            menuItemD.Text = text;
-            menuItemD.Tag = tabid;
-            menuItemD.Click += new System.EventHandler(sendToTabItem_Click);
+            KryptonContextMenuItem sendToItem = new KryptonContextMenuItem();
+            sendToItem.ImageTransparentColor = System.Drawing.Color.Empty;
+            sendToItem.Text = text;
+            sendToItem.Tag = tabid;
+            sendToItem.Click += new System.EventHandler(sendToTabItem_Click);
 
-            kcmSendToItems.Items.AddRange(new KryptonContextMenuItemBase[] { menuItemD });
-            page.ContextItem = menuItemD;
+            kcmSendToItems.Items.AddRange(new KryptonContextMenuItemBase[] { sendToItem });
+            page.ContextItem = sendToItem;
             page.KryptonContextMenu = kcmFileContextMenu;
         }
 
@@ -1059,10 +1056,10 @@ namespace Pelnomex.Controls.FileGroup
 
                 // The original extension is always kept. Entering scan2 or scan2.txt for scan.pdf
                 // gives scan2.pdf in the same folder.
-                string filenameWithStudyAdded = Path.Combine(dc.ItemFileInfo.DirectoryName, Path.ChangeExtension(fm.TabName, dc.ItemFileInfo.Extension));
+                string duplicatePath = Path.Combine(dc.ItemFileInfo.DirectoryName, Path.ChangeExtension(fm.TabName, dc.ItemFileInfo.Extension));
                 
                 DocumentClass copy_dc = new DocumentClass();
-                copy_dc.ItemFileInfo = new FileInfo(filenameWithStudyAdded);
+                copy_dc.ItemFileInfo = new FileInfo(duplicatePath);
                 copy_dc.PatId = dc.PatId;
                 copy_dc.User = dc.User;
                 copy_dc.TabId = dc.TabId;
@@ -1167,27 +1164,26 @@ namespace Pelnomex.Controls.FileGroup
 
         public void REOrderPages()
         {
-            ListTabPage[] lps = new ListTabPage[FileNavigator.Pages.Count];
-            ListTabPage[] lpS = new ListTabPage[FileNavigator.Pages.Count];
+            ListTabPage[] pages = new ListTabPage[FileNavigator.Pages.Count];
+            ListTabPage[] sortedPages = new ListTabPage[FileNavigator.Pages.Count];
 
             try
             {
-                ArrayList list = new ArrayList();
                 // The pages are copied out before Clear empties the navigator, because the copy is
                 // the only remaining reference to them while they are put back in stored order.
-                FileNavigator.Pages.CopyTo(lps, 0);
+                FileNavigator.Pages.CopyTo(pages, 0);
                 FileNavigator.Pages.Clear();
                 
-                foreach (ListTabPage ltp in lps)
+                foreach (ListTabPage ltp in pages)
                 {
                     TabClass tc = (TabClass)ltp.TabTag;
                     // TabIndex is 1-based, as UpdateTabIndex writes it, so index 1 fills slot 0.
                     // Every page's index must be unique and within 1..page count, or a slot stays
                     // empty or the assignment throws.
-                    lpS[tc.TabIndex - 1] = ltp;
+                    sortedPages[tc.TabIndex - 1] = ltp;
                 }
 
-                FileNavigator.Pages.AddRange(lpS);
+                FileNavigator.Pages.AddRange(sortedPages);
             }
             catch
             {

@@ -10,7 +10,7 @@ namespace Pelnomex.Controls.Imaging
         /// <summary>
         /// Alpha 180 of 255 gives a partly see-through gray shade.
         /// </summary>
-        private Brush tranparentBrush = new SolidBrush(Color.FromArgb(180, 0xc0, 0xc0, 0xc0));
+        private Brush transparentBrush = new SolidBrush(Color.FromArgb(180, 0xc0, 0xc0, 0xc0));
         private Image thumbnail;
         private Cursor handCursor;
         private Cursor trackerCursor;
@@ -117,11 +117,11 @@ namespace Pelnomex.Controls.Imaging
             // Ratios of the visible part to the whole picture box, mapped onto the thumbnail. With
             // showingRect X=800, Width=400 and a box 1600 wide, X maps to 0.5 and Width to 0.25,
             // so on a 120 px thumbnail the highlight starts 60 px in and is 30 px wide.
-            float num = ((float)showingRect.Width) / ((float)pictureBoxRect.Width);
-            float num2 = ((float)showingRect.X) / ((float)pictureBoxRect.Width);
-            float num3 = ((float)showingRect.Height) / ((float)pictureBoxRect.Height);
-            float num4 = ((float)showingRect.Y) / ((float)pictureBoxRect.Height);
-            this.highlightingRect = new Rectangle((int)(this.pictureDestRect.X + (this.pictureDestRect.Width * num2)), (int)(this.pictureDestRect.Y + (this.pictureDestRect.Height * num4)), (int)(this.pictureDestRect.Width * num), (int)(this.pictureDestRect.Height * num3));
+            float widthRate = ((float)showingRect.Width) / ((float)pictureBoxRect.Width);
+            float xRate = ((float)showingRect.X) / ((float)pictureBoxRect.Width);
+            float heightRate = ((float)showingRect.Height) / ((float)pictureBoxRect.Height);
+            float yRate = ((float)showingRect.Y) / ((float)pictureBoxRect.Height);
+            this.highlightingRect = new Rectangle((int)(this.pictureDestRect.X + (this.pictureDestRect.Width * xRate)), (int)(this.pictureDestRect.Y + (this.pictureDestRect.Height * yRate)), (int)(this.pictureDestRect.Width * widthRate), (int)(this.pictureDestRect.Height * heightRate));
             // Invalidates only the old and new highlight areas, not the whole panel.
             region.Union(this.highlightingRect);
             this.picturePanel.Invalidate(region);
@@ -152,7 +152,7 @@ namespace Pelnomex.Controls.Imaging
                     {
                         region.Exclude(this.highlightingRect);
                     }
-                    e.Graphics.FillRegion(this.tranparentBrush, region);
+                    e.Graphics.FillRegion(this.transparentBrush, region);
                 }
             }
         }
@@ -184,15 +184,15 @@ namespace Pelnomex.Controls.Imaging
                 // Skips MouseMove events whose position has not changed.
                 if ((this.lastMousePosOfDragging.X != e.X) || (this.lastMousePosOfDragging.Y != e.Y))
                 {
-                    int num = e.X - this.lastMousePosOfDragging.X;
-                    int num2 = e.Y - this.lastMousePosOfDragging.Y;
+                    int dx = e.X - this.lastMousePosOfDragging.X;
+                    int dy = e.Y - this.lastMousePosOfDragging.Y;
                     // Updated before raising the event, so each event carries only the movement
                     // since the previous one.
                     this.lastMousePosOfDragging = new Point(e.X, e.Y);
                     // The drag delta is sent as a fraction of the thumbnail size. A 6 px move on a
                     // 120 px wide thumbnail gives 0.05.
-                    float xMovementRate = ((float)num) / ((float)this.pictureDestRect.Width);
-                    float yMovementRate = ((float)num2) / ((float)this.pictureDestRect.Height);
+                    float xMovementRate = ((float)dx) / ((float)this.pictureDestRect.Width);
+                    float yMovementRate = ((float)dy) / ((float)this.pictureDestRect.Height);
                     this.ScrollPictureEvent(xMovementRate, yMovementRate);
                 }
             }
@@ -238,9 +238,9 @@ namespace Pelnomex.Controls.Imaging
             base.OnSizeChanged(e);
             // Keeps the panel 18 px from the top for the zoom text, with 5 px margins left, right
             // and bottom.
-            this.picturePanel.Location = new Point(5, 0x12);
+            this.picturePanel.Location = new Point(5, 18);
             this.picturePanel.Width = this.ClientRectangle.Width - 10;
-            this.picturePanel.Height = this.ClientRectangle.Height - 0x17;
+            this.picturePanel.Height = this.ClientRectangle.Height - 23;
         }
 
         private void zoomInButton_Click(object sender, EventArgs e)

@@ -152,11 +152,11 @@ namespace Pelnomex.Controls.PatientGroup
         /// <param name="tabid">This is the tab # that the current active tab is.</param>
         public void AddFile(int tabid)
         {
-            OpenFileDialog fs = new OpenFileDialog();
-            fs.Multiselect = true;
-            if (DialogResult.OK == fs.ShowDialog())
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Multiselect = true;
+            if (DialogResult.OK == dialog.ShowDialog())
             {
-                TaskInfo ti = new TaskInfo(fs.FileNames, tabid);
+                TaskInfo ti = new TaskInfo(dialog.FileNames, tabid);
                 // The copying is queued to the thread pool so the UI stays responsive while files
                 // are copied.
                 System.Threading.ThreadPool.QueueUserWorkItem(this.AddFileHelperThread, ti);   
@@ -227,7 +227,7 @@ namespace Pelnomex.Controls.PatientGroup
             {
                 FileInfo newfile;
                 int selection = -1;
-                Action p1 = () =>
+                Action askOverwrite = () =>
                 {
                     selection = TaskDialog.ShowRadioBox(Properties.Resources.FileExists, Properties.Resources.FileExistsMsg3,
                         Properties.Resources.FileExistsOptionMsg, "", Properties.Resources.CancelFileAdd, "", Properties.Resources.FileAddCancel2, ESysIcon.Warning, ESysIcon.Application);
@@ -235,10 +235,10 @@ namespace Pelnomex.Controls.PatientGroup
                 // Invoke blocks until the dialog closes, so selection is set before it is read
                 // below. Selection 0 renames, 1 overwrites, and any other value adds nothing and
                 // raises no event.
-                this.Invoke(p1);
+                this.Invoke(askOverwrite);
                 if (selection == 0) //Copy and Rename
                 {
-                    Action p2 = () =>
+                    Action copyRenamed = () =>
                     {
                         using (InPutForm form = new InPutForm())
                         {
@@ -255,7 +255,7 @@ namespace Pelnomex.Controls.PatientGroup
                             }
                         }
                     };
-                    this.Invoke(p2);
+                    this.Invoke(copyRenamed);
                 }
                 else if (selection == 1) //Copy and Overwrite
                 {

@@ -123,11 +123,11 @@ namespace Pelnomex.Controls.TabControl
         {
             // Missing.Value stands in for the four optional COM arguments (flags, target frame,
             // post data, headers), so the browser uses its defaults.
-            object m = Missing.Value;
+            object missing = Missing.Value;
             oDocument = null;
             // Any object is accepted and turned into a path or URL through ToString; a null obj
             // throws NullReferenceException.
-            axPDFWebBrowser.Navigate(obj.ToString(), ref  m, ref m, ref m, ref m);
+            axPDFWebBrowser.Navigate(obj.ToString(), ref missing, ref missing, ref missing, ref missing);
         }
 
         /// <summary>

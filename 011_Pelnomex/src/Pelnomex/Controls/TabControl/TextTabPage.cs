@@ -1,7 +1,6 @@
 using System;
 using System.Text;
-using 
-ComponentFactory.Krypton.Toolkit;
+using ComponentFactory.Krypton.Toolkit;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing;

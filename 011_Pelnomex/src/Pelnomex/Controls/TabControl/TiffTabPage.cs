@@ -48,22 +48,16 @@ namespace Pelnomex.Controls.TabControl
                 Image img = Image.FromFile(obj.ToString());
 
                 //Making copy of the Original image
-                Image D_img = (Image)img.Clone();
+                Image copy = (Image)img.Clone();
                 img.Dispose();
 
 
                 m_picbox.ImagePath = obj.ToString();
-                m_picbox.Picture = D_img; 
+                m_picbox.Picture = copy; 
 
-
-                //setting the image dimension for getting number of frame
-                System.Drawing.Imaging.FrameDimension oDimension = new System.Drawing.Imaging.FrameDimension(D_img.FrameDimensionsList[0]);
-
-                //getting the number of frame
-                int i = D_img.GetFrameCount(oDimension);
 
                 //setting the current image
-                m_tiffcontrol.SetCurrentImage(D_img);
+                m_tiffcontrol.SetCurrentImage(copy);
             }
             catch (Exception ex)
             {
