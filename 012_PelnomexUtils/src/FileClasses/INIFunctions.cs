@@ -18,7 +18,7 @@ namespace Pelnomex.Utils.FileClasses
                 return "";
 
             string[] lines = File.ReadAllLines(path);
-            int index = FindKey(lines, section, key, out int sectionEnd);
+            int index = FindKey(lines, section, key, out _);
             if (index < 0)
                 return "";
 
