@@ -1346,14 +1346,15 @@ namespace WPFControls
             if (this.ColumnHeaderClicked != null) this.ColumnHeaderClicked();
         }
         /// <summary>
-        /// Duration is rounded to whole rows using the height of row 1. For example, 45 px with 20
-        /// px rows gives 2.75, truncated to 2. Row 1 must exist, or the row height is 0 and the
-        /// division gives infinity.
+        /// Duration is rounded to whole rows using the height of the current row (of the first
+        /// realized row when it is off screen). For example, 45 px with 20 px rows gives 2.75,
+        /// truncated to 2. With no row realized the row height is 0 and the division gives
+        /// infinity.
         /// </summary>
         public void Dropping(UInt32 wParam, Int64 lParam)
         {
             UInt32 usDuration = wParam; /* ( in pixel) */
-            UInt32 usVertFactor = Convert.ToUInt32(GetRowHeight(1)); /* ie Row Height */
+            UInt32 usVertFactor = Convert.ToUInt32(GetRowHeight(DTA_CURRENT)); /* ie Row Height */
             UInt32 unDuration = (UInt32)(((float)usDuration / (float)usVertFactor) + 0.5);
 
             // lParam holds screen coordinates packed as Y*65536 + X. They are converted to grid
@@ -1385,7 +1386,7 @@ namespace WPFControls
                 DragWindow.Top = MappedPoint.Y;
 
                 // The overlay can never be shorter than one row plus its 10 px frame.
-                this.dragOverlay.MinHeight = GetRowHeight(0) + 10;
+                this.dragOverlay.MinHeight = GetRowHeight(DTA_ACCESS) + 10;
                 // The overlay opens only if CanDrag is set. Always returns 1.
                 this.SetDragging(CanDrag);
             }
