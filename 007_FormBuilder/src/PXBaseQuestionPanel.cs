@@ -10,7 +10,7 @@ namespace FormBuilder
     /// </summary>
     public class PXBaseQuestionPanel : PXBaseControl
     {
-        const int Grid = 12;
+        protected const int Grid = 12;
         const int Grip = 4;
         CardinalDirection direction = CardinalDirection.None;
 

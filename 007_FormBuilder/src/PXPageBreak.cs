@@ -98,7 +98,7 @@ namespace FormBuilder
             Point _newLocation = this.Location;
             // The drop position snaps down to a multiple of 12, so a break released at Y=47 lands
             // at Y=36; only a change of snapped row counts as a move.
-            _newLocation.Y = Truncate(this.Location.Y, 12);
+            _newLocation.Y = Truncate(this.Location.Y, Grid);
             if (_newLocation.Y != oldLocation.Y)
             {
                 // A drop that would overlap a field is undone by restoring the position recorded
@@ -271,7 +271,7 @@ namespace FormBuilder
             // Uses the current snapped location, with the same 12-pixel snap as PXMouseUp, so the
             // check matches where a drop would land.
             Point snappedLocation = Location;
-            snappedLocation.Y = Truncate(snappedLocation.Y, 12);
+            snappedLocation.Y = Truncate(snappedLocation.Y, Grid);
            
             bool goingDown = snappedLocation.Y > oldLocation.Y;
             bool goingUp = snappedLocation.Y < oldLocation.Y;
